@@ -1,0 +1,587 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Library;
+
+namespace NsFindFile
+{
+    public partial class UfFindFile : Form
+    {
+        private void FileDirUpdateDragDrop (object sender, DragEventArgs e)
+        {
+            bool bShift = (Control.ModifierKeys == Keys.Shift);
+
+            // ドロップされた値を文字列に変換する
+            string sValue;
+            IDataObject o = e.Data;
+            if (o.GetDataPresent(typeof(string)))
+            {
+                sValue = (string)e.Data.GetData (typeof(string));
+            }
+            else if (o.GetDataPresent(DataFormats.FileDrop))
+            {
+                sValue = ((string[])e.Data.GetData(DataFormats.FileDrop, false))[0];
+            }
+            else
+            {
+                return;
+            }
+
+            try
+            {
+                bool bDir = Directory.Exists(sValue);
+                string sName = Path.GetFileName(sValue);
+                string sDir = bDir ? sValue : Path.GetDirectoryName(sValue);
+
+                if (bShift) {
+                    if (sender == cmFileName || sender == tbFileDir) {
+                        cmFileName.Text = sName;
+                        tbFileDir.Text = sDir;
+                    } else if (sender == cmDirName || sender == tbDirDir) {
+                        cmDirName.Text = sName;
+                        tbDirDir.Text = sDir;
+                    } else if (sender == cmUpdateName || sender == tbUpdateDir) {
+                        cmUpdateName.Text = sName;
+                        tbUpdateDir.Text = sDir;
+                    }
+                } else {
+                    if (sender == cmFileName) {
+                        cmFileName.Text = sName;
+                    } else if (sender == tbFileDir) {
+                        tbFileDir.Text = sDir;
+                    } else if (sender == cmDirName) {
+                        cmDirName.Text = sName;
+                    } else if (sender == tbDirDir) {
+                        tbDirDir.Text = sDir;
+                    } else if (sender == cmUpdateName) {
+                        cmUpdateName.Text = sName;
+                    } else if (sender == tbUpdateDir) {
+                        tbUpdateDir.Text = sDir;
+                    }
+                }
+
+            }
+            catch (Exception ex)
+            {
+                MsgBoxA.MBox(this, "ドロップした値が不正です。値：" + sValue + "\r\n\r\n" + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// ファイル・サイズ関連チェックボックス変更イベントハンドラ
+        /// </summary>
+        private void FileSizeChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            if (sender == cxFileSize)
+            {
+                Param.FileSize = cxFileSize.Checked;
+                SetEnabledFileSize();
+            }
+            else if (sender == cmFileSize)
+            {
+                Param.FileSizeUnit = (ESizeUnit)cmFileSize.SelectedIndex;
+                SetFileSizeMulti(Param.FileSizeUnit);
+
+                IgnoreChange = true;
+                nudFileSizeLe.Value = Math.Abs(Param.FileSizeLe) / FileSizeMulti;
+                nudFileSizeGe.Value = Math.Abs(Param.FileSizeGe) / FileSizeMulti;
+                IgnoreChange = false;
+            }
+            else if (sender == nudFileSizeLe)
+            {
+                decimal d = nudFileSizeLe.Value;
+                d = d < 1 ? 0.001M : d * FileSizeMulti;
+                Param.FileSizeLe = cxFileSizeLe.Checked ? d : -d;
+            }
+            else if (sender == nudFileSizeGe)
+            {
+                decimal d = nudFileSizeGe.Value;
+                d = d < 1 ? 0.001M : d * FileSizeMulti;
+                Param.FileSizeGe = cxFileSizeGe.Checked ? d : -d;
+            }
+            else if (sender == cxFileSizeLe)
+            {
+                decimal d = Math.Abs (Param.FileSizeLe);
+                Param.FileSizeLe = cxFileSizeLe.Checked ? d : -d;
+            }
+            else if (sender == cxFileSizeGe)
+            {
+                decimal d = Math.Abs (Param.FileSizeGe);
+                Param.FileSizeGe = cxFileSizeGe.Checked ? d : -d;
+            }
+        }
+
+        /// <summary>
+        /// フォルダ項目数関連チェックボックス変更イベントハンドラ
+        /// </summary>
+        private void DirItemsChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            if (sender == cxDirItems)
+            {
+                Param.DirItems = cxDirItems.Checked;
+                SetEnabledDirItems();
+            }
+            else if (sender == cmDirItems)
+            {
+                Param.DirItemsKind = cmDirItems.SelectedIndex;
+            }
+            else if (sender == nudDirLe)
+            {
+                decimal d = nudDirLe.Value;
+                d = d < 1 ? 0.001M : (decimal)(long)d;
+                Param.DirItemsLe = cxDirLe.Checked ? d : -d;
+            }
+            else if (sender == nudDirGe)
+            {
+                decimal d = nudDirGe.Value;
+                d = d < 1 ? 0.001M : (decimal)(long)d;
+                Param.DirItemsGe = cxDirGe.Checked ? d : -d;
+            }
+            else if (sender == cxDirLe)
+            {
+                decimal d = Math.Abs (Param.DirItemsLe);
+                Param.DirItemsLe = cxDirLe.Checked ? d : -d;
+            }
+            else if (sender == cxDirGe)
+            {
+                decimal d = Math.Abs (Param.DirItemsGe);
+                Param.DirItemsGe = cxDirGe.Checked ? d : -d;
+            }
+        }
+
+        /// <summary>
+        /// ファイル属性項目チェックボックス変更イベントハンドラ
+        /// </summary>
+        private void FileAttrChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            Keys mod = Control.ModifierKeys;
+            CheckState chs;
+
+            if (sender == cxFileAttr)
+            {
+                if (mod == Keys.Shift)
+                {
+                    chs = Param.oSetgs.bChangeAttr ? CheckState.Unchecked : CheckState.Indeterminate;
+
+                    foreach (CheckBox cx in CxFileAttrs)
+                    {
+                        cx.CheckState = chs;
+                    }
+
+                    IgnoreChange = true;
+                    SetCheckStateAttr(cxFileAttr, Param.FileAttr);
+                    IgnoreChange = false;
+
+                    return;
+                }
+
+                chs = cxFileAttr.CheckState;
+                Param.FileAttr = (chs == CheckState.Checked) ? EFindAttr.Set :
+                                 (chs == CheckState.Unchecked) ? EFindAttr.UnSet : EFindAttr.Indeterminate;
+                SetEnabledFileAttr();
+            }
+            else
+            {
+                int i = Array.FindIndex(CxFileAttrs, cx => cx == sender);
+                if (i == -1)
+                {
+                    if (FindFile.bDevEnv)
+                    {
+                        MsgBoxA.MBox(this, "FileAttrChanged(): 未作成 " + ((Control)sender).Name, "DEVENV");
+                    }
+                    return;
+                }
+
+                FileAttributes attr = Attrs[i];
+
+                chs = ((CheckBox)sender).CheckState;
+                if (Param.oSetgs.bChangeAttr && chs != CheckState.Checked)
+                {
+                    chs = (chs == CheckState.Unchecked) ? CheckState.Indeterminate : CheckState.Unchecked;
+                }
+
+                switch (chs)
+                {
+                    case CheckState.Unchecked:
+                        Param.FileAttrSet &= ~attr;
+                        Param.FileAttrUnset |= attr;
+                        break;
+
+                    case CheckState.Checked:
+                        Param.FileAttrSet |= attr;
+                        Param.FileAttrUnset &= ~attr;
+                        break;
+
+                    case CheckState.Indeterminate:
+                        Param.FileAttrSet &= ~attr;
+                        Param.FileAttrUnset &= ~attr;
+                        break;
+
+                    default:
+                        throw new Exception(string.Format("FileAttrChanged(): {0}", chs));
+                }
+
+            }
+        }
+
+        /// <summary>
+        /// フォルダ属性項目チェックボックス変更イベントハンドラ
+        /// </summary>
+        private void DirAttrChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            Keys mod = Control.ModifierKeys;
+            CheckState chs;
+
+            if (sender == cxDirAttr)
+            {
+                if (mod == Keys.Shift)
+                {
+                    chs = Param.oSetgs.bChangeAttr ? CheckState.Unchecked : CheckState.Indeterminate;
+
+                    foreach (CheckBox cx in CxDirAttrs)
+                    {
+                        cx.CheckState = chs;
+                    }
+
+                    IgnoreChange = true;
+                    SetCheckStateAttr (cxDirAttr, Param.DirAttr);
+                    IgnoreChange = false;
+
+                    return;
+                }
+
+                chs = cxDirAttr.CheckState;
+                Param.DirAttr = (chs == CheckState.Checked) ? EFindAttr.Set :
+                                (chs == CheckState.Unchecked) ? EFindAttr.UnSet : EFindAttr.Indeterminate;
+                SetEnabledDirAttr();
+            }
+            else
+            {
+                int i = Array.FindIndex(CxDirAttrs, cx => cx == sender);
+                if (i == -1)
+                {
+                    if (FindFile.bDevEnv)
+                    {
+                        MsgBoxA.MBox(this, "DirAttrChanged(): 未作成 " + ((Control)sender).Name, "DEVENV");
+                    }
+                    return;
+                }
+
+                FileAttributes attr = Attrs[i];
+
+                chs = ((CheckBox)sender).CheckState;
+                if (Param.oSetgs.bChangeAttr && chs != CheckState.Checked)
+                {
+                    chs = (chs == CheckState.Unchecked) ? CheckState.Indeterminate : CheckState.Unchecked;
+                }
+
+                switch (chs)
+                {
+                    case CheckState.Unchecked:
+                        Param.DirAttrSet &= ~attr;
+                        Param.DirAttrUnset |= attr;
+                        break;
+
+                    case CheckState.Checked:
+                        Param.DirAttrSet |= attr;
+                        Param.DirAttrUnset &= ~attr;
+                        break;
+
+                    case CheckState.Indeterminate:
+                        Param.DirAttrSet &= ~attr;
+                        Param.DirAttrUnset &= ~attr;
+                        break;
+
+                    default:
+                        throw new Exception(string.Format("DirAttrChanged(): {0}", chs));
+                }
+            }
+        }
+
+        //---------------------------
+        // タブを切り替えたら
+        private void taFind_SelectedIndexChanged (object sender, EventArgs e)
+        {
+            SetTitle();
+        }
+
+        private void ufFindFile_ResizeBegin (object sender, EventArgs e)
+        {
+            Resizing = true;
+        }
+
+        private void ufFindFile_ResizeEnd (object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            UpdateSize();
+            Resizing = false;
+        }
+
+        //-----------------
+        private void cxChangeAttr_CheckedChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            Param.oSetgs.bChangeAttr = cxChangeAttr.Checked;
+
+            IgnoreChange = true;
+            SetCxAttr(true);
+            SetCxAttr(false);
+            IgnoreChange = false;
+
+            SetTooltipCxAttr();
+        }
+
+        //------------------
+        private void ufFindFile_ClientSizeChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            if (!Resizing)
+            {
+                if (WindowState != FormWindowState.Minimized)
+                {
+                    UpdateSize();
+                }
+            }
+        }
+
+
+        //------------------
+        private void cxAddMatch_CheckedChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            Param.oSetgs.bAddMatch = cxAddMatch.Checked;
+            SetAddMatch();
+        }
+
+
+        // 履歴(ドラッグ)
+        private void laSts_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+
+            Label la = sender as Label;
+            if ( la==null || la.Text=="") {
+                return;
+            }
+
+            DoDragDrop(la.Text + "\r\n", DragDropEffects.Copy);
+        }
+
+
+        //=============
+        // サブ
+        //=============
+        // クリックされたメニューに従て設定する
+        private void CtExecuteItemClicked (object sender, ToolStripItemClickedEventArgs e)
+        {
+            Keys mod = Control.ModifierKeys;
+
+            if( !( e.ClickedItem is ToolStripMenuItem ti)) {
+                return;
+            }
+
+            if (ti == TsmiHistory) {
+                Param.bHistExe = ! Param.bHistExe;
+                TsmiHistory.Checked = Param.bHistExe;
+                return;
+            }
+
+            object oTag = ti.Tag;
+            EExecute eExe;
+            if (!(oTag is EExecute) || ( eExe = (EExecute)oTag) == EExecute.None) {
+                if (FindFile.bDevEnv) {
+                    MsgBoxA.MBox("CtExecuteItemClicked(): " + ti.Text, "DEVENV");
+                }
+                return;
+            }
+
+            if ((int)eExe >= (int)EExecute.ExeA && mod == Keys.Shift)
+            {
+                CExecute cx = GetParamExe(eExe);
+                if (! InputExecute(cx))
+                {
+                    return;
+                }
+
+                // ボタンとラベルのテキストを変える
+                ti.Text = cx.Menu;
+            }
+            else if (eExe == Param.eExecute)
+            {
+                return;
+            }
+
+            SetExecute(eExe);
+        }
+
+        // 選択されたファイル
+        private void btFileOpenClick(object sender, EventArgs e)
+        {
+            EExecute eExe = Param.eExecute;
+            if (eExe == EExecute.Open)
+            {
+                ButtonOpen_Click(sender, e);
+                return;
+            }
+
+            GetSelectedPath(lvFile, 1, 0, out _, out ListViewItem li, out string path);
+            if (!File.Exists(path))
+            {
+                MsgBoxA.MBox("ファイルが見つかりません。\r\n\r\n" + path);
+                return;
+            }
+
+            string sErr;
+            switch (eExe)
+            {
+                case EExecute.Folder:
+                    if (!FindFile.bOpenFolder(path, true, out sErr))
+                    {
+                        MsgBoxA.MBox(this, sErr);
+                    }
+                    break;
+
+                case EExecute.Delete:
+                    Util.DeleteFile(path, this);
+                    break;
+
+                case EExecute.ShellMenu:
+                    if (!bShowContextMenu(path, Cursor.Position))
+                    {
+                        MsgBoxA.MBox(this, "シェル・メニューを表示できません。\n削除されたなど、アクセスできない可能性があります。");
+                    }
+                    break;
+
+                case EExecute.SetDate:
+                    UfFileDate.ShowDialog(FileDateMode.Single, null, null, new string[] { path });
+                    break;
+
+                case EExecute.CopyPath:
+                    if (!bWriteToClipboard(path, out sErr))
+                    {
+                        MsgBoxA.MBox(this, "コピーできません。\n" + sErr);
+                    }
+                    break;
+
+                case EExecute.CopyLine:
+                    CopyLine(li);
+                    break;
+
+                case EExecute.ExeA:
+                case EExecute.ExeB:
+                case EExecute.ExeC:
+                    CExecute cx = GetParamExe(eExe);
+                    if (string.IsNullOrEmpty(cx.Command))
+                    {
+                        sErr = string.Format("実行するコマンドが設定されていません。\r\n\r\n今直ぐに設定しますか？\r\n\r\n（参考）ボタンを右クリックして Shift を押しながら「{0}」を選ぶと設定ダイアログを表示します。",
+                                                cx.Menu);
+
+                        if (MsgBoxA.MBox(this, sErr, MsgBoxA.MBBtns.YesNo) != DialogResult.Yes)
+                        {
+                            break;
+                        }
+                        if (!InputExecute(cx))
+                        {
+                            break;
+                        }
+
+                        SetBtFileOpenText();
+
+                        ToolStripMenuItem ti = 
+                            eExe == EExecute.ExeA ? TsmiExeA : 
+                            eExe == EExecute.ExeB ? TsmiExeB : 
+                            eExe == EExecute.ExeC ? TsmiExeC : null;
+                        ti.Text = cx.Menu;
+                        break;
+                    }
+
+                    (string sExe, string sArg) = ParseExecute(cx.Command, out sErr);
+                    if (sErr != null)
+                    {
+                        MsgBoxA.MBox(this, sErr);
+                        break;
+                    }
+
+                    Process process = null;
+                    try
+                    {
+                        string[] saValue = { path, Path.GetDirectoryName (path), Path.GetFileName (path) };
+                        sExe = Util.sInterpret(sExe, saKey, saValue, 3);
+                        sArg = Util.sInterpret(sArg, saKey, saValue, 3);
+
+                        process = Process.Start(sExe, sArg);
+                    }
+                    catch (Exception ex)
+                    {
+                        MsgBoxA.MBox(this, "コマンドを実行できません。\r\n\r\n" + ex.Message);
+                    }
+                    finally
+                    {
+                        if (process != null)
+                        {
+                            process.Dispose();
+                        }
+                    }
+                    break;
+
+                default:
+                    if (FindFile.bDevEnv)
+                    {
+                        MsgBoxA.MBox(string.Format("btFileOpenClick(): Param.eExecute {0}", Param.eExecute), "DEVENV");
+                    }
+                    break;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
