@@ -191,6 +191,23 @@ namespace NsFindFile {
             TzInfo = tz;
         }
 
+        void SystemEventsTimeChanged(object sender, EventArgs e) {
+            TimeZoneInfo.ClearCachedData();
+            System.Globalization.CultureInfo.CurrentCulture.ClearCachedData();
+
+            Action act = () => {
+                UfFileDate.This?.TimeChanged();
+                TimeChanged();
+            };
+            if (InvokeRequired) Invoke(act);
+            else act();
+        }
+
+        void SystemEventsDisplaySettingsChanged(object sender, EventArgs e) {
+            if (InvokeRequired) Invoke(new Func<bool>(GetDwmExtendexFrameDiff));
+            else GetDwmExtendexFrameDiff();
+        }
+
 
         #region 実行(ファイルを開く)
 
@@ -458,8 +475,80 @@ namespace NsFindFile {
         #region リストとファイル一覧
 
         void RestoreLv(ListView oLV) {
+            var lv = Find.lvList; // UpdateList() は Find.lvList のリストを作る
+            Find.lvList = oLV;
             oLV.Items.Clear();
             UpdateList();
+            Find.lvList = lv;
+        }
+
+        internal void tmListView_Tick(object sender, EventArgs e) {
+            UpdateList();
+        }
+
+        // 日時と属性の表示書式の変更をリストに反映する
+        void SetListText() {
+            string sDate = Find.sDateFmt;
+            foreach (ListViewItem lvi in lvFile.Items) {
+                var oi = Find.loFileInfo[(int)lvi.Tag];
+                lvi.SubItems[2].Text = oi.DateWrite.ToString(sDate);
+                lvi.SubItems[3].Text = oi.DateCreate.ToString(sDate);
+                lvi.SubItems[5].Text = Find.sAttributes(oi.Attr);
+            }
+            foreach (ListViewItem lvi in lvDir.Items) {
+                var oi = Find.loDirInfo[(int)lvi.Tag];
+                lvi.SubItems[4].Text = oi.DateWrite.ToString(sDate);
+                lvi.SubItems[5].Text = oi.DateCreate.ToString(sDate);
+                lvi.SubItems[6].Text = Find.sAttributesWoDir(oi.Attr);
+            }
+            foreach (ListViewItem lvi in lvUpdate.Items) {
+                var oi = Find.loUpdateInfo[(int)lvi.Tag];
+                if (oi.PathFileWrite != "") lvi.SubItems[2].Text = oi.DateFileWrite.ToString(sDate);
+                if (oi.PathFileCreate != "") lvi.SubItems[4].Text = oi.DateFileCreate.ToString(sDate);
+                if (oi.PathDirWrite != "") lvi.SubItems[6].Text = oi.DateDirWrite.ToString(sDate);
+                if (oi.PathDirCreate != "") lvi.SubItems[8].Text = oi.DateDirCreate.ToString(sDate);
+            }
+        }
+
+        // 結果をファイルに出力する（設定により検索条件を先に出力する）
+        bool bExportToFile(ListView oLV, string sPath) {
+            var sb = new StringBuilder();
+            int iLv = Array.IndexOf(new[] { lvFile, lvDir, lvUpdate, lvError }, oLV);
+            if (cxExportParam.Checked && iLv >= 0) {
+                if (iLv < oaCmName.Length) {
+                    var dtEnd = new[] { oFileParam, oDirParam, oUpdateParam }[iLv].dtEnd;
+                    foreach (FindHistory oHist in oaCmName[iLv].Items) {
+                        if (oHist.dDate == dtEnd) {
+                            sb.AppendLine(sHistItem(iLv == 0, oHist, true));
+                            break;
+                        }
+                    }
+                }
+                sb.AppendLine(new[] { laFileSts, laDirSts, laUpdateSts, laError }[iLv].Text).AppendLine();
+            }
+            var list = new List<string>();
+            foreach (ColumnHeader ch in oLV.Columns) {
+                list.Add(ch.Text.TrimEnd('↓', '↑'));
+            }
+            sb.AppendLine(string.Join("\t", list));
+            foreach (ListViewItem lvi in oLV.Items) {
+                list.Clear();
+                foreach (ListViewItem.ListViewSubItem xItem in lvi.SubItems) {
+                    list.Add(xItem.Text);
+                }
+                sb.AppendLine(string.Join("\t", list));
+            }
+
+            try {
+                File.WriteAllText(sPath, sb.ToString(), Encoding.UTF8);
+            }
+            catch (Exception ex) {
+                if (Param.oRun.eAtError == Param.AtError.Dialog) {
+                    MBox(this, "ファイルに出力できません。\r\n" + sPath + "\r\n\r\n" + ex.Message);
+                }
+                return false;
+            }
+            return true;
         }
 
         bool UpdateList() {

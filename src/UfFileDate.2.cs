@@ -30,10 +30,10 @@ namespace NsFindFile
 			mod = dig = org = null;
 			ESts sts = ESts.Invalid;
 
-			if(Info != null)
+			if(Info != null || !allAndSetLa)
 			{
 				var btn = MB.MBBtns.OKCancel;
-				string file = FilePath;
+				string file = allAndSetLa ? FilePath : LsFiles[index];
 				string Skp() => Skip(index, out btn);
 				string SkpN() => Skip(index, out btn) is string m ? "\r\n\r\n" + m : null;
 				string Tgt() => Target(file);
@@ -233,6 +233,54 @@ namespace NsFindFile
 			return st;
 		}
 
+		/// <summary>フォルダの中身の最新／最古の日時を date に格納。</summary>
+		/// <param name="modify">更新日時(true)／作成日時(false)</param>
+		/// <param name="oldest">最古(true)／最新(false)</param>
+		private ESts FolderDateSub(string folder, ref DateTime date, int index, bool modify, bool oldest, bool showEr)
+		{
+			ESts Er(ref bool same, string path, Exception ex)
+			{
+				if (showEr && !same)
+				{
+					string msg = Target(path) + "日時を取得できません。\r\n\r\n" + ex.Message + "\r\n\r\nこれを除いて継続しますか？" + AcUfFolderSub();
+					if (MB.MBox(this, msg, Text, MB.MBBtns.OKCancel) != DialogResult.OK) return ESts.CancelAll;
+					same = ModKeyAll();
+				}
+				return ESts.ErDir;
+			}
+
+			FileSystemInfo[] fsis;
+			try
+			{
+				fsis = new DirectoryInfo(folder).GetFileSystemInfos();
+			}
+			catch (Exception ex)
+			{
+				return Er(ref FoSameEr, folder, ex);
+			}
+			foreach (FileSystemInfo fsi in fsis)
+			{
+				bool dir = fsi is DirectoryInfo;
+				if (dir && CxFoSub.Checked && FolderDateSub(fsi.FullName, ref date, index, modify, oldest, showEr) == ESts.CancelAll)
+					return ESts.CancelAll;
+				if (dir && !CxFoWithFolder.Checked || FoMatchIndex != 0 &&
+					(FoPatt != null && !FoIsMatch(fsi.FullName, dir, FoPatt) || FoPattExc != null && FoIsMatch(fsi.FullName, dir, FoPattExc)))
+					continue;
+				DateTime dt;
+				try
+				{
+					dt = modify ? fsi.LastWriteTime : fsi.CreationTime;
+				}
+				catch (Exception ex)
+				{
+					if (Er(ref dir ? ref FoSameErDir : ref FoSameErFile, fsi.FullName, ex) == ESts.CancelAll) return ESts.CancelAll;
+					continue;
+				}
+				if (oldest ? dt < date : dt > date) date = dt;
+			}
+			return ESts.OkDir;
+		}
+
 		/// <summary>パスがパターンに一致するかどうか。</summary>
 		/// <param name="dir">フォルダかどうか</param>
 		private bool FoIsMatch(string path, bool dir, string patt)
@@ -396,6 +444,12 @@ namespace NsFindFile
 				TimeSpan.FromTicks((long)(NudOfsMicro.Value * 10));
 		}
 
+		/// <summary>日時にオフセットを加算／減算</summary>
+		private DateTime OffsetDate(DateTime dt)
+		{
+			return dt + (RbOfsAdd.Checked ? OffsetTimeSpan : -OffsetTimeSpan);
+		}
+
 		private void SetOffsetValue(TimeSpan ts)
 		{
 			NudOfsDay.Value = ts.Days;
@@ -498,7 +552,7 @@ namespace NsFindFile
 		private void SetMenuFolder()
 		{
 			Cms.SuspendLayout();
-			TsmiFoCase.Click += (s, e) => { Param.FoCase = TsmiFoCase.Checked; TcFileDate_Selected(TpFolder); };
+			TsmiFoCase.Click += (s, e) => { Param.FoCase = TsmiFoCase.Checked; TcFileDateSelectedIndexChanged(TpFolder, null); };
 			string excs = ";:#%&=~_∥‡§※±÷◯△▽□◇●▲▼■◆";
 			for (int i = 0; i < excs.Length; i++)
 			{

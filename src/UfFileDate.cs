@@ -55,6 +55,8 @@ namespace NsFindFile
 		private static TimeSpan   OffsetTimeSpan;
 		private static string     OffsetTimeSpanEr;
 		private Color BgTbFoMatch;
+		private MsgBoxA.MBForm _cy;		// 結果表示の MsgBoxA
+		private int MsAc;				// その再アクティブ化の回数
 
 		private IContainer components;
 		internal DateTimePicker DtpDate;
@@ -272,6 +274,7 @@ namespace NsFindFile
 			CxUpDown.Checked = !lbSimple && Param.UpDown;
 			CxZero.CheckState = lbSimple ? CheckState.Unchecked : Param.Zero;
 			TbCopy.Text = Param.CopyFrom;
+			TsmiFormat.Checked = Param.Format;
 			SetSimple();
 			((ToolStripDropDownMenu)(object)this.TsmiLoadManual.DropDown).ShowImageMargin = false;     // メニューの左部分のスペース
 
@@ -635,6 +638,7 @@ namespace NsFindFile
 			} else {
 				GetCopy(out _, out DateTime ldtM,out DateTime ldtC,out DateTime ldtA, out _,out _);
 			}
+			SetEnabledBtOk();
 		}
 		private void UfFileDateKeyUp(object sender, KeyEventArgs e)
 		{

@@ -33,6 +33,9 @@ namespace NsFindFile {
         }
 
         enum ESts { Invalid, OkFile, OkDir, AlreadyFile, AlreadyDir, ErDir, NotExist, Fail, ExifDir, NotImage, NoDate, OutDate, ErDate, NotDir, Cancel, CancelAll }
+
+        /// <summary>更新、作成、アクセス日時</summary>
+        struct FiDt { internal DateTime LastWriteTime, CreationTime, LastAccessTime; }
     }
 
     /// <summary>フォルダひとつが指定されたときの対象選択</summary>

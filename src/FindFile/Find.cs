@@ -177,6 +177,7 @@ namespace NsFindFile
       oParam.iFile = 0;
       oParam.iFolder = 0;
       oParam.iErrorDir = 0;
+      oParam.iErrorFile = 0;
       bShowError = Param.oSetgs.bErrorDialog;
       if (bStatus)
       { // 検索ステータスを更新する。
@@ -338,11 +339,10 @@ namespace NsFindFile
           };
           oUfFindFile.Invoke(dlgError);
         }
-        if (bSts)
+        if (bSts && oUfStatus != null)
         { oParam.tsWait += oUfStatus.tsPause; }
         return false;
       }
-      oParam.iFolder += saDirs.Length;
 
       dlgVoid dlgSts = delegate() {
         oUfStatus.laStatus0.Text = "見つけたフォルダ："
@@ -374,6 +374,7 @@ namespace NsFindFile
         if (FindFile.oUfFindFile != null)
         { oUfFindFile.StartListViewTimer(); }
         oDirParam = oParam;
+        oParam.iFolder += saDirs.Length;
       };
       oUfFindFile.Invoke(dlgPreFind);
 
@@ -433,11 +434,10 @@ namespace NsFindFile
           };
           oUfFindFile.Invoke(dlgError);
         }
-        if (bSts)
+        if (bSts && oUfStatus != null)
         { oParam.tsWait += oUfStatus.tsPause; }
         return false;
       }
-      oParam.iFolder += saDirs.Length;
 
       dlgVoid dlgSts = delegate() {
         oUfStatus.laStatus0.Text =
@@ -469,6 +469,7 @@ namespace NsFindFile
         if (FindFile.oUfFindFile != null)
         { oUfFindFile.StartListViewTimer(); }
         oUpdateParam = oParam;
+        oParam.iFolder += saDirs.Length;
       };
       oUfFindFile.Invoke(dlgPreFind);
       bool bRet = false;

@@ -208,7 +208,7 @@ namespace NsFindFile {
         }
       }
 
-      if (Param.eLatest != Param.ELatest.IdNone && Param.sObjName == "") {
+      if (Param.eLatest != Param.Latest.IdNone && Param.sObjName == "") {
         MsgBoxA.MBox("対象のファイルが指定されていません。\n中止します。");
         return (int)RetCode.ArgError;
       }
@@ -224,6 +224,8 @@ namespace NsFindFile {
         oUfOpenFile = new ufOpenFile(out bErr);
         if (bErr) return (int)RetCode.InitError;
         Application.Run(oUfOpenFile);
+      } else if (Param.eMode == Param.EMode.FileDate) {
+        UfFileDate.ShowDialog(FileDateMode.CmdLine, null, Path.GetDirectoryName(Param.saFiles[0]), Param.saFiles);
       }
 
       // --------------------------------------------------
@@ -477,7 +479,7 @@ namespace NsFindFile {
 
       // PDF に関連付けられたプログラム
       string sAsc = Util.AssociatedExecutable(".pdf");
-      if (sAsc == null) {
+      if (string.IsNullOrEmpty(sAsc)) {
         sError = "ヘルプ・ファイルに関連付けられたプログラムがありません。\r\n" + sPath;
         return false;
       }

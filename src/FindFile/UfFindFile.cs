@@ -27,7 +27,7 @@ namespace NsFindFile
 
         if (sDir == "")
         {
-          if (Param.oRun.eAtError == EAtError.None)
+          if (Param.oRun.eAtError == Param.AtError.Dialog)
           {
             tbDirDir.Focus();
             MsgBoxA.MBox(this, "フォルダを指定してください。");
@@ -37,7 +37,7 @@ namespace NsFindFile
 
         if (!Directory.Exists(sDir))
         {
-          if (Param.oRun.eAtError == EAtError.None)
+          if (Param.oRun.eAtError == Param.AtError.Dialog)
           {
             tbDirDir.Focus();
             MsgBoxA.MBox(this, "フォルダが見つかりません。\r\n" + sDir);
@@ -49,7 +49,7 @@ namespace NsFindFile
         {
           if (!cxDirBefore.Checked && !cxDirAfter.Checked)
           {
-            if (Param.oRun.eAtError == EAtError.None)
+            if (Param.oRun.eAtError == Param.AtError.Dialog)
             {
               cxDirWrite.Focus();
               MsgBoxA.MBox(this, "フォルダ日時の検索が指定されていますが、\r\n「" + cxDirBefore.Text +
@@ -59,7 +59,7 @@ namespace NsFindFile
           }
           if (cxDirBefore.Checked && cxDirAfter.Checked && dtpDirBefore.Value < dtpDirAfter.Value)
           {
-            if (Param.oRun.eAtError == EAtError.None)
+            if (Param.oRun.eAtError == Param.AtError.Dialog)
             {
               dtpDirBefore.Focus();
               MsgBoxA.MBox(this, "フォルダ日時の「" + cxDirBefore.Text + "」か「" + cxDirAfter.Text +
@@ -77,7 +77,7 @@ namespace NsFindFile
             // フォルダ内のフォルダ数指定あり
             if (!cxDirLe.Checked && !cxDirGe.Checked)
             {
-              if (Param.oRun.eAtError == EAtError.None)
+              if (Param.oRun.eAtError == Param.AtError.Dialog)
               {
                 cxDirItems.Focus();
                 MsgBoxA.MBox(this, "「" + cxDirItems.Text + "」の検索が指定されていますが、\r\n「" +
@@ -87,7 +87,7 @@ namespace NsFindFile
             }
             if (cxDirLe.Checked && cxDirGe.Checked && Param.DirItemsLe < Param.DirItemsGe)
             {
-              if (Param.oRun.eAtError == EAtError.None)
+              if (Param.oRun.eAtError == Param.AtError.Dialog)
               {
                 nudDirLe.Focus();
                 MsgBoxA.MBox(this, "「" + cxDirItems.Text + "」の「" + cxDirLe.Text +
@@ -100,7 +100,7 @@ namespace NsFindFile
         if (cxDirAttr.CheckState != CheckState.Unchecked &&
           Param.DirAttrSet == 0 && Param.DirAttrUnset == 0)
         {
-          if (Param.oRun.eAtError == EAtError.None)
+          if (Param.oRun.eAtError == Param.AtError.Dialog)
           {
             cxDirAttr.Focus();
             MsgBoxA.MBox(this, "「" + cxDirAttr.Text + "」の検索が指定されていますが、" +
@@ -122,11 +122,11 @@ namespace NsFindFile
             // フォルダ内のフォルダ数指定あり
             if (cxDirLe.Checked)
             {
-              iDirItemsLe = Param.DirItemsLe;
+              iDirItemsLe = (long)Param.DirItemsLe;
             }
             if (cxDirGe.Checked)
             {
-              iDirItemsGe = Param.DirItemsGe;
+              iDirItemsGe = (long)Param.DirItemsGe;
             }
           }
           eFindAttr = Param.DirAttr;
@@ -181,7 +181,7 @@ namespace NsFindFile
 
         if (sDir == "")
         {
-          if (Param.oRun.eAtError == EAtError.None)
+          if (Param.oRun.eAtError == Param.AtError.Dialog)
           {
             tbUpdateDir.Focus();
             MsgBoxA.MBox(this, "フォルダを指定してください。");
@@ -191,7 +191,7 @@ namespace NsFindFile
 
         if (!Directory.Exists(sDir))
         {
-          if (Param.oRun.eAtError == EAtError.None)
+          if (Param.oRun.eAtError == Param.AtError.Dialog)
           {
             tbUpdateDir.Focus();
             MsgBoxA.MBox(this, "フォルダが見つかりません。\r\n" + sDir);
@@ -257,7 +257,7 @@ namespace NsFindFile
       {
         sError = "指定した名前（正規表現）に誤りがあります。\n" + sErr;
       }
-      if (sError != null && Param.oRun.eAtError == EAtError.None)
+      if (sError != null && Param.oRun.eAtError == Param.AtError.Dialog)
       {
         oControl.Focus();
         MsgBoxA.MBox(this, sError);
@@ -308,7 +308,7 @@ namespace NsFindFile
         oParam.bWrite, oParam.bCreate, oParam.bBefore, oParam.dtBefore, oParam.bAfter, oParam.dtAfter,
         oParam.iUnitKind, oParam.nSizeLe, oParam.nSizeGe,
         oParam.eFindAttr, oParam.eAttrSet, oParam.eAttrUnset,
-        Param.bHistExe ? Param.eExecute : EExecute.Off);
+        Param.bHistExe ? Param.eExecute : EExecute.None);
       bool bAllList = cmCmbBox == cmFileName;                // 「ファイル名と日時指定」あり全件リストか
       string sItem = sHistItem(bAllList, oQ, false);
       // リスト内に同じ項目があるか確認
@@ -610,6 +610,39 @@ namespace NsFindFile
       dtpDirBefore.Enabled = bEn; dtpDirAfter.Enabled = bEn;
       cxDirBefore.Enabled = bEn; cxDirAfter.Enabled = bEn;
     }
+    private void cxFileWrite_Click(object sender, EventArgs e)
+    {
+      cxFileDateChanged();
+    }
+    private void cxFileCreate_Click(object sender, EventArgs e)
+    {
+      cxFileDateChanged();
+    }
+    private void cxDirWrite_Click(object sender, EventArgs e)
+    {
+      cxDirDateChanged();
+    }
+    private void cxDirCreate_Click(object sender, EventArgs e)
+    {
+      cxDirDateChanged();
+    }
+    /// <summary>
+    /// 正規表現のヒントを表示するかどうかを切り替える
+    /// </summary>
+    private void TipRegex_DoubleClick(object sender, EventArgs e)
+    {
+      Param.bTtRegex = !Param.bTtRegex;
+      ttRegex.Active = Param.bTtRegex;
+    }
+    private void laListUpdate_DoubleClick(object sender, EventArgs e)
+    {
+      Param.bTtListUpdate = !Param.bTtListUpdate;
+      ttListUpdate.Active = Param.bTtListUpdate && nudListUpdate.Value == 0;
+    }
+    private void laError_TextChanged(object sender, EventArgs e)
+    {
+      pgError.ToolTipText = laError.Text;   // タブの表示名（"検索エラー"）は変えない
+    }
 
     #endregion
 
@@ -639,16 +672,21 @@ namespace NsFindFile
 
       oLVI = oLV.SelectedItems[0];
 
-      sPath = oLVI.SubItems[iColA].Text;
+      sPath = sItemPath(oLVI, iColA, iColB);
+    }
+    private static string sItemPath(ListViewItem oLVI, int iColA, int iColB)
+    {
+      string sPath = oLVI.SubItems[iColA].Text;
       if (iColB >= 0)
       {
         sPath = Path.Combine(sPath, oLVI.SubItems[iColB].Text);
       }
-      string sSrDir = ((string)oLV.Tag);
+      string sSrDir = ((string)oLVI.ListView.Tag);
       if (!string.IsNullOrEmpty(sSrDir))
       {
         sPath = Path.Combine(sSrDir, sPath);
       }
+      return sPath;
     }
 
     #endregion

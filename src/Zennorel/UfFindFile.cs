@@ -7,8 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
-using M		= Library.MesBox;
-using Cls	= Library.ClassA;
+using M		= Library.MsgBoxA;
 using Library;
 using System.Linq;
 
@@ -378,6 +377,11 @@ namespace NsFindFile {
 				}
 			}
 		}
+		private void ResetCheckBox(CheckBox oCheck, bool bChecked) {
+			if(oCheck.Checked != bChecked) {
+				oCheck.Checked = bChecked;
+			}
+		}
 
 		//============================================================== 【 ファイルを検索 】
 		private bool bListFile() {
@@ -389,14 +393,14 @@ namespace NsFindFile {
 				// 格納フォルダチェック
 				string sDir = tbFileDir.Text;
 				if(sDir == "") {
-					if(Param.oRun.eAtError == EAtError.Message) {
+					if(Param.oRun.eAtError == Param.AtError.Dialog) {
 						tbFileDir.Focus();
 						MsgBoxA.MBox(this, "フォルダを指定してください。");
 					}
 					return false;
 				}
 				if(!Directory.Exists(sDir)) {
-					if(Param.oRun.eAtError == EAtError.Message) {
+					if(Param.oRun.eAtError == Param.AtError.Dialog) {
 						tbFileDir.Focus();
 						MsgBoxA.MBox(this, "フォルダが見つかりません。\r\n" + sDir);
 					}
@@ -405,14 +409,14 @@ namespace NsFindFile {
 				// ファイル 日時
 				if(cxFileWrite.Checked || cxFileCreate.Checked) {
 					if(!cxFileBefore.Checked && !cxFileAfter.Checked) {
-						if(Param.oRun.eAtError == EAtError.Message) {
+						if(Param.oRun.eAtError == Param.AtError.Dialog) {
 							cxFileWrite.Focus();
 							MsgBoxA.MBox(this, "ファイル日時の検索が指定されていますが、「" + cxFileBefore.Text + "」「" + cxFileAfter.Text + "」共に指定がありません。");
 						}
 						return false;
 					}
 					if(cxFileBefore.Checked && cxFileAfter.Checked && dtpFileBefore.Value < dtpFileAfter.Value) {
-						if(Param.oRun.eAtError == EAtError.Message) {
+						if(Param.oRun.eAtError == Param.AtError.Dialog) {
 							dtpFileBefore.Focus();
 							MsgBoxA.MBox(this, "ファイル日時の「" + cxFileBefore.Text + "」か「" + cxFileAfter.Text + "」の指定に誤りがあります。\r\nこの指定では、該当するファイルはありえません。");
 						}
@@ -422,21 +426,21 @@ namespace NsFindFile {
 				// ファイルのサイズ
 				if(cxAddMatch.Checked && cxFileSize.Checked) {
 					if(!cxFileSizeLe.Checked && !cxFileSizeGe.Checked) {
-						if(Param.oRun.eAtError == EAtError.Message) {
+						if(Param.oRun.eAtError == Param.AtError.Dialog) {
 							cxFileSize.Focus();
 							MsgBoxA.MBox(this, "「" + cxFileSize.Text + "」の検索が指定されていますが、「" + cxFileSizeLe.Text + "」「" + cxFileSizeGe.Text + "」共に指定がありません。");
 						}
 						return false;
 					}
 					if(cxFileSizeLe.Checked && cxFileSizeGe.Checked && (long)Param.FileSizeLe < (long)Param.FileSizeGe) {
-						if(Param.oRun.eAtError == EAtError.Message) {
+						if(Param.oRun.eAtError == Param.AtError.Dialog) {
 							nudFileSizeLe.Focus();
 							MsgBoxA.MBox(this, "「" + cxFileSize.Text + "」の「" + cxFileSizeLe.Text + "」か「" + cxFileSizeGe.Text + "」の指定に誤りがあります。\r\nこの指定では、該当するファイルはありえません。");
 						}
 						return false;
 					}
 					if(cxFileSizeGe.Checked && (long)Param.FileSizeGe == 0) {
-						if(Param.oRun.eAtError == EAtError.Message) {
+						if(Param.oRun.eAtError == Param.AtError.Dialog) {
 							cxFileSize.Focus();
 							MsgBoxA.MBox(this, "「" + cxFileSize.Text + "」の検索が指定されていますが、「" + cxFileSizeGe.Text + "」の値に 0（全てに合致）が指定されています。");
 						}
@@ -445,7 +449,7 @@ namespace NsFindFile {
 				}
 				// ファイルの属性
 				if(cxFileAttr.CheckState != CheckState.Unchecked && Param.FileAttrSet == 0 && Param.FileAttrUnset == 0) {
-					if(Param.oRun.eAtError == EAtError.Message) {
+					if(Param.oRun.eAtError == Param.AtError.Dialog) {
 						cxFileAttr.Focus();
 						MsgBoxA.MBox(this, "「" + cxFileAttr.Text + "」の検索が指定されていますが、「設定されている属性」「非設定の属性」共に指定がひとつもありません。");
 					}

@@ -50,7 +50,7 @@ namespace NsFindFile
 			string msg;
 			if (this.InfoExists.Attributes == (IO.FileAttributes)(-1)) {
 				System.Media.SystemSounds.Beep.Play();
-				msg = this.Target(path) + "対象がなくなりました。日時設定を閉じますか？";
+				msg = Target(path) + "対象がなくなりました。日時設定を閉じますか？";
 				if (Library.MsgBoxA.MBox(this, msg, this.Text, Library.MsgBoxA.MBBtns.YesNo, Library.MsgBoxA.MBIcon.Question) == DialogResult.Yes) {
 					this.Close();
 				} else {
@@ -66,7 +66,7 @@ namespace NsFindFile
 			if (dir == this.Dir) {
 				return true;
 			}
-			msg = this.Target(this.FilePath) + "対象がフォルダ" + (this.Dir ? "でなくなりました。" : "に変わりました。") + "\r\n日時設定を閉じますか？";
+			msg = Target(this.FilePath) + "対象がフォルダ" + (this.Dir ? "でなくなりました。" : "に変わりました。") + "\r\n日時設定を閉じますか？";
 			System.Media.SystemSounds.Beep.Play();
 			if (Library.MsgBoxA.MBox(this, msg, this.Text, Library.MsgBoxA.MBBtns.YesNo, Library.MsgBoxA.MBIcon.Question) == DialogResult.Yes) {
 				this.Close();
@@ -196,7 +196,7 @@ namespace NsFindFile
 				return true;
 			}
 			foreach (string d in dirs) {
-				if (!this.EnumFiles(d, sub)) {
+				if (!this.EnumFiles(d, subf)) {
 					return false;
 				}
 			}
@@ -307,7 +307,7 @@ namespace NsFindFile
 						this.SetCopyError("ファイル/フォルダが見つかりません。");
 						return;
 					}
-					if (this.Mode == FileDateMode.Normal || this.Mode == FileDateMode.CmdLine) {
+					if (this.Mode == FileDateMode.Single || this.Mode == FileDateMode.CmdLine) {
 						if (this.Info != null && string.Compare(fi.FullName, this.Info.FullName, true) == 0) {
 							err = "「" + this.LaCopyFrom.Text + "」に設定する対象が指定されています。";
 							errS = "日時元が設定対象と同一";
@@ -515,7 +515,7 @@ namespace NsFindFile
 			return b;
 		}
 
-		private void SetStatus(string sts, object tag, int msec)
+		private void SetStatus(string sts, object tag = null, int msec = 0)
 		{
 			if (sts == null) {
 				this.ClearStatus();

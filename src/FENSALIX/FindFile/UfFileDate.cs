@@ -20,6 +20,7 @@ namespace NsFindFile
     {
         private void CmsItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
+            string bz(CheckBox cx, DateTime dt, bool hex) => cx.Text + " " + DateStr(dt) + (hex ? string.Format(" {0:X}", dt.ToBinary()) : null);
             void Copy(string txt)
             {
                 try { Clipboard.SetText(txt); }
@@ -34,13 +35,12 @@ namespace NsFindFile
             {
                 if (Info == null || !ExistsTarget()) return;
 
-                w w;
-                w.simple = CxSimple.Checked;
+                bool simple = CxSimple.Checked;
                 string txt = Info.FullName + "\r\n"
-                    + bz(CxModify, bUtc ? Info.LastWriteTimeUtc : Info.LastWriteTime, ref w) + "\r\n"
-                    + bz(CxCreate, bUtc ? Info.CreationTimeUtc : Info.CreationTime, ref w) + "\r\n";
+                    + bz(CxModify, bUtc ? Info.LastWriteTimeUtc : Info.LastWriteTime, false) + "\r\n"
+                    + bz(CxCreate, bUtc ? Info.CreationTimeUtc : Info.CreationTime, false) + "\r\n";
 
-                if (!w.simple) txt += bz(CxAccess, bUtc ? Info.LastAccessTimeUtc : Info.LastAccessTime, ref w) + "\r\n";
+                if (!simple) txt += bz(CxAccess, bUtc ? Info.LastAccessTimeUtc : Info.LastAccessTime, false) + "\r\n";
 
                 Copy(txt);
             }
@@ -53,12 +53,11 @@ namespace NsFindFile
                     MsgBoxA.MBox(this, err);
                     return;
                 }
-                aa aa;
-                aa.hex = NudBinary.Hexadecimal;
+                bool hex = NudBinary.Hexadecimal;
                 string txt = TbCopy.Text + "\r\n"
-                    + cc(CxModify, mod, ref aa) + "\r\n"
-                    + cc(CxCreate, cre, ref aa) + "\r\n"
-                    + cc(CxAccess, acc, ref aa) + "\r\n";
+                    + bz(CxModify, mod, hex) + "\r\n"
+                    + bz(CxCreate, cre, hex) + "\r\n"
+                    + bz(CxAccess, acc, hex) + "\r\n";
 
                 Copy(txt);
             }
@@ -290,6 +289,7 @@ namespace NsFindFile
         private void RbOfsCheckedChanged(object sender, EventArgs e)
         {
             void ChgSgn(NumericUpDownB nud) { nud.Value = -nud.Value; }
+            void cf(ref decimal d) { d = -d; }
 
             if (IgnoreEvent || !((RadioButton)sender).Checked) return;
 
@@ -335,7 +335,7 @@ namespace NsFindFile
 
             TimeSpan ts = OffsetTimeSpan;
             bool bGosaZero = ngosa == ts.Hours & mgosa == ts.Minutes & sgosa == ts.Seconds &
-                msgosa == ts.Milliseconds & Param.OfsMicro == 0.1m * (ts.Ticks % 10_000);
+                msgosa == ts.Milliseconds & ugosa == 0.1m * (ts.Ticks % 10_000);
 
             if (bGosaZero && Param.OfsNormal != ts) return;
 
@@ -526,7 +526,7 @@ namespace NsFindFile
 
         internal static string IniPath()
         {
-            string ini = (oUfFindFile != null ? NsFindFile.Param.sIni : CMy.Name) + "Date.ini";
+            string ini = NsFindFile.Param.sIni + "Date.ini";
             return Path.Combine(sAppData, ini);
         }
 
@@ -649,7 +649,7 @@ namespace NsFindFile
                             else
                             {
                                 try
-                                { txt = DateStrUtcIf(dtCur.Value + (RbOfsAdd.Checked ? OffsetTimeSpan : -OffsetTimeSpan)); }
+                                { txt = DateStrUtcIf(OffsetDate(dtCur.Value)); }
                                 catch { txt = "オフセット後の日時範囲外"; }
                             }
                         }

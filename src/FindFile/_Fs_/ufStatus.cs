@@ -100,7 +100,7 @@ namespace NsFindFile {
       tmStatus.Interval = Math.Max(ciStatusRateMin, iRate);
     }
 
-    internal void WriteElapsed(bool? msec) {
+    internal void WriteElapsed(bool? msec = null) {
       DateTime dtNow = DateTime.Now;
       Find.FindParam oParam = Find.oFindParam;
       TimeSpan tsExclude = oParam.tsWait + tsPause;

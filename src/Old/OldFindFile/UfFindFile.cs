@@ -8,7 +8,6 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using static Library.Util;
-using static Library.Win32Util;
 
 namespace NsFindFile
 {
@@ -66,7 +65,7 @@ namespace NsFindFile
 					}
 				}
 				EFindAttr eA;
-				if( (eA = oHist.eAttr) != EFindAttr.None )
+				if( (eA = oHist.eAttr) != EFindAttr.Off )
 				{
 					AddStr( "属性" + (eA == EFindAttr.Or ? "OR" : "AND") );
 					for( int i属 = 0 ; i属 < 2 ; i属 ++ )
@@ -88,7 +87,7 @@ namespace NsFindFile
 				}
 			}
 			EExecute eEx = oHist.eExecute;
-			string s実 = bDateExe && bFile && eEx != EExecute.N_A ? "[" + BtFileOpenText( eEx, false ) + "]" : null;
+			string s実 = bDateExe && bFile && eEx != EExecute.None ? "[" + BtFileOpenText( eEx, false ) + "]" : null;
 			string s除 = oHist.sExcl;
 			return
 				($"{(bDateExe ? sDateTimeSimple(oHist.dDate, m, false, false, false, true) +" " : null)}{sNames}"
@@ -116,6 +115,93 @@ namespace NsFindFile
 		private void cmCmbBox_SizeChanged( object sender , EventArgs e )
 		{
 			((ComboBox)sender).Select( 0 , 0 );
+		}
+		/// <summary>
+		/// 履歴の選択。その検索の条件に戻す。
+		/// </summary>
+		private void cmCmbBox_SelectedIndexChanged( object sender , EventArgs e )
+		{
+			if( IgnoreChange || !(((ComboBox)sender).SelectedItem is FindHistory oHist) ) { return; }
+			IgnoreChange = true;
+			bool bSize = oHist.nSizeLe >= 0 || oHist.nSizeGe >= 0;
+			decimal Sign( long n , decimal d ) => n >= 0 ? Math.Max( n , 0.001M ) : -Math.Abs( d );	// 正はチェックあり
+			if( sender == cmFileName )
+			{
+				tbFileDir.Text = oHist.sDir;
+				cxFileSubDir.Checked = oHist.bSub;
+				cxFileWrite.Checked = oHist.bModify;
+				cxFileCreate.Checked = oHist.bCreate;
+				cxFileBefore.Checked = oHist.bBefor;
+				cxFileAfter.Checked = oHist.bAfter;
+				dtpFileBefore.Value = oHist.dtBefore;
+				dtpFileAfter.Value = oHist.dtAfter;
+				cxFileDateChanged();
+				if( bSize )
+				{
+					Param.FileSizeUnit = (ESizeUnit)oHist.iUnitKind;
+					SetFileSizeMulti( Param.FileSizeUnit );
+					Param.FileSizeLe = Sign( oHist.nSizeLe , Param.FileSizeLe );
+					Param.FileSizeGe = Sign( oHist.nSizeGe , Param.FileSizeGe );
+					cmFileSize.SelectedIndex = oHist.iUnitKind;
+					nudFileSizeLe.SetValue( Math.Abs( Param.FileSizeLe ) / FileSizeMulti );
+					nudFileSizeGe.SetValue( Math.Abs( Param.FileSizeGe ) / FileSizeMulti );
+					cxFileSizeLe.Checked = Param.FileSizeLe > 0;
+					cxFileSizeGe.Checked = Param.FileSizeGe > 0;
+				}
+				cxFileSize.Checked = Param.FileSize = bSize;
+				SetEnabledFileSize();
+				Param.FileAttr = oHist.eAttr;
+				if( oHist.eAttr != EFindAttr.Off )
+				{
+					Param.FileAttrSet = oHist.eAttrSet;
+					Param.FileAttrUnset = oHist.eAttrUnset;
+				}
+				SetCheckStateAttr( cxFileAttr , Param.FileAttr );
+				SetCxAttr( true );
+				SetEnabledFileAttr();
+				if( Param.bHistExe && oHist.eExecute != EExecute.None ) { SetExecute( oHist.eExecute ); }
+			}
+			else if( sender == cmDirName )
+			{
+				tbDirDir.Text = oHist.sDir;
+				cxDirSubDir.Checked = oHist.bSub;
+				cxDirWrite.Checked = oHist.bModify;
+				cxDirCreate.Checked = oHist.bCreate;
+				cxDirBefore.Checked = oHist.bBefor;
+				cxDirAfter.Checked = oHist.bAfter;
+				dtpDirBefore.Value = oHist.dtBefore;
+				dtpDirAfter.Value = oHist.dtAfter;
+				cxDirDateChanged();
+				if( bSize )
+				{
+					Param.DirItemsKind = oHist.iUnitKind;
+					Param.DirItemsLe = Sign( oHist.nSizeLe , Param.DirItemsLe );
+					Param.DirItemsGe = Sign( oHist.nSizeGe , Param.DirItemsGe );
+					cmDirItems.SelectedIndex = oHist.iUnitKind;
+					nudDirLe.SetValue( Math.Abs( Param.DirItemsLe ) );
+					nudDirGe.SetValue( Math.Abs( Param.DirItemsGe ) );
+					cxDirLe.Checked = Param.DirItemsLe > 0;
+					cxDirGe.Checked = Param.DirItemsGe > 0;
+				}
+				cxDirItems.Checked = Param.DirItems = bSize;
+				SetEnabledDirItems();
+				Param.DirAttr = oHist.eAttr;
+				if( oHist.eAttr != EFindAttr.Off )
+				{
+					Param.DirAttrSet = oHist.eAttrSet;
+					Param.DirAttrUnset = oHist.eAttrUnset;
+				}
+				SetCheckStateAttr( cxDirAttr , Param.DirAttr );
+				SetCxAttr( false );
+				SetEnabledDirAttr();
+			}
+			else
+			{
+				tbUpdateDir.Text = oHist.sDir;
+				cxUpdateSubDir.Checked = oHist.bSub;
+				tbExclude.Text = oHist.sExcl;
+			}
+			IgnoreChange = false;
 		}
 		/// <summary>
 		/// 開くボタンクリック。
@@ -301,6 +387,18 @@ namespace NsFindFile
 			SetOpenButtonEnable( oLV, bEnable );
 		}
 		/// <summary>
+		/// ダブル・クリックはそのページの開くボタンと同じ。
+		/// </summary>
+		private void ListView_DoubleClick( object sender , EventArgs e )
+		{
+			if( sender == lvFile )
+			{
+				btFileOpenClick( btFileOpen , e );
+				return;
+			}
+			ButtonOpen_Click( sender == lvDir ? btDirOpen : sender == lvUpdate ? btUpdateOpen : btErrorOpen , e );
+		}
+		/// <summary>
 		/// 各リストの開くボタン有効/無効の設定。
 		/// </summary>
 		internal void SetOpenButtonEnable( ListView oLV , bool bEnable )
@@ -445,8 +543,8 @@ namespace NsFindFile
 			AddMenuItem( cxM, "この履歴項目を消す", "I", oCmb, false, false, false, bEnable ).ToolTipText = "Shift+ で全ての履歴項目";
 			var oTS = AddMenuItem( cxM, "設定", "S", false, false, true, bEn );
 			oTS.DropDownItemClicked += new ToolStripItemClickedEventHandler( ctMenuStrip_ItemClicked );
-			oTS.DropDown.ShowImageMargin = false;
-			oTS.DropDown.ShowCheckMargin = true;
+			((ToolStripDropDownMenu)oTS.DropDown).ShowImageMargin = false;
+			((ToolStripDropDownMenu)oTS.DropDown).ShowCheckMargin = true;
 			AddSubMenuItem( oTS, "絶対パスで表示する", "A", null, false, cxAbsPath.Checked, false, bEn );
 			AddSubMenuItem( oTS, "行コピー区切りを改行にする", "N", null, false, cxDelimLf.Checked, false, true );
 			AddSubMenuItem( oTS, "ファイル出力で条件も出力する", "P", null, false, cxExportParam.Checked, false, true );
@@ -461,12 +559,126 @@ namespace NsFindFile
 			AddSubMenuItem( oTS, "カスタマイズする", "U", null, false, false, false, bEn );
 			oTS = AddMenuItem( cxM, "ヘルプ", "H", false, false, false, true );
 			oTS.DropDownItemClicked += new ToolStripItemClickedEventHandler( ctMenuStrip_ItemClicked );
-			oTS.DropDown.ShowImageMargin = false;
-			oTS.DropDown.ShowCheckMargin = true;
+			((ToolStripDropDownMenu)oTS.DropDown).ShowImageMargin = false;
+			((ToolStripDropDownMenu)oTS.DropDown).ShowCheckMargin = true;
 			AddSubMenuItem( oTS, "説明書を開く", "H", oControl, false, false, false, true );
 			AddSubMenuItem( oTS, "このアプリについて", "A", null, false, false, false, true );
 			AddSubMenuItem( oTS, "アプリ最新情報 WEB へ" , "N", null , false , false , false , true ).ToolTipText = CMy.LatestInfoUrl +"\r\nShift+ URL コピー";
 			AddMenuItem( cxM, "終了する", "X", false, false, false, true );
+		}
+		/// <summary>
+		/// ctMenuStrip_Opening で作ったメニュー項目のコマンドを実行する。
+		/// </summary>
+		private void ctMenuStrip_ItemClicked( object sender , ToolStripItemClickedEventArgs e )
+		{
+			if( !(e.ClickedItem is ToolStripMenuItem oItem) || oItem.HasDropDownItems ) { return; }
+			string Cmd( ToolStripItem ti )
+			{
+				int i = ti.Text.IndexOf( "(&" );
+				return i < 0 ? ti.Text : ti.Text.Substring( 0 , i );
+			}
+			var oParent = sender as ToolStripMenuItem;		// サブメニューの親項目
+			string sCmd = Cmd( oItem );
+			object oTag = oItem.Tag;
+			if( oParent != null && oParent.Text.StartsWith( "設定" ) )
+			{
+				// ctMenuStrip_Opening の設定メニューの順
+				var aCx = new CheckBox[]{ cxAbsPath, cxDelimLf, cxExportParam, cxSortFind, cxErrorDialog, CxListPossible, cxCase, cxRestoreLoc, cxAddMatch, cxChangeAttr };
+				int iIdx = oParent.DropDownItems.IndexOf( oItem );
+				if( iIdx < aCx.Length ) { aCx[iIdx].Checked = !aCx[iIdx].Checked; }
+				else if( sCmd == "設定をリセットする" ) { btReset_Click( btReset , e ); }
+				else { CustomizeFindFile(); }
+				return;
+			}
+			if( oParent != null && oParent.Text.StartsWith( "ヘルプ" ) )
+			{
+				if( sCmd == "説明書を開く" ) { ShowHelp(); }
+				else if( sCmd == "このアプリについて" ) { ShowAbout( this ); }
+				else { NewInfoWeb(); }
+				return;
+			}
+			string sPath = oTag as string;
+			int iColA = 1, iColB = 0;
+			if( oParent != null )
+			{
+				// 更新検索の列のサブメニュー：親項目のコマンドを選んだ列（サブフォルダ, ファイル更新, ファイル作成, フォルダ更新, フォルダ作成）に実行する
+				iColA = 0;
+				iColB = oParent.DropDownItems.IndexOf( oItem ) * 2 - 1;
+				sCmd = Cmd( oParent );
+				oTag = oParent.Tag;
+				if( !(oTag is ListView) ) { sPath = sItemPath( (ListViewItem)oItem.Tag , iColA , iColB ); }
+			}
+			if( oTag is ListView oLV && sCmd.StartsWith( "全ての" ) )
+			{
+				if( oLV == lvError ) { iColB = -1; }
+				var lsFiles = new System.Collections.Generic.List<string>();
+				foreach( ListViewItem li in oLV.Items )
+				{
+					if( iColB < 0 || li.SubItems[iColB].Text != "" ) { lsFiles.Add( sItemPath( li , iColA , iColB ) ); }
+				}
+				var eMode = oLV == lvFile || (oLV == lvUpdate && (iColB == 1 || iColB == 3)) ? FileDateMode.AllFile : FileDateMode.AllDir;
+				string sTop = (string)oLV.Tag;
+				UfFileDate.ShowDialog( eMode , eMode == FileDateMode.AllFile ? "ファイル" : "フォルダ" , string.IsNullOrEmpty( sTop ) ? null : sTop , lsFiles.ToArray() );
+				return;
+			}
+			bool bOk = true;
+			string sErr = null;
+			switch( sCmd )
+			{
+				case "開く":
+					bOk = File.Exists( sPath ) ? FindFile.bOpenFile( null , sPath , null , 0 , out sErr ) : FindFile.bOpenFolder( sPath , false , out sErr );
+					break;
+				case "親フォルダを開く":
+					bOk = FindFile.bOpenFolder( sPath , true , out sErr );
+					break;
+				case "シェル・メニューを表示する":
+					bOk = bShowContextMenu( sPath );
+					sErr = "シェル・メニューを表示できません。\n削除されたなど、アクセスできない可能性があります。";
+					break;
+				case "リストを検索順にする":
+					if( oTag == pgFile ) { lvFile_ColumnClick( lvFile , new ColumnClickEventArgs( -1 ) ); }
+					else if( oTag == pgDir ) { lvDir_ColumnClick( lvDir , new ColumnClickEventArgs( -1 ) ); }
+					else if( oTag == pgUpdate ) { lvUpdate_ColumnClick( lvUpdate , new ColumnClickEventArgs( -1 ) ); }
+					break;
+				case "パスをコピーする":
+					bOk = bWriteToClipboard( sPath , out sErr );
+					sErr = "コピーできません。\n" + sErr;
+					break;
+				case "行をコピーする":
+					CopyLine( (ListViewItem)oTag );
+					break;
+				case "行を消去する":
+					((ListViewItem)oTag).Remove();
+					break;
+				case "消去行を全て戻す":
+					RestoreLv( (ListView)oTag );
+					break;
+				case "結果をファイルに出力する":
+					if( oOpFlDlgWr.ShowDialog( this ) == DialogResult.OK ) { bExportToFile( (ListView)oTag , oOpFlDlgWr.FileName ); }
+					break;
+				case "この履歴項目を消す":
+					var oCm = (ComboBox)oTag;
+					if( ModifierKeys == Keys.Shift ) { oCm.Items.Clear(); }
+					else { oCm.Items.Remove( oCm.SelectedItem ); }
+					break;
+				case "終了する":
+					Close();
+					break;
+				default:
+					if( sCmd.EndsWith( "日時を設定する …" ) )
+					{
+						UfFileDate.ShowDialog( FileDateMode.Single , null , null , sPath );
+					}
+					else if( FindFile.bDevEnv )
+					{
+						MsgBoxA.MBox( "ctMenuStrip_ItemClicked(): " + oItem.Text , "DEVENV" );
+					}
+					break;
+			}
+			if( !bOk )
+			{
+				MsgBoxA.MBox( this , sErr );
+			}
 		}
 		private CheckState oGetCheckState( LvFileComparer oSorter )
 		{

@@ -70,6 +70,11 @@ namespace NsFindFile
             }
         }
 
+        private void FileDirUpdateDragEnter(object sender, DragEventArgs e)
+        {
+            ControlDragEnter(e, false);
+        }
+
         /// <summary>
         /// ファイル・サイズ関連チェックボックス変更イベントハンドラ
         /// </summary>
@@ -194,8 +199,8 @@ namespace NsFindFile
                 }
 
                 chs = cxFileAttr.CheckState;
-                Param.FileAttr = (chs == CheckState.Checked) ? EFindAttr.Set :
-                                 (chs == CheckState.Unchecked) ? EFindAttr.UnSet : EFindAttr.Indeterminate;
+                Param.FileAttr = (chs == CheckState.Checked) ? EFindAttr.Or :
+                                 (chs == CheckState.Unchecked) ? EFindAttr.Off : EFindAttr.And;
                 SetEnabledFileAttr();
             }
             else
@@ -274,8 +279,8 @@ namespace NsFindFile
                 }
 
                 chs = cxDirAttr.CheckState;
-                Param.DirAttr = (chs == CheckState.Checked) ? EFindAttr.Set :
-                                (chs == CheckState.Unchecked) ? EFindAttr.UnSet : EFindAttr.Indeterminate;
+                Param.DirAttr = (chs == CheckState.Checked) ? EFindAttr.Or :
+                                (chs == CheckState.Unchecked) ? EFindAttr.Off : EFindAttr.And;
                 SetEnabledDirAttr();
             }
             else
@@ -326,6 +331,14 @@ namespace NsFindFile
         private void taFind_SelectedIndexChanged (object sender, EventArgs e)
         {
             SetTitle();
+        }
+
+        private void taFind_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyData == Keys.F1)
+            {
+                ShowHelp();
+            }
         }
 
         private void ufFindFile_ResizeBegin (object sender, EventArgs e)
@@ -390,6 +403,89 @@ namespace NsFindFile
 
             Param.oSetgs.bAddMatch = cxAddMatch.Checked;
             SetAddMatch();
+        }
+
+        private void nudList_ValueChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            Param.oSetgs.dListRate = nudListUpdate.Value;
+            ttListUpdate.Active = Param.bTtListUpdate && nudListUpdate.Value == 0;
+        }
+
+        private void cmExcept_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            Param.oSetgs.iExcept = cmExcept.SelectedIndex;
+            SetTooltipRegex();
+
+            IgnoreChange = true;
+            foreach (ComboBox cm in oaCmName)
+            {
+                if (cm.SelectedItem != null)
+                {
+                    cm.Text = cm.SelectedItem.ToString();    // 除外指定文字を変えて表示
+                }
+            }
+            IgnoreChange = false;
+        }
+
+        private void cmProperty_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            Param.oSetgs.eAttributes = (Param.EAttributes)cmAttribute.SelectedIndex;
+            SetListText();
+        }
+
+        private void cxDayWeek_CheckedChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            Param.oSetgs.bDayWeek = cxDayWeek.Checked;
+            Find.SetDateFmt();
+            SetListText();
+        }
+
+        private void cmDateFmt_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (IgnoreChange)
+            {
+                return;
+            }
+
+            Param.oSetgs.iDateFmt = cmDateFmt.SelectedIndex;
+            Find.SetDateFmt();
+            SetListText();
+        }
+
+        private void btReset_Click(object sender, EventArgs e)
+        {
+            if (MsgBoxA.MBox(this, "検索の設定と履歴を初期化して再起動します。よろしいですか？", MsgBoxA.MBBtns.OKCancel) != DialogResult.OK)
+            {
+                return;
+            }
+            if (!FindFile.DeleteIni(true, "リセットに失敗しました。"))
+            {
+                return;
+            }
+
+            bWriteIni = false;          // 今の設定は書き込まない
+            FindFile.bRestart = true;
+            Close();
         }
 
 
@@ -484,7 +580,7 @@ namespace NsFindFile
                     break;
 
                 case EExecute.Delete:
-                    Util.DeleteFile(path, this);
+                    Util.DeleteFile(path, this, null, null);
                     break;
 
                 case EExecute.ShellMenu:
@@ -548,8 +644,8 @@ namespace NsFindFile
                     try
                     {
                         string[] saValue = { path, Path.GetDirectoryName (path), Path.GetFileName (path) };
-                        sExe = Util.sInterpret(sExe, saKey, saValue, 3);
-                        sArg = Util.sInterpret(sArg, saKey, saValue, 3);
+                        sExe = Util.sInterpret(sExe, saKey, saValue, 3, '$');
+                        sArg = Util.sInterpret(sArg, saKey, saValue, 3, '$');
 
                         process = Process.Start(sExe, sArg);
                     }

@@ -33,6 +33,12 @@ namespace NsFindFile
 			var bFolder = (tp==TpFolder);
 			DateTime date  = ( CxZero.CheckState!=CheckState.Unchecked? DateZero : Date );
 			int index = 0;
+			DialogResult Msg_YesNoCancel( bool utc, DialogResult? all ) {
+				if ( date<=(utc? DateTime.UtcNow : DateTime.Now) ) return DialogResult.OK;
+				if ( all!=null ) return (DialogResult)all;
+				string m = ( bExif || bFName || bFolder? Target(LsFiles[index]) : null ) + string.Format( "{0:yyyy/MM/dd HH:mm:ss} は未来の日時です。設定しますか？", date ) + SameP(index);
+				return MsgBoxA.MBox( this, m, Text, MsgBoxA.MBBtns.YesNo, MsgBoxA.MBIcon.Question );
+			}
 			ClearStatus();
 			if ( bFName ) {
 				if ( string.IsNullOrEmpty(TbFName.Text) ) {
@@ -126,7 +132,7 @@ namespace NsFindFile
 				if ( atr==(FileAttributes)(-1) ) {
 					sts = ESts.NotExist;
 					if ( !badSyms ) {
-						msg = LsToString(index) + "は" + ( Mode==FileDateMode.CmdLine? "存在しません。" : "削除されたました。" ) + Skip( index, out MsgBoxA.MBBtns btns );
+						msg = Target(LsFiles[index]) + "は" + ( Mode==FileDateMode.CmdLine? "存在しません。" : "削除されたました。" ) + Skip( index, out MsgBoxA.MBBtns btns );
 						if ( MsgBoxA.MBox( this, msg, Text, btns )!=DialogResult.OK ) break;
 						badSyms = ModKeyAll();
 					}
@@ -151,7 +157,7 @@ namespace NsFindFile
 				DialogResult res = DialogResult.None;
 				if ( atr.HasFlag( FileAttributes.ReadOnly ) ) {
 					if ( dlgRopAll==null ) {
-						msg = LsToString(index) + "は読み取り専用になっているため日時設定できません。\r\n読み取り専用を解除して設定しますか？" + Same(index);
+						msg = Target(LsFiles[index]) + "は読み取り専用になっているため日時設定できません。\r\n読み取り専用を解除して設定しますか？" + Same(index);
 						var ss = new string[] { "解除する", "解除し戻す", "キャンセル" };
 						res = MsgBoxA.MBox( new MsgBoxA.MBData {Owner=this, Msg=msg, Title=Text, Btns=MsgBoxA.MBBtns.Custom, BtnsS=ss } );
 						if ( ModKeyAll() ) dlgRopAll = res;
@@ -169,7 +175,7 @@ namespace NsFindFile
 							if ( !bErr ) {
 								msg = Skip( index, out MsgBoxA.MBBtns btns );
 								if ( msg!=null ) msg = "\r\n\r\n" + msg;
-								msg = LsToString(index) + "の読み取り専用解除に失敗しました。\r\n\r\n" + e.Message + msg;
+								msg = Target(LsFiles[index]) + "の読み取り専用解除に失敗しました。\r\n\r\n" + e.Message + msg;
 								if ( MsgBoxA.MBox( this, msg, Text, btns )!=DialogResult.OK ) break;
 								bErr = ModKeyAll();
 							}
@@ -181,19 +187,19 @@ namespace NsFindFile
 					FiDt  attr = new FiDt();
 					if ( dir ) {
 						DirectoryInfo folder = new DirectoryInfo( file.FullName );
-						if ( bOffset && !GetOffsetFolderDate( folder, out attr ) ) goto Ln;
-						if ( CxModify.Checked==false || folder.LastWriteTime==(bCopy? copyModify : date) ) {
-							if ( CxCreate.Checked==false || folder.CreationTime ==(bCopy? copyCreate : date) ) {
-								if ( CxAccess.Checked==false || folder.LastAccessTime==(bCopy? copyAccess: date) ) {
+						if ( bOffset && !GetOffsetFileDate( folder, out attr ) ) { sts = ESts.OutDate; goto Ln; }
+						if ( CxModify.Checked==false || folder.LastWriteTime==(bCopy? copyModify : bOffset? attr.LastWriteTime : date) ) {
+							if ( CxCreate.Checked==false || folder.CreationTime ==(bCopy? copyCreate : bOffset? attr.CreationTime : date) ) {
+								if ( CxAccess.Checked==false || folder.LastAccessTime==(bCopy? copyAccess: bOffset? attr.LastAccessTime : date) ) {
 									sts = ESts.AlreadyDir;
 									goto Ln;
 								}
 							}
 						}
 						if ( !test ) {
-							if ( CxModify.Checked ) folder.LastWriteTime = (bCopy? copyModify : date);
-							if ( CxCreate.Checked ) folder.CreationTime  = (bCopy? copyCreate : date);
-							if ( CxAccess.Checked ) folder.LastAccessTime= (bCopy? copyAccess: date);
+							if ( CxModify.Checked ) folder.LastWriteTime = (bCopy? copyModify : bOffset? attr.LastWriteTime : date);
+							if ( CxCreate.Checked ) folder.CreationTime  = (bCopy? copyCreate : bOffset? attr.CreationTime : date);
+							if ( CxAccess.Checked ) folder.LastAccessTime= (bCopy? copyAccess: bOffset? attr.LastAccessTime : date);
 							if ( res==DialogResult.Yes ) {
 								folder.Attributes |= FileAttributes.ReadOnly;
 							}
@@ -203,6 +209,7 @@ namespace NsFindFile
 					}
 					else {
 						if ( bOffset && !GetOffsetFileDate( file, out attr ) ) {
+							sts = ESts.OutDate;
 							goto Ln;
 						}
 						if ( CxModify.Checked == false || file.LastWriteTime == ( bCopy ? copyModify : date ) ) {
@@ -230,7 +237,7 @@ namespace NsFindFile
 					if ( !bFailed ) {
 						msg = Skip( index, out MsgBoxA.MBBtns btns );
 						if ( msg!=null ) msg = "\r\n\r\n" + msg;
-						msg = LsToString(index) + "の日時の設定に失敗しました。\r\n\r\n" + e.Message + msg;
+						msg = Target(LsFiles[index]) + "の日時の設定に失敗しました。\r\n\r\n" + e.Message + msg;
 						if ( MsgBoxA.MBox( this, msg, Text, btns )!=DialogResult.OK ) break;
 						bFailed = ModKeyAll();
 					}
@@ -245,7 +252,7 @@ namespace NsFindFile
 						if ( !bErr ) {
 							msg = Skip( index, out MsgBoxA.MBBtns btns );
 							if ( msg!=null ) msg = "\r\n\r\n" + msg;
-							msg = LsToString(index) + "の読み取り専用設定に失敗しました。\r\n\r\n" + e.Message + msg;
+							msg = Target(LsFiles[index]) + "の読み取り専用設定に失敗しました。\r\n\r\n" + e.Message + msg;
 							if ( MsgBoxA.MBox( this, msg, Text, btns )!=DialogResult.OK ) break;
 							bErr = ModKeyAll();
 						}
@@ -321,6 +328,10 @@ namespace NsFindFile
 		///--------------------------------------------------------------------------------------------
 		private string SameP( int index ) { return ( index>0 )? "\r\n\r\n（Shift キーを押しながらでは以降この表示を省略して同様にします）" : null; }
 		///--------------------------------------------------------------------------------------------
+		private string AcUfFolderSub() { return "\r\n\r\n（Shift+ では以降確認せずに同様に扱います）"; }
+		///--------------------------------------------------------------------------------------------
+		private string AcRefMsg() { return "\r\n\r\n（参考）Shift キーを押しながら閉じると日時設定を閉じません。"; }
+		///--------------------------------------------------------------------------------------------
 		private string Skip( int index, out MsgBoxA.MBBtns btn )
 		{
 			string s = null;
@@ -338,6 +349,20 @@ namespace NsFindFile
 			return Path.GetDirectoryName( file ) + "\r\n" + Path.GetFileName( file ) + "\r\n\r\n";
 		}
 		///--------------------------------------------------------------------------------------------
+		/// <summary> オフセットを加算/減算した日時（範囲外は false） </summary>
+		private bool GetOffsetFileDate( FileSystemInfo info, out FiDt dt )
+		{
+			dt = new FiDt();
+			try {
+				dt.LastWriteTime  = OffsetDate( info.LastWriteTime );
+				dt.CreationTime   = OffsetDate( info.CreationTime );
+				dt.LastAccessTime = OffsetDate( info.LastAccessTime );
+			} catch {
+				return false;	// オフセット後の日時範囲外
+			}
+			return true;
+		}
+		///--------------------------------------------------------------------------------------------
 		private ESts ExifDate( int index, bool dir, ref DateTime date )
 		{
 			string Dt( string ac, string na, DateTime? dt ) {
@@ -351,7 +376,7 @@ namespace NsFindFile
 			ESts sts;
 			if ( dir ) {
 				if ( bShow && !ExifSameDir ) {
-					msg = LsToString(index) + "対象はフォルダです。" + "フォルダには EXIF は無いため設定できません。" + AcUfFolderSub();
+					msg = Target(LsFiles[index]) + "対象はフォルダです。" + "フォルダには EXIF は無いため設定できません。" + AcUfFolderSub();
 					if ( MsgBoxA.MBox( this, msg, Text, btn )!=DialogResult.OK ) {
 						return ESts.CancelAll;
 					}
@@ -362,11 +387,22 @@ namespace NsFindFile
 			sts = ExifDate( index, false, out DateTime? dateManual, out DateTime? dateDA, out DateTime? dateCr, bShow );
 			if ( sts!=ESts.OkFile ) { return sts; }
 			string sDt = null;
+			ESts ExService( DateTime? dt, string kind ) {
+				if ( dt!=null ) return ESts.OkFile;
+				if ( bShow && !ExifSameNoDate ) {
+					msg = Target(LsFiles[index]) + "ファイルに EXIF " + kind + "日時がありません。" + AcUfFolderSub();
+					if ( MsgBoxA.MBox( this, msg, Text, btn )!=DialogResult.OK ) {
+						return ESts.CancelAll;
+					}
+					ExifSameNoDate = ModKeyAll();
+				}
+				return ESts.NoDate;
+			}
 			switch ( e ) {
 			case EExif.Manual:
 				if ( dateManual == null && dateDA == null && dateCr == null ) {
 					if ( bShow && !ExifSameNoDate ) {
-						msg = LsToString(index) + "ファイルに EXIF 日時がありません。（更新日時、デジタル・データ作成日時、原画像生成日時の何れもない）" + AcUfFolderSub();
+						msg = Target(LsFiles[index]) + "ファイルに EXIF 日時がありません。（更新日時、デジタル・データ作成日時、原画像生成日時の何れもない）" + AcUfFolderSub();
 						if ( MsgBoxA.MBox( this, msg, Text, btn )!=DialogResult.OK ) {
 							return ESts.CancelAll;
 						}
@@ -378,7 +414,7 @@ namespace NsFindFile
 				int exifManual = Param.ExifManual;
 				if ( dta[exifManual]==null ) exifManual = ( dateManual!=null )? 1 : ( dateDA!=null )? 2 : ( dateCr!=null )? 3 : -1;
 				if ( !ExifSame ) {
-					msg = LsToString(index) + "設定する日時の番号を入力します。\r\n\r\n" +
+					msg = Target(LsFiles[index]) + "設定する日時の番号を入力します。\r\n\r\n" +
 							Dt("1","更新日時",dateManual) + "\r\n" +
 							Dt("2","デジタル・データ作成日時",dateDA) + "\r\n" +
 							Dt("3","原画像生成日時",dateCr) + SameP(index);
@@ -386,9 +422,9 @@ namespace NsFindFile
 						int n = int.Parse( s );
 						if ( dta[n]==null ) {
 							var b = (n==0 || n==1 || n==2 || n==3);
-							MBS = ( !b )? "無効な番号です。" : "Date:"+Stsa[4];
-							InValid = !b;
-							DialogResult = ( b )? DialogResult.Yes : DialogResult.No;
+							mb.MBS = ( !b )? "無効な番号です。" : "Date:"+Stsa[10];
+							mb.InValid = !b;
+							mb.DialogResult = ( b )? DialogResult.Yes : DialogResult.No;
 							return b;
 						}
 						exifManual = n;
@@ -413,14 +449,7 @@ namespace NsFindFile
 					date = (DateTime)dateCr;
 					sDt  = "原画像生成日時";
 				} else {
-					if ( bShow && !ExifSameNoDate ) {
-						msg = LsToString(index) + "ファイルに EXIF 日時がありません。" + AcUfFolderSub();
-						if ( MsgBoxA.MBox( this, msg, Text, btn )!=DialogResult.OK ) {
-							return ESts.CancelAll;
-						}
-						ExifSameNoDate = ModKeyAll();
-					}
-					return ESts.NoDate;
+					return ExService( null, "" );
 				}
 				break;
 			case EExif.Modify:
