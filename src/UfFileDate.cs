@@ -349,6 +349,7 @@ namespace NsFindFile
 			// NumericUpDownBハンドラの設定は Load() で
 			if( NumericUpDownB.UseTbNumeric ) {
 				NumericUpDownB.SetTbNumberRecur(this, true);
+				foreach (TabPage tp in TpsExManual) NumericUpDownB.SetTbNumberRecur(tp, true);	// シンプルモードで外したページも
 				TtGeneral.SetToolTip(this.NudFNameE.TbNumeric, TtGeneral.GetToolTip(this.NudFNameE));
 			}
 			int	liPageIndex = Param.PageIndex;

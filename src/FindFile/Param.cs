@@ -518,10 +518,10 @@ namespace NsFindFile {
 
     // --------------------------------------------------
     // 起動時引数（-ini, -r, -h は Main で処理済み）
-    internal static bool bReadArgument(out string sError) {
-      string[] saArg = Environment.GetCommandLineArgs();
+    internal static bool bReadArgument(out string sError, string[] saArg = null) {
+      saArg = saArg ?? Environment.GetCommandLineArgs();    // [0] はプログラム
       var lsFiles = new List<string>();
-      string sBad = null;
+      string sBad = null, sNoOpt = null;
       for (int iArg = 1; iArg < saArg.Length && sBad == null; iArg++) {
         string sParamArg = saArg[iArg];
         string[] saParamA = sParamArg.Split(new char[] { ':' }, 2);  // ファイル名指定には:が入る。
@@ -574,6 +574,7 @@ namespace NsFindFile {
               bOk = false;
             } else {
               try {
+                sNoOpt = sNoOpt ?? sParamArg;
                 lsFiles.Add(Path.GetFullPath(sParamArg));
               } catch {
                 bOk = false;
@@ -583,7 +584,7 @@ namespace NsFindFile {
         }
         if (!bOk) sBad = sParamArg;
       }
-      if (sBad == null && eMode != EMode.FileDate && lsFiles.Count != 0) sBad = lsFiles[0];
+      if (sBad == null && eMode != EMode.FileDate) sBad = sNoOpt;
       if (sBad != null) {
         sError = string.Format("起動時のオプション指定に誤りがあります。\nオプション: {0}", sBad);
         return false;
