@@ -225,6 +225,12 @@ HRESULT SHGetStockIconInfo(uint32_t siid, uint32_t flags, void *psii) {
     return E_NOTIMPL;
 }
 
+/* ShellContextMenu: no shell, so no shell item (and no context menu) */
+HRESULT SHCreateItemFromParsingName(const WCHAR *path, void *pbc, const void *riid, void **ppv) {
+    if (ppv) *ppv = 0;
+    return E_NOTIMPL;
+}
+
 static int remove_one(const char *path, const struct stat *st, int type, struct FTW *ftw) {
     return remove(path);
 }
