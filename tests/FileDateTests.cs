@@ -11,6 +11,7 @@ using P = NsFindFile.UfFileDate.Param;
 
 // ファイル日時設定ダイアログ（UfFileDate）を利用者と同じく ShowDialog で開き、タイマーから操作する。
 // Mono/Linux では作成日時を設定できない（設定するとアクセス日時が変わる）ため、更新日時とアクセス日時だけを確かめる。
+[Collection("Forms")]
 public class FileDateTests : IDisposable
 {
 	static readonly DateTime D1 = new DateTime(2020, 1, 2, 3, 4, 5);
@@ -24,10 +25,10 @@ public class FileDateTests : IDisposable
 	public FileDateTests()
 	{
 		Directory.CreateDirectory(Dir);
-		Environment.SetEnvironmentVariable("HOME", Dir);
+		Shared.Home(Dir);
 		P.Read(Path.Combine(Dir, "FindFileDate.ini"), false, out _);
 	}
-	public void Dispose() { foreach (var f in Directory.GetFiles(Dir, "*", SearchOption.AllDirectories)) File.SetAttributes(f, FileAttributes.Normal); Directory.Delete(Dir, true); }
+	public void Dispose() { Shared.Reset(); foreach (var f in Directory.GetFiles(Dir, "*", SearchOption.AllDirectories)) File.SetAttributes(f, FileAttributes.Normal); Directory.Delete(Dir, true); }
 
 	string Mk(string name, DateTime? dt = null, bool dir = false)
 	{
@@ -47,7 +48,7 @@ public class FileDateTests : IDisposable
 	/// <summary>ダイアログを開き、表示されたら act で操作する。以降のボックスには Ans で答える。</summary>
 	void Open(Action<UfFileDate> act, FileDateMode mode, string top, params string[] files)
 	{
-		UfFileDate.This = null; UfFileDateTarget.This = null;
+		UfFileDate.This?.Dispose(); UfFileDateTarget.This?.Dispose(); UfFileDate.This = null; UfFileDateTarget.This = null;
 		P.IniRead = true; P.Date = new DateTime(2000, 1, 1); P.Simple = false; P.Utc = false; P.TextBox = false; P.FileTime = false; P.Test = false; P.OkToClose = true; P.PageIndex = 0;
 		P.SetModify = P.SetCreate = P.SetAccess = true; P.Zero = CheckState.Unchecked; P.Current = false; P.CopyFrom = "";
 		P.ExifDate = UfFileDate.EExif.Manual; P.ExifShow = false; P.OfsDay = P.OfsHour = P.OfsMin = P.OfsSec = P.OfsMSec = P.OfsMicro = 0;

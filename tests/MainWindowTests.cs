@@ -13,6 +13,7 @@ using Xunit;
 
 // 検索ウィンドウ（UfFindFile）をプログラムと同じく作って表示し、コントロールを設定してボタンを押す。
 // 表示されたメッセージ・ボックスには Ans で答える（内容 → 押すボタンの番号、-1 は閉じない）。
+[Collection("Forms")]
 public class MainWindowTests : IDisposable {
     readonly string Dir = Path.Combine(Path.GetTempPath(), "mwt" + Guid.NewGuid().ToString("N").Substring(0, 8));
     readonly List<string> Boxes = new List<string>();
@@ -24,7 +25,7 @@ public class MainWindowTests : IDisposable {
 
     public MainWindowTests() {
         Directory.CreateDirectory(Dir);
-        Environment.SetEnvironmentVariable("HOME", Dir);
+        Shared.Home(Dir);
         Start();
         MsgBoxA.MBForm mbLast = null;
         Tm.Tick += (s, e) => {
@@ -57,10 +58,7 @@ public class MainWindowTests : IDisposable {
     public void Dispose() {
         Tm.Dispose();
         if (Uf != null && !Uf.IsDisposed) { Uf.Close(); Uf.Dispose(); }
-        FindFile.oUfFindFile = null; Find.oUfFindFile = null; UfFileDate.oFindFile = null; UfFileDateTarget.oFindFile = null;
-        Find.oUfStatus = null;
-        UfFileDate.This?.Dispose(); UfFileDate.This = null;
-        FindFile.bRestart = false;
+        Shared.Reset();
         Process.Start(new ProcessStartInfo("rm", "-rf " + Dir) { UseShellExecute = false }).WaitForExit();
     }
 

@@ -5,7 +5,10 @@ using System.Windows.Forms;
 using Library;
 using Xunit;
 
-public class MsgBoxATests {
+[Collection("Forms")]
+public class MsgBoxATests : IDisposable {
+    public void Dispose() => Shared.Reset();
+
     // 表示中のボックス（MsgBoxA.ED）に対して steps を順に実行する
     static void Answer(params Action<MsgBoxA.MBForm>[] steps) {
         int n = 0;

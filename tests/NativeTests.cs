@@ -5,6 +5,7 @@ using Library;
 using Xunit;
 
 // Windows の DLL 呼び出しが stubs/ の代役（libwin32stub.so、pdfviewer）に届くこと。
+[Collection("Forms")]
 public class NativeTests : IDisposable {
     readonly string Dir = Path.Combine(Path.GetTempPath(), "nat" + Guid.NewGuid().ToString("N").Substring(0, 8));
     readonly string Trash;
@@ -16,6 +17,8 @@ public class NativeTests : IDisposable {
         Trash = Path.Combine(Dir, "data", "Trash", "files");
     }
     public void Dispose() {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
+        Environment.SetEnvironmentVariable("FINDFILE_PDFVIEWER_LOG", null);
         Directory.Delete(Dir, true);
     }
 

@@ -11,17 +11,17 @@ using NsFindFile;
 using Xunit;
 
 // 設定（ini）と起動時引数：Program.Main と同じ順で Param を準備し、検索ウィンドウを開いて閉じる。
+[Collection("Forms")]
 public class ParamTests : IDisposable {
     readonly string Dir = Path.Combine(Path.GetTempPath(), "prt" + Guid.NewGuid().ToString("N").Substring(0, 8));
     string Ini => Path.Combine(Dir, "FindFile.ini");
 
     public ParamTests() {
         Directory.CreateDirectory(Dir);
-        Environment.SetEnvironmentVariable("HOME", Dir);
+        Shared.Home(Dir);
     }
     public void Dispose() {
-        FindFile.oUfFindFile = null; Find.oUfFindFile = null; UfFileDate.oFindFile = null; UfFileDateTarget.oFindFile = null;
-        Find.oUfStatus = null;
+        Shared.Reset();
         Param.SetDefault();
         Process.Start(new ProcessStartInfo("rm", "-rf " + Dir) { UseShellExecute = false }).WaitForExit();
     }
