@@ -182,4 +182,49 @@ public class ParamTests : IDisposable {
             }
         }
     }
+
+    // 利用者と同じく別プロセスで -h を付けて起動する：ShowHelp が .pdf に関連付けられたビューアで exe と並ぶ FindFile.pdf の Top を開き、成功で終わる。
+    [Fact]
+    public void HelpOpensThePdfAtTop() {
+        string log = Path.Combine(Dir, "viewer.log"), exe = typeof(FindFile).Assembly.Location;
+        var psi = new ProcessStartInfo("mono", "\"" + exe + "\" -h") { UseShellExecute = false };
+        psi.EnvironmentVariables["FINDFILE_PDFVIEWER_LOG"] = log;
+        using (var prc = Process.Start(psi)) {
+            Assert.True(prc.WaitForExit(30000));
+            Assert.Equal((int)FindFile.RetCode.Success, prc.ExitCode);
+        }
+        for (var sw = Stopwatch.StartNew(); !File.Exists(log) && sw.ElapsedMilliseconds < 10000;) Thread.Sleep(100);
+        Assert.Equal("nameddest Top found in " + Path.ChangeExtension(exe, ".pdf") + "\n", File.ReadAllText(log));
+    }
+
+    // 最新を開く（-l）：Program.Main と同じく ufOpenFile を表示すると、名前が一致するうち更新日時が最新のファイル（サブフォルダ内も）を開きに行く。
+    // Mono では引用符付きのプログラム名を Process.Start が拒むため、bOpenFile の失敗をそのファイル名付きのボックスで確かめる。
+    [Fact]
+    public void LatestOpensTheNewestMatchingFile() {
+        string data = Path.Combine(Dir, "data");
+        Directory.CreateDirectory(Path.Combine(data, "sub"));
+        foreach (var (f, h) in new[] { ("a.log", -3), ("sub/b.log", -1), ("sub/c.txt", 0), ("d.log", -2) }) {
+            File.WriteAllText(Path.Combine(data, f), f);
+            File.SetLastWriteTime(Path.Combine(data, f), DateTime.Now.AddHours(h));
+        }
+        string Texts(Control c) => c.Text + "\n" + string.Join("\n", c.Controls.Cast<Control>().Select(Texts));
+        string Run(string name, bool box) {
+            Param.SetDefault();
+            Assert.True(Param.bReadArgument(out string err, new[] { "FindFile.exe", "-l:write", "-name:" + name, "-dir:" + data, "-sub" }), err);
+            var uf = new ufOpenFile(out bool bErr);
+            Assert.False(bErr);
+            string seen = null;
+            if (box) Answer(mb => { seen = Texts(uf) + "\n" + mb.laMsg.Text; mb.Controls.OfType<Button>().First().PerformClick(); });
+            uf.Show();
+            for (var sw = Stopwatch.StartNew(); !uf.IsDisposed && !Texts(uf).Contains("&OK") && sw.ElapsedMilliseconds < 20000;) Application.DoEvents();
+            seen = seen ?? Texts(uf);
+            uf.Dispose();
+            return seen;
+        }
+        string s = Run(@"\.log$", true);
+        Assert.Contains("\n3 ファイルの候補から次の最新を開きます。\n", s);
+        Assert.Contains("\nsub/b.log\n", s);           // 2 行目のラベル
+        Assert.Contains("ファイルを開けません。\n" + Path.Combine(data, "sub/b.log"), s);
+        Assert.Contains("対象のファイルはありませんでした。", Run(@"\.none$", false));
+    }
 }
