@@ -338,6 +338,7 @@ namespace NsFindFile {
                 char c = cmd[i];
                 if (c == '"') {
                     bQuote = !bQuote;
+                    if (bArgs) sbArgs.Append(c);
                 }
                 else if (!bQuote && !bArgs && c == ' ') {
                     bArgs = true;

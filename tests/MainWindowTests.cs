@@ -101,12 +101,12 @@ public class MainWindowTests : IDisposable {
     }
     void Choose(string tsmi) => Call("CtExecuteItemClicked", F<ContextMenuStrip>("CtExecute"), new ToolStripItemClickedEventArgs(F<ToolStripItem>(tsmi)));
     // ctMenuStrip を開いて（Opening が項目を作る）項目またはサブ項目を選ぶ
-    void Menu(string text, string sub = null) {
+    void Menu(string text, string sub = null, Control src = null) {
         var cm = F<ContextMenuStrip>("ctMenuStrip");
         Cursor.Position = new System.Drawing.Point(0, 0);
         typeof(ContextMenuStrip).GetMethod("SetSourceControl", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(cm, new object[] { Uf.taFind });                            // Mono では右クリックで設定される
-        cm.Show(Uf.taFind, new System.Drawing.Point(5, 5));
+            .Invoke(cm, new object[] { src ?? Uf.taFind });                     // Mono では右クリックで設定される
+        cm.Show(src ?? Uf.taFind, new System.Drawing.Point(5, 5));
         var it = cm.Items.OfType<ToolStripMenuItem>().First(i => i.Text.StartsWith(text));
         cm.Close();
         if (sub == null) Call("ctMenuStrip_ItemClicked", cm, new ToolStripItemClickedEventArgs(it));
@@ -284,11 +284,11 @@ public class MainWindowTests : IDisposable {
         Assert.Contains("a.txt", FileDateTitle);
 
         Choose("TsmiExeA");                                                     // 未設定 → 設定して実行
-        OnBox = mb => { if (mb.laMsg.Text.StartsWith("実行するコマンドを入力")) mb.tbMsg.Text = "複写(&K), , /bin/cp \"$FILE$\" \"$DIR$/copy_$NAME$\""; };
+        OnBox = mb => { if (mb.laMsg.Text.StartsWith("実行するコマンドを入力")) mb.tbMsg.Text = "複写(&K), , /bin/cp \"$FILE$\" \"$DIR$/copy of $NAME$\""; };
         bt.PerformClick();
         Assert.Equal("複写(&K)", bt.Text);
         bt.PerformClick();
-        Until(() => File.Exists(Path.Combine(Dir, "f/copy_a.txt")));
+        Until(() => File.Exists(Path.Combine(Dir, "f/copy of a.txt")));     // 引数の "" はそのまま渡る
 
         Choose("TsmiDelete");                                                   // ［はい］ごみ箱へ
         bt.PerformClick();
@@ -337,6 +337,19 @@ public class MainWindowTests : IDisposable {
         Menu("設定", "絶対パスで表示する");
         Assert.True(Uf.cxAbsPath.Checked);
 
+        string log = Path.Combine(Dir, "viewer.log");                          // 名前欄では正規表現の説明、他はタブの説明
+        Environment.SetEnvironmentVariable("FINDFILE_PDFVIEWER_LOG", log);
+        var fPath = typeof(FindFile).Assembly.GetType("NsFindFile.CMy").GetField("Path", BindingFlags.NonPublic | BindingFlags.Static);
+        string sHost = (string)fPath.GetValue(null);
+        fPath.SetValue(null, typeof(FindFile).Assembly.Location);              // ヘルプは exe と並ぶ FindFile.pdf
+        Menu("ヘルプ", "説明書を開く", Uf.cmFileName);
+        Until(() => File.Exists(log));
+        Menu("ヘルプ", "説明書を開く");
+        Until(() => File.ReadAllLines(log).Length == 2);
+        Environment.SetEnvironmentVariable("FINDFILE_PDFVIEWER_LOG", null);
+        fPath.SetValue(null, sHost);
+        string pdf = Path.ChangeExtension(typeof(FindFile).Assembly.Location, ".pdf");
+        Assert.Equal(new[] { "nameddest Regex found in " + pdf, "nameddest File found in " + pdf }, File.ReadAllLines(log));
         Menu("ヘルプ", "このアプリについて");
         Until(() => AboutC.About != null && AboutC.About.Visible);
         Assert.Contains("バージョン 2.5.0.3", AboutC.About.LaInfo.Text);

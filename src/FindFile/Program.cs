@@ -442,7 +442,6 @@ namespace NsFindFile {
 
     internal static bool bOpenFolder(string sPath, bool bSelect, out string sError) {
       sError = "";
-      string sFileName = Path.Combine(Path.GetDirectoryName(Environment.SystemDirectory), "explorer.exe");
       string sArgs;
       if (bSelect) {
         if (!File.Exists(sPath) && !Directory.Exists(sPath)) {
@@ -461,7 +460,7 @@ namespace NsFindFile {
         }
       }
       try {
-        Process.Start(sFileName, sArgs);
+        Process.Start(Path.Combine(Path.GetDirectoryName(Environment.SystemDirectory), "explorer.exe"), sArgs);
       } catch (Exception exso) {
         sError = "フォルダを開けません。\n" + exso.Message;
       }

@@ -592,7 +592,7 @@ namespace NsFindFile
 			}
 			if( oParent != null && oParent.Text.StartsWith( "ヘルプ" ) )
 			{
-				if( sCmd == "説明書を開く" ) { ShowHelp(); }
+				if( sCmd == "説明書を開く" ) { if( oTag is ComboBox || oTag is TextBox ) { ShowHelpRegex(); } else { ShowHelp(); } }
 				else if( sCmd == "このアプリについて" ) { ShowAbout( this ); }
 				else { NewInfoWeb(); }
 				return;
