@@ -378,7 +378,7 @@ namespace NsFindFile
 			try{
 				if( sender == DtpDate ) {
 					long llSubSec = Date.Ticks % 10000000;
-					ldt = new DateTime(DtpDate.Value.Ticks + llSubSec, lbUtc ? DateTimeKind.Utc : DateTimeKind.Local);
+					ldt = new DateTime(DtpDate.Value.Ticks - DtpDate.Value.Ticks % 10000000 + llSubSec, lbUtc ? DateTimeKind.Utc : DateTimeKind.Local);
 
 				} else if( sender == TbDate ) {
 					if( !DateTimeTryParse(TbDate.Text, out ldt, out string lsError) ) {

@@ -18,7 +18,7 @@ public class FileDateTests : IDisposable
 	readonly string Dir = Path.Combine(Path.GetTempPath(), "fdt" + Guid.NewGuid().ToString("N").Substring(0, 8));
 	readonly List<string> Boxes = new List<string>();			// 表示されたメッセージ・ボックスの内容
 	Func<string, string> Ans = t => null;						// 内容 → 押すボタンの表示（null は既定）
-	string Input;												// 入力ボックスへの入力
+	string Input;												// 入力ボックスへの入力（| で区切って順に）
 	string TgtRb = "RbFiles"; bool TgtSub = true;				// 対象選択ダイアログ
 	string Tgt;													// 本体からの対象の表示（全ファイル設定）
 
@@ -54,7 +54,7 @@ public class FileDateTests : IDisposable
 		P.ExifDate = UfFileDate.EExif.Manual; P.ExifShow = false; P.OfsDay = P.OfsHour = P.OfsMin = P.OfsSec = P.OfsMSec = P.OfsMicro = 0;
 		P.FoMatch = 0; P.FoWithFolder = P.FoSubFolder = P.FoCreate = false; P.FoNewest = true; P.FName = P.FNameDefault(); P.FNameShow = false;
 		bool done = false;
-		var seen = new HashSet<Form>();
+		var seen = new HashSet<(Form, string)>();
 		var tmAct = new Timer { Interval = 20 };
 		var tmBox = new Timer { Interval = 20 };
 		tmAct.Tick += (s, e) => {
@@ -66,18 +66,18 @@ public class FileDateTests : IDisposable
 		};
 		tmBox.Tick += (s, e) => {
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) {
-				if (!f.Visible || f is UfFileDate || seen.Contains(f)) continue;
-				seen.Add(f);
+				if (!f.Visible || f is UfFileDate) continue;
+				string txt = f.Text + "\n" + string.Join("\n", All(f).Select(c => c.Text));
+				if (!seen.Add((f, txt))) continue;						// 入力が無効で残ったボックスは表示が変わる
 				if (f is UfFileDateTarget) {
 					((RadioButton)All(f).First(c => c.Name == TgtRb)).Checked = true;
 					((CheckBox)All(f).First(c => c.Name == "CxSubFolder")).Checked = TgtSub;
 					((Button)All(f).First(c => c.Name == "BtOk")).PerformClick();
 					continue;
 				}
-				string txt = f.Text + "\n" + string.Join("\n", All(f).Select(c => c.Text));
 				Boxes.Add(txt);
 				var tb = All(f).OfType<TextBox>().FirstOrDefault(t => !t.ReadOnly && t.Visible);
-				if (Input != null && tb != null) tb.Text = Input;
+				if (Input != null && tb != null) { tb.Text = Input.Split('|')[0]; Input = Input.Substring(Input.IndexOf('|') + 1); }
 				var bts = All(f).OfType<Button>().Where(b => b.Visible).ToList();
 				string want = Ans(txt);
 				(bts.FirstOrDefault(b => want != null && b.Text.Contains(want)) ?? bts.FirstOrDefault(b => b.Text.Contains("OK") || b.Text.Contains("閉じる")) ?? bts.First()).PerformClick();
@@ -146,9 +146,10 @@ public class FileDateTests : IDisposable
 		string n = Mk("n.txt");
 		Open(uf => { Tab(uf, "TpExif"); F<RadioButton>(uf, "RbDigitized").Checked = true; Ok(uf); }, FileDateMode.Single, null, j);
 		Assert.Equal(new DateTime(2013, 3, 3, 3, 3, 3), File.GetLastWriteTime(j));
-		Input = "3";
+		Input = "7|x|3";
 		Open(uf => { Tab(uf, "TpExif"); Ok(uf); }, FileDateMode.Single, null, j);
 		Assert.Equal(new DateTime(2012, 2, 2, 2, 2, 2), File.GetLastWriteTime(j));
+		Assert.Equal(2, Boxes.Count(b => b.Contains("無効な番号です。")));
 		Input = null;
 		Open(uf => { Tab(uf, "TpExif"); F<RadioButton>(uf, "RbAuto").Checked = true; Ok(uf); }, FileDateMode.CmdLine, Dir, j, n);
 		Assert.Equal(new DateTime(2011, 1, 1, 1, 1, 1), File.GetLastWriteTime(j));
@@ -174,10 +175,11 @@ public class FileDateTests : IDisposable
 	public void OffsetDates()
 	{
 		string f = Mk("a.txt", D1), d = Mk("d", D1, true);
-		Open(uf => { Tab(uf, "TpOffset"); F<NumericUpDown>(uf, "NudOfsDay").Value = 1; Ok(uf); }, FileDateMode.CmdLine, Dir, f, d);
+		Open(uf => { Date(uf, D1); F<CheckBox>(uf, "CxCreate").Checked = false; Tab(uf, "TpOffset"); F<NumericUpDown>(uf, "NudOfsDay").Value = 1; Ok(uf); }, FileDateMode.CmdLine, Dir, f, d);	// 手動の日時と同じでも
 		Assert.Equal(D1.AddDays(1), File.GetLastWriteTime(f));
 		Assert.Equal(D1.AddDays(1), Directory.GetLastWriteTime(d));
-		Open(uf => { Tab(uf, "TpOffset"); F<RadioButton>(uf, "RbOfsSub").Checked = true; F<NumericUpDown>(uf, "NudOfsHour").Value = 2; Ok(uf); }, FileDateMode.Single, null, d);
+		Open(uf => { Date(uf, new DateTime(2030, 1, 1)); Tab(uf, "TpOffset"); F<RadioButton>(uf, "RbOfsSub").Checked = true; F<NumericUpDown>(uf, "NudOfsHour").Value = 2; Ok(uf); }, FileDateMode.Single, null, d);
+		Assert.DoesNotContain(Boxes, b => b.Contains("未来"));				// 手動の日時は問わない
 		Assert.Equal(D1.AddDays(1).AddHours(-2), Directory.GetLastWriteTime(d));
 		Assert.Equal(D1.AddDays(1).AddHours(-2), Directory.GetLastAccessTime(d));
 	}

@@ -151,7 +151,7 @@ namespace NsFindFile {
             }
         }
 
-        private bool ShowHelp() {
+        internal bool ShowHelp() {
             string msg;
             bool ret = FindFile.ShowHelp(EHelp.FdTarget, out msg);
             if(!ret) MsgBoxA.MBox(this, msg);

@@ -210,7 +210,7 @@ namespace NsFindFile
 			bool sim = this.CxSimple.Checked;
 			var tcTp = this.TcFileDate.TabPages;
 			if (sim) {
-				foreach (TabPage t in tcTp) {
+				foreach (TabPage t in this.TpsExManual) {
 					if (t != this.TpManual) {
 						tcTp.Remove(t);
 					}

@@ -104,10 +104,14 @@ namespace NsFindFile
                 TsmiOkToClose.Checked = !TsmiOkToClose.Checked;
 
             else if (item == TsmiFormat)
+            {
                 TsmiFormat.Checked = !TsmiFormat.Checked;
+                FormatChanged();
+            }
 
             else if (item == TsmiReset) Reset();
 
+            else if (item == TsmiShowHelp && UfFileDateTarget.This?.Visible == true) UfFileDateTarget.This.ShowHelp();
             else if (item == TsmiShowHelp) ShowHelp();
 
             else if (item == TsmiAbout) UfFindFile.ShowAbout(this);

@@ -46,7 +46,7 @@ namespace NsFindFile
 					return;
 				}
 			} else {
-				if ( !bCopy && !bExif && !bFolder ) {
+				if ( !bCopy && !bExif && !bFolder && !bOffset ) {
 					var yn = Msg_YesNoCancel( Param.Utc, null );
 					if ( yn!=DialogResult.OK && yn!=DialogResult.Yes ) return;
 				} else {
@@ -212,9 +212,9 @@ namespace NsFindFile
 							sts = ESts.OutDate;
 							goto Ln;
 						}
-						if ( CxModify.Checked == false || file.LastWriteTime == ( bCopy ? copyModify : date ) ) {
-							if ( CxCreate.Checked == false || file.CreationTime == ( bCopy ? copyCreate : date ) ) {
-								if ( CxAccess.Checked == false || file.LastAccessTime == ( bCopy ? copyAccess : date ) ) {
+						if ( CxModify.Checked == false || file.LastWriteTime == ( bCopy ? copyModify : bOffset ? attr.LastWriteTime : date ) ) {
+							if ( CxCreate.Checked == false || file.CreationTime == ( bCopy ? copyCreate : bOffset ? attr.CreationTime : date ) ) {
+								if ( CxAccess.Checked == false || file.LastAccessTime == ( bCopy ? copyAccess : bOffset ? attr.LastAccessTime : date ) ) {
 									sts = ESts.AlreadyFile;
 									goto Ln;
 								}
@@ -321,7 +321,7 @@ namespace NsFindFile
 			}
 			if ( keep ) {
 				if ( !many ) SetStatus( "適用しました。", BtOk,-1 );
-			} else Close();
+			} else { Enabled = true; Close(); }	// 無効のフォームは Mono では閉じない
 		}
 		///--------------------------------------------------------------------------------------------
 		private string Same( int index ) { return ( index>0 )? "\r\n\r\n（Shift キーを押しながらでは以降この表示を省略します）" : null; }
@@ -419,8 +419,8 @@ namespace NsFindFile
 							Dt("2","デジタル・データ作成日時",dateDA) + "\r\n" +
 							Dt("3","原画像生成日時",dateCr) + SameP(index);
 					bool bMbOk = MsgBoxA.InputText( this, msg, string.Format("{0}", exifManual), (s, mb) => {
-						int n = int.Parse( s );
-						if ( dta[n]==null ) {
+						int n = int.TryParse( s, out int i )? i : -1;
+						if ( n<0 || n>=dta.Length || dta[n]==null ) {
 							var b = (n==0 || n==1 || n==2 || n==3);
 							mb.MBS = ( !b )? "無効な番号です。" : "Date:"+Stsa[10];
 							mb.InValid = !b;
