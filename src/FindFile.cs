@@ -575,7 +575,7 @@ namespace NsFindFile {
                     }
                 }
                 lvFile.Items.AddRange(list.ToArray());
-                if (lvFile.ListViewItemSorter == null) {
+                if (lvFile.ListViewItemSorter == null && lvFile.Items.Count != 0) {
                     lvFile.EnsureVisible(lvFile.Items.Count -1); // ListViewItemSorter を設定すると空振り
                 }
             }
@@ -602,7 +602,7 @@ namespace NsFindFile {
                     }
                 }
                 lvDir.Items.AddRange(list.ToArray());
-                if (lvDir.ListViewItemSorter == null) {
+                if (lvDir.ListViewItemSorter == null && lvDir.Items.Count != 0) {
                     lvDir.EnsureVisible(lvDir.Items.Count -1); // ListViewItemSorter を設定すると空振り
                 }
             }
@@ -642,7 +642,7 @@ namespace NsFindFile {
                     }
                 }
                 lvUpdate.Items.AddRange(list.ToArray());
-                if (lvUpdate.ListViewItemSorter == null) {
+                if (lvUpdate.ListViewItemSorter == null && lvUpdate.Items.Count != 0) {
                     lvUpdate.EnsureVisible(lvUpdate.Items.Count -1); // ListViewItemSorter を設定すると空振り
                 }
             }
@@ -663,7 +663,7 @@ namespace NsFindFile {
                 }
                 return;
             }
-            Process.Start(CMy.LatestInfoUrl).Dispose();
+            Process.Start(CMy.LatestInfoUrl)?.Dispose();
             var about = AboutC.About;
             if (about != null) {
                 about.LlInfoLatest.LinkVisited = true;

@@ -249,6 +249,8 @@ public class FileDateTests : IDisposable
 		Open(uf => { Date(uf, D1.AddDays(1)); Ok(uf); }, FileDateMode.Single, null, f);
 		Assert.Equal(D1.AddDays(1), File.GetLastWriteTime(f));
 		Assert.True(File.GetAttributes(f).HasFlag(FileAttributes.ReadOnly));
+		Open(uf => { Date(uf, D1.AddDays(1)); F<CheckBox>(uf, "CxCreate").Checked = false; Ok(uf); }, FileDateMode.Single, null, f);	// 既に同じ日時でも戻す
+		Assert.True(File.GetAttributes(f).HasFlag(FileAttributes.ReadOnly));
 
 		Ans = t => t.Contains("対象がなくなりました") ? "はい" : null;
 		string g = Mk("g.txt");

@@ -199,16 +199,17 @@ public class MainWindowTests : IDisposable {
         Mk("t/s1/f1.txt", 1, new DateTime(2020, 1, 1)); Mk("t/s1/f2.txt", 1, new DateTime(2023, 3, 4));
         Mk("t/s1/d/f3.txt", 1, new DateTime(2021, 1, 1));
         Mk("t/s2/g.txt", 1, new DateTime(2021, 1, 1)); Mk("t/s2/g.log", 1, new DateTime(2022, 1, 1));
-        Mk("t/other/h.txt");
+        Mk("t/other/h.txt"); Mk("t/s1/e/f4.txt", 1, new DateTime(2020, 1, 1));
+        Directory.SetLastWriteTime(Path.Combine(Dir, "t/s1/d"), new DateTime(2030, 1, 1));
         Open();
         F<CheckBox>("cxUpdateSubDir").Checked = true;
-        F<TextBox>("tbExclude").Text = @"\.log$";
+        F<TextBox>("tbExclude").Text = @"\.log$|^d$";                      // フォルダも名前で除外する
         Find_("btUpdateStart", "^s", Path.Combine(Dir, "t"));
         var rows = Uf.lvUpdate.Items.Cast<ListViewItem>().OrderBy(i => i.Text).ToArray();
         Assert.Equal(new[] { "s1", "s2" }, rows.Select(i => i.Text));
         Assert.Equal("f2.txt", rows[0].SubItems[1].Text);
         Assert.Equal(new DateTime(2023, 3, 4).ToString(Find.sDateFmt), rows[0].SubItems[2].Text);
-        Assert.Equal("d", rows[0].SubItems[5].Text);
+        Assert.Equal("e", rows[0].SubItems[5].Text);
         Assert.Equal("g.txt", rows[1].SubItems[1].Text);
         Assert.Equal("", rows[1].SubItems[5].Text);
     }

@@ -80,6 +80,22 @@ public class MsgBoxATests : IDisposable {
     }
 
     [Fact]
+    public void NumericUpDownBTextBoxFollowsItsParentAndDisposedOnesAreLeft() {
+        var p = new Panel();
+        var n = new NumericUpDownB();
+        p.Controls.Add(n);
+        n.SetTbNumeric(true);
+        Assert.Same(p, n.TbNumeric.Parent);
+        p.Controls.Remove(n);
+        Assert.Null(n.TbNumeric.Parent);
+        n.SetTbNumeric(false);
+        n.Dispose();
+        NumericUpDownB.SetTbNumericAll(true);
+        Assert.Null(n.TbNumeric);
+        p.Dispose();
+    }
+
+    [Fact]
     public void AboutShowsGivenTexts() {
         bool help = false;
         AboutC.LatestInfoUrl = "https://www.example.com/findfile/#New";

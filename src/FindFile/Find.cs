@@ -941,7 +941,7 @@ namespace NsFindFile
 
         // 除外判定
         if (oUpdateParam.sExcl == "" ||
-          !Regex.IsMatch(sDirName, oUpdateParam.sExcl, oRegexOpt))
+          !Regex.IsMatch(Path.GetFileName(sDirName), oUpdateParam.sExcl, oRegexOpt))
         {
           //フォルダ日付取得
           DateTime dtD = Directory.GetLastWriteTime(sDirName);
@@ -998,7 +998,7 @@ namespace NsFindFile
 
     internal static bool bCountOver()
     {
-      if (lvList.Items.Count >= Param.iMaxCount)
+      if ((int)lvList.Invoke(new Func<int>(() => lvList.Items.Count)) >= Param.iMaxCount)
       { // 最大表示行数超過 (iMaxCount 行)
         bCancel = true;
         dtWait = DateTime.Now;

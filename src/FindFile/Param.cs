@@ -205,7 +205,7 @@ namespace NsFindFile {
             !bool.TryParse(sa[++index], out s.bDayWeek) ||
             !Enum.TryParse(sa[++index], out s.eStsLoc) ||
             !int.TryParse(sa[++index], out s.iDateFmt) || s.iDateFmt < 0 || s.iDateFmt > 8 ||
-            !decimal.TryParse(sa[++index], out s.dListRate) ||
+            !decimal.TryParse(sa[++index], NumberStyles.Number, CultureInfo.InvariantCulture, out s.dListRate) ||
             !Enum.TryParse(sa[++index], out s.eAttributes) ||
             !int.TryParse(sa[++index], out s.iExcept) || s.iExcept < 0 || s.iExcept >= UfFindFile.csExcept.Length
           ) goto Er;
@@ -237,8 +237,8 @@ namespace NsFindFile {
         index = -1;
         if (!bool.TryParse(sa[++index], out FileSize) ||
             !Enum.TryParse(sa[++index], out FileSizeUnit) ||
-            !decimal.TryParse(sa[++index], out FileSizeLe) ||
-            !decimal.TryParse(sa[++index], out FileSizeGe) ||
+            !decimal.TryParse(sa[++index], NumberStyles.Number, CultureInfo.InvariantCulture, out FileSizeLe) ||
+            !decimal.TryParse(sa[++index], NumberStyles.Number, CultureInfo.InvariantCulture, out FileSizeGe) ||
             !Enum.TryParse(sa[++index], out FileAttr) ||
             !Enum.TryParse(sa[++index], out FileAttrSet) ||
             !Enum.TryParse(sa[++index], out FileAttrUnset)
@@ -251,8 +251,8 @@ namespace NsFindFile {
         index = -1;
         if (!bool.TryParse(sa[++index], out DirItems) ||
             !int.TryParse(sa[++index], out DirItemsKind) ||
-            !decimal.TryParse(sa[++index], out DirItemsLe) ||
-            !decimal.TryParse(sa[++index], out DirItemsGe) ||
+            !decimal.TryParse(sa[++index], NumberStyles.Number, CultureInfo.InvariantCulture, out DirItemsLe) ||
+            !decimal.TryParse(sa[++index], NumberStyles.Number, CultureInfo.InvariantCulture, out DirItemsGe) ||
             !Enum.TryParse(sa[++index], out DirAttr) ||
             !Enum.TryParse(sa[++index], out DirAttrSet) ||
             !Enum.TryParse(sa[++index], out DirAttrUnset)
@@ -472,12 +472,12 @@ namespace NsFindFile {
       }
       var g = oSetgs;
       Update("Setgs", $@"{g.bAbsPath},{g.bDelimLf},{g.bExportParam},{g.bRestoreLoc},{g.bCaseSensitive},{g.bErrorDialog}," +
-          $@"{g.bListPossible},{g.bAddMatch},{g.bChangeAttr},{g.bDayWeek},{g.eStsLoc},{g.iDateFmt},{g.dListRate},{g.eAttributes},{g.iExcept}");
+          FormattableString.Invariant($@"{g.bListPossible},{g.bAddMatch},{g.bChangeAttr},{g.bDayWeek},{g.eStsLoc},{g.iDateFmt},{g.dListRate},{g.eAttributes},{g.iExcept}"));
       foreach (var (k, dt) in new[] { ("FileDate", oFndFileDt), ("DirDate", oFndDirDt) }) {
         Update(k, $@"{dt.bWrite},{dt.bCreate},{dt.bBefore},{dt.dtBefore.ToBinary():X},{dt.bAfter},{dt.dtAfter.ToBinary():X}");
       }
-      Update("FileCond", $@"{FileSize},{FileSizeUnit},{FileSizeLe},{FileSizeGe},{FileAttr},{(int)FileAttrSet},{(int)FileAttrUnset}");
-      Update("DirCond", $@"{DirItems},{DirItemsKind},{DirItemsLe},{DirItemsGe},{DirAttr},{(int)DirAttrSet},{(int)DirAttrUnset}");
+      Update("FileCond", FormattableString.Invariant($@"{FileSize},{FileSizeUnit},{FileSizeLe},{FileSizeGe},{FileAttr},{(int)FileAttrSet},{(int)FileAttrUnset}"));
+      Update("DirCond", FormattableString.Invariant($@"{DirItems},{DirItemsKind},{DirItemsLe},{DirItemsGe},{DirAttr},{(int)DirAttrSet},{(int)DirAttrUnset}"));
       Update("Execute", $@"{eExecute},{bHistExe}");
       foreach (var (k, exe) in new[] { ("ExeA", oExeA), ("ExeB", oExeB), ("ExeC", oExeC) }) {
         Update(k, $@"{exe.Menu},{exe.Button},{exe.Command}");

@@ -329,7 +329,7 @@ namespace NsFindFile {
             stackTrace = stackTrace.Substring(0, iPositionTenth) + "...";
           }
         }
-        string sText = "TargetSite: " + ex.TargetSite.Name
+        string sText = "TargetSite: " + ex.TargetSite?.Name
             + "\r\nMessage: " + ex.Message + (bEmpty ? null : "\r\n" + stackTrace);
 
         try {

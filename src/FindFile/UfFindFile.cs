@@ -97,7 +97,7 @@ namespace NsFindFile
             }
           }
         }
-        if (cxDirAttr.CheckState != CheckState.Unchecked &&
+        if (cxAddMatch.Checked && cxDirAttr.CheckState != CheckState.Unchecked &&
           Param.DirAttrSet == 0 && Param.DirAttrUnset == 0)
         {
           if (Param.oRun.eAtError == Param.AtError.Dialog)
@@ -756,10 +756,10 @@ namespace NsFindFile
         }
 
         // メモ帳プロセスが終了するまで待機
-        process.WaitForExit();
-        iExitCode = process.ExitCode;
+        process?.WaitForExit();
+        iExitCode = process?.ExitCode ?? iExitCode;
 
-        process.Dispose();
+        process?.Dispose();
       }
       catch (Exception e)
       {
@@ -794,7 +794,6 @@ namespace NsFindFile
       {
         // 再起動に失敗した。
         MsgBoxA.MBox(this, "再起動に失敗しました。\r\n" + e.Message);
-        return;
       }
       // この実行の終了
       bWriteIni = false;

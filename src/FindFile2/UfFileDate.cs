@@ -182,7 +182,7 @@ namespace NsFindFile
 			if (er != null) {
 				if (error != null) return;
 				index = -1;
-				if (!long.TryParse( sa[ ++index ], NumberStyles.HexNumber, null, out var val )) return;
+				if (!long.TryParse( sa[ ++index ], NumberStyles.HexNumber, null, out var val )) goto Er;
 				Date = DateTime.FromBinary( val );
 				if (	!bool.TryParse( sa[ ++index ], out DragDrop ) ||
 						!bool.TryParse( sa[ ++index ], out Hexadecimal ) ||

@@ -448,7 +448,7 @@ namespace NsFindFile {
 					}
 				}
 				// ファイルの属性
-				if(cxFileAttr.CheckState != CheckState.Unchecked && Param.FileAttrSet == 0 && Param.FileAttrUnset == 0) {
+				if(cxAddMatch.Checked && cxFileAttr.CheckState != CheckState.Unchecked && Param.FileAttrSet == 0 && Param.FileAttrUnset == 0) {
 					if(Param.oRun.eAtError == Param.AtError.Dialog) {
 						cxFileAttr.Focus();
 						MsgBoxA.MBox(this, "「" + cxFileAttr.Text + "」の検索が指定されていますが、「設定されている属性」「非設定の属性」共に指定がひとつもありません。");

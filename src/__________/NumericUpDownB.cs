@@ -132,7 +132,7 @@ namespace Library {
 
 			if (TbNumeric.Parent != null) TbNumeric.Parent.Controls.Remove(TbNumeric);
 
-			Parent.Controls.Add(TbNumeric);
+			Parent?.Controls.Add(TbNumeric);
 
 			TbNumeric.BringToFront();
 		}
@@ -341,6 +341,7 @@ namespace Library {
 			if (disposing && (components != null)) {
 				components.Dispose();
 			}
+			if (disposing) LsNumericUpDownB.Remove(this);
 
 			base.Dispose(disposing);
 		}

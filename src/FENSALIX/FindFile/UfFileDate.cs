@@ -557,7 +557,7 @@ namespace NsFindFile
 
             Dir = info != null && info.Attributes.HasFlag(FileAttributes.Directory);
             string sDir = info == null ? null : topDir != null && info.FullName.Length > topDir.Length ?
-                info.FullName.Substring(topDir.Length + 1) : info.Name;
+                info.FullName.Substring(topDir.Length).TrimStart(Path.DirectorySeparatorChar) : info.Name;
 
             bool bErr = false;
             if (tgt == null)

@@ -325,12 +325,12 @@ namespace NsFindFile
 			if( oFolderDialog == null )
 			{
 				oFolderDialog = new FolderBrowserDialog();
-				oFolderDialog.Description = "検索するフォルダを選択します。";
-				string sPath = oTextBox.Text;
-				if( sPath != "" && Directory.Exists( sPath ) )
-				{
-					oFolderDialog.SelectedPath = sPath;
-				}
+			}
+			oFolderDialog.Description = "検索するフォルダを選択します。";
+			string sPath = oTextBox.Text;
+			if( sPath != "" && Directory.Exists( sPath ) )
+			{
+				oFolderDialog.SelectedPath = sPath;
 			}
 			if( oFolderDialog.ShowDialog(this) != DialogResult.OK ) { return; }
 			string sDir = oFolderDialog.SelectedPath;

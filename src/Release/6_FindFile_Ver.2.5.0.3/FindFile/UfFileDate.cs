@@ -243,6 +243,12 @@ namespace NsFindFile
 					}
 					goto Ln;
 				}
+				finally {
+					// 解除し戻す：設定しなかった場合も読み取り専用に戻す
+					if ( bRop && !isOk && !test ) {
+						try { file.Attributes |= FileAttributes.ReadOnly; } catch { sts = ESts.Fail; }
+					}
+				}
 				if ( isOk && bRop && !test ) {
 					try {
 						file.Attributes |= FileAttributes.ReadOnly;
@@ -263,7 +269,7 @@ namespace NsFindFile
 				cnts[n]++;
 				ln++;
 				var path = (file!=null)? file.FullName : filePath;
-				if ( TopDir!=null ) path = ( path.Length > TopDir.Length )? path.Substring( TopDir.Length+1 ) + (dir?"\\":null) : ".\\";
+				if ( TopDir!=null ) path = ( path.Length > TopDir.Length )? path.Substring( TopDir.Length ).TrimStart( Path.DirectorySeparatorChar ) + (dir?"\\":null) : ".\\";
 				ls.Add( string.Format( "{0} {1} {2}", LsFiles.Count-index, Stsa[n], path ) );
 			}
 			int cnts2 = cnts.Sum() - cnts[(int)ESts.OkDir] - cnts[(int)ESts.OkFile] - cnts[(int)ESts.OutDate] - cnts[(int)ESts.Cancel] - cnts[(int)ESts.CancelAll];
@@ -304,10 +310,12 @@ namespace NsFindFile
 					var ss = ( pagemax==1 )? new string[] { "&OK" } :    bFirst? new string[] { "次ページ(&N)", "閉じる(&C)" } :    bLast? new string[] { "前ページ(&P)", "閉じる(&C)" } :                 new string[] { "前ページ(&P)",    "次ページ(&N)",    "閉じる(&C)" };
 					var rs = ( pagemax==1 )? new DialogResult[] { DialogResult.Cancel } : bFirst? new DialogResult[] { DialogResult.Yes, DialogResult.Cancel } : bLast? new DialogResult[] { DialogResult.No,  DialogResult.Cancel } : new DialogResult[] { DialogResult.No,  DialogResult.Yes,  DialogResult.Cancel };
 					var data = new MsgBoxA.MBData { Owner=this, Msg=msg, Title="日時設定 "+( test? "テスト" : null )+"結果", Btns=MsgBoxA.MBBtns.Custom, BtnsS=ss, ResS=rs, Icon=MsgBoxA.MBIcon.None, Pos=posPg, WiMax=Screen.FromControl(this).WorkingArea.Width-50 };
+					EventHandler ac = delegate { _cy.MsAcHelper( ref MsAc, this ); };
 					data.Dlg = (p) => { _cy=p; MsAc=2;
-						Activated += delegate { _cy.MsAcHelper( ref MsAc, this ); };
+						Activated += ac;
 					};
 					DialogResult dlgRes = MsgBoxA.MBox( data );
+					Activated -= ac;
 					if ( !keep ) keep = ((ModifierKeys&Keys.Shift)==Keys.Shift);
 					bool bCtrl = ((ModifierKeys&Keys.Control)==Keys.Control);
 					posPg = MsgBoxA.ED.Location;
