@@ -150,6 +150,9 @@ public class FileDateTests : IDisposable
 		Open(uf => { Tab(uf, "TpExif"); Ok(uf); }, FileDateMode.Single, null, j);
 		Assert.Equal(new DateTime(2012, 2, 2, 2, 2, 2), File.GetLastWriteTime(j));
 		Assert.Equal(2, Boxes.Count(b => b.Contains("無効な番号です。")));
+		File.SetLastWriteTime(j, D1); Input = "0";								// 日時のない番号では設定しない
+		Open(uf => { Tab(uf, "TpExif"); Ok(uf); }, FileDateMode.Single, null, j);
+		Assert.Equal(D1, File.GetLastWriteTime(j));
 		Input = null;
 		Open(uf => { Tab(uf, "TpExif"); F<RadioButton>(uf, "RbAuto").Checked = true; Ok(uf); }, FileDateMode.CmdLine, Dir, j, n);
 		Assert.Equal(new DateTime(2011, 1, 1, 1, 1, 1), File.GetLastWriteTime(j));

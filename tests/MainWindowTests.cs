@@ -154,6 +154,9 @@ public class MainWindowTests : IDisposable {
         Find_("btFileStart", @"\.txt$", Dir);
         Assert.Equal(new[] { ".h.txt" }, Rows(lv, 0));
         Assert.Equal("隠し", lv.Items[0].SubItems[5].Text);
+        Uf.cxAddMatch.Checked = false;                                          // 条件を追加しない検索でも条件は残る
+        Find_("btFileStart", @"\.txt$", Dir);
+        Assert.True(Uf.cxFileSize.Checked);
 
         // 状況ダイアログ：一時停止中は検索が進まず、中止で終わる
         var st = Find.oUfStatus;
@@ -191,6 +194,8 @@ public class MainWindowTests : IDisposable {
         Find_("btDirStart", ".", Path.Combine(Dir, "t"));
         Assert.Equal(new[] { "x", "y" }, Rows(lv, 0).OrderBy(x => x));
         Assert.Equal(new[] { "a", "b" }, Rows(lv, 1).OrderBy(x => x));
+        Find_("btDirStart", ".", Path.Combine(Dir, "t/a/x"));                  // サブフォルダがなくても検索は成功
+        Assert.Equal(Path.Combine(Dir, "t/a/x"), ((FindHistory)Uf.cmDirName.Items[0]).sDir);
     }
 
     // ---- 3. 更新検索 ----
@@ -212,6 +217,11 @@ public class MainWindowTests : IDisposable {
         Assert.Equal("e", rows[0].SubItems[5].Text);
         Assert.Equal("g.txt", rows[1].SubItems[1].Text);
         Assert.Equal("", rows[1].SubItems[5].Text);
+        Uf.cxAbsPath.Checked = true;                                            // 絶対パスでもサブフォルダのパス
+        Find_("btUpdateStart", "^s1", Path.Combine(Dir, "t"));
+        Uf.lvUpdate.Items[0].Selected = true;
+        Menu("パスをコピーする", "サブフォルダ");
+        Assert.Equal(Path.Combine(Dir, "t", "s1"), Clipboard.GetText());
     }
 
     // ---- 4. 検索エラー ----

@@ -55,7 +55,6 @@ public class MsgBoxATests : IDisposable {
             var b = int.Parse(s) <= 3;
             mb.MBS = !b ? "無効な番号です。" : null;
             mb.InValid = !b;
-            mb.DialogResult = b ? DialogResult.Yes : DialogResult.No;
             return b;
         }, out string res);
         Assert.True(stayed);

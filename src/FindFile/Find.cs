@@ -378,7 +378,7 @@ namespace NsFindFile
       };
       oUfFindFile.Invoke(dlgPreFind);
 
-      bool bRet = false;
+      bool bRet = true;
       foreach (string sChild in saDirs)
       { bRet = bFindDirectory(sChild);
         if (! bRet)
@@ -472,7 +472,7 @@ namespace NsFindFile
         oParam.iFolder += saDirs.Length;
       };
       oUfFindFile.Invoke(dlgPreFind);
-      bool bRet = false;
+      bool bRet = true;
       foreach (string sSub in saDirs)
       { if (bCancel)
         { break; }
@@ -480,7 +480,7 @@ namespace NsFindFile
         { string sCancelPattern = oUpdateParam.sExcept;
           if (string.IsNullOrEmpty(sCancelPattern) || !Regex.IsMatch(Path.GetFileName(sSub), sCancelPattern, oRegexOpt))
           { oUpdateInfo = new UpdateInfo();
-            oUpdateInfo.SubDir = Path.GetFileName(sSub);
+            oUpdateInfo.SubDir = (oParam.bAbs) ? sSub : Path.GetFileName(sSub);
             iRelPathUpdate = (oParam.bAbs) ?  0 : sSub.Length +1;  //親フォルダ相対
             bRet = bFindUpdate(sSub);
             if (! bRet)

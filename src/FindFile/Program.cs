@@ -351,7 +351,7 @@ namespace NsFindFile {
       try {
         // 既定の ini なら -ini は付けない。
         string sIni = Path.GetFileNameWithoutExtension(Param.sIniFile);
-        string sArg = string.Compare(sIni, CMy.Name, true) == 0 ? null : "-ini:" + sIni;
+        string sArg = string.Compare(sIni, CMy.Name, true) == 0 ? null : "-ini:\"" + sIni + "\"";
         Process.Start(CMy.Path, sArg).Dispose();
       } catch {
         bRes = false;

@@ -345,7 +345,9 @@ namespace NsFindFile
       }
 
       cmCmbBox.Items.Insert(0, oQ);
+      IgnoreChange = true;   // 今の条件のままにする（履歴からの復元はしない）
       cmCmbBox.SelectedIndex = 0;
+      IgnoreChange = false;
       
       iCnt = cmCmbBox.Items.Count;
       if (iCnt > Param.iHistory)

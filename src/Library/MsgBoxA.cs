@@ -73,6 +73,7 @@ namespace Library {
                     s = mb.tbMsg.Text;
                     ok = validate == null || validate(s, mb);
                     ea.Cancel = !ok;
+                    ok &= mb.DialogResult == DialogResult.OK;   // 検証が OK 以外で閉じたら取り消し
                 }
             });
             result = s;
