@@ -310,7 +310,8 @@ namespace NsFindFile
 		{
 			if( oFolderDialog == null ) { oFolderDialog = new FolderBrowserDialog(); }
 			oFolderDialog.Description = "検索するフォルダを選択します。";
-			string sCombo = Path.Combine( oTextBox.Text , oComboBox.Text );
+			string sCombo = "";
+			try { sCombo = Path.Combine( oTextBox.Text , oComboBox.Text ); } catch( ArgumentException ) { }	// 名前が正規表現でパスにならない場合
 			if( sCombo != "" && Directory.Exists( sCombo ) )
 			{
 				oFolderDialog.SelectedPath = sCombo;
