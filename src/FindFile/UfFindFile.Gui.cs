@@ -169,7 +169,7 @@ namespace NsFindFile {
         }
 
 
-        void TimeChanged() { // AUTO
+        void TimeChanged() {
             var tz = TimeZoneInfo.Local;
             if (tz == TzInfo) {
                 return;
