@@ -198,7 +198,7 @@ public partial class UfFindFile : System.Windows.Forms.Form {
 		btFileOpen.UseVisualStyleBackColor = true;
 		btFileOpen.Click += btFileOpenClick;
 		//
-		// CtExecute strip
+		// CtExecute
 		//
 		CtExecute.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             TsmiOpen,
@@ -2017,7 +2017,7 @@ public partial class UfFindFile : System.Windows.Forms.Form {
 		//
 		ttGeneral.ShowAlways = true;
 		//
-		// ufFindFile
+		// UfFindFile
 		//
 		AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 		AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
