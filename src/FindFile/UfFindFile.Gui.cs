@@ -249,9 +249,9 @@ namespace NsFindFile {
         }
 
 
-        string BtFileOpenText(EExecute eExe, bool? bAck) { // 既定値は実行するコマンドがわからない"路"で呼ばれるので、Param から逆参照する。
-            bool Ack(CExecute exe) => (exe.Button ?? exe.Menu).Replace("&&", "").IndexOf('&') >= 0; 
-            bool bAcc = bAck is bool b ? b : Ack(Param.oExeA) || Ack(Param.oExeB) || Ack(Param.oExeC);
+        string BtFileOpenText(EExecute eExe, bool? bShowAcc) { // 既定値は実行するコマンドがわからない"路"で呼ばれるので、Param から逆参照する。
+            bool HasAcc(CExecute exe) => (exe.Button ?? exe.Menu).Replace("&&", "").IndexOf('&') >= 0; 
+            bool bAcc = bShowAcc is bool b ? b : HasAcc(Param.oExeA) || HasAcc(Param.oExeB) || HasAcc(Param.oExeC);
             string s;
 
             if (eExe < EExecute.ExeA) {
