@@ -402,8 +402,8 @@ namespace NsFindFile {
 
                     var old = oExe.Clone();
                     oExe.Menu = parts[0].Trim();
-                    var b = parts[1].Trim();
-                    oExe.Button = b == "" ? null : b;
+                    var button = parts[1].Trim();
+                    oExe.Button = button == "" ? null : button;
                     oExe.Command = cmd;
 
                     // ボタン表示が他の実行と重複するチェック
@@ -426,13 +426,10 @@ namespace NsFindFile {
                 };
             });
 
-            var buts = MBBtns.OKCancel;
-            var ico = MBIcon.Question;
-            var mbd = new MBData() {Msg = msg, Btns = buts, Icon = ico, Dlg = dlg, Owner = this,
+            var mbd = new MBData() {Msg = msg, Btns = MBBtns.OKCancel, Icon = MBIcon.Question, Dlg = dlg, Owner = this,
                 TBox = oExe.Menu + ", " + oExe.Button + ", " + oExe.Command};
-            DialogResult drRet = MBox(mbd);
 
-            return (drRet == DialogResult.OK);
+            return MBox(mbd) == DialogResult.OK;
         }
 
 
