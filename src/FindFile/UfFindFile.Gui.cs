@@ -554,7 +554,7 @@ namespace NsFindFile {
                 if (lvFile.Items.Count == Find.loFileInfo.Count) {
                     return false;
                 }
-                System.Collections.Generic.List<ListViewItem> list = new System.Collections.Generic.List<ListViewItem>();
+                var list = new List<ListViewItem>();
                 for (int i = lvFile.Items.Count; i < Find.loFileInfo.Count; i++) {
                     var oi = Find.loFileInfo[i];
                     if (oi == null) {
@@ -741,7 +741,7 @@ namespace NsFindFile {
             EnableFind();
             if (!bRet) {
                 eRetCode = RetCode.OtherError;
-                System.Windows.Forms.Application.Exit();
+                Application.Exit();
                 return;
             }
 
