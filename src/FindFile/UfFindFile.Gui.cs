@@ -28,8 +28,8 @@ namespace NsFindFile {
                 }
             }
             else if (data.GetDataPresent(DataFormats.FileDrop)) {
-                var s = (string[])e.Data.GetData(DataFormats.FileDrop, false);
-                if (multi || s.Length == 1) {
+                var files = (string[])e.Data.GetData(DataFormats.FileDrop, false);
+                if (multi || files.Length == 1) {
                     effect = DragDropEffects.Copy;
                 }
             }
@@ -813,13 +813,13 @@ namespace NsFindFile {
             if (iIdx < 0) {
                 return;
             }
-            var oCm = ((ComboBox)sender);
+            var oCm = (ComboBox)sender;
             var oHist = (FindHistory)oCm.Items[iIdx];
 
-            var sList = sHistItem(sender == cmFileName, oHist, true);
+            var sText = sHistItem(sender == cmFileName, oHist, true);
             e.DrawBackground();
-            using (var oSld = new SolidBrush(e.ForeColor)) {
-                e.Graphics.DrawString(sList, cmFileName.Font, oSld, e.Bounds.X, e.Bounds.Y + iCmItemH / 10);
+            using (var oBrush = new SolidBrush(e.ForeColor)) {
+                e.Graphics.DrawString(sText, cmFileName.Font, oBrush, e.Bounds.X, e.Bounds.Y + iCmItemH / 10);
             }
             e.DrawFocusRectangle();
         }
