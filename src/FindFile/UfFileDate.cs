@@ -434,14 +434,14 @@ namespace NsFindFile
 		private void CxSetToCheckStateChanged(object sender, EventArgs e)
 		{
 			if( IgnoreEvent ) return;
-			CheckState lsCkSetTo = CxSetTo.CheckState;
+			CheckState leSetTo = CxSetTo.CheckState;
 			bool  lbModify, lbCreate, lbAccess;
-			if( lsCkSetTo == CheckState.Indeterminate ) {
+			if( leSetTo == CheckState.Indeterminate ) {
 				lbModify = IndMod;
 				lbCreate = IndCre;
 				lbAccess = IndAcs;
 			} else {
-				lbModify = lbCreate = lbAccess = lsCkSetTo == CheckState.Checked;
+				lbModify = lbCreate = lbAccess = leSetTo == CheckState.Checked;
 			}
 			IgnoreEvent = true;
 			CxModify.Checked = lbModify;
@@ -468,12 +468,12 @@ namespace NsFindFile
 				bool lbCreate = CxCreate.Checked;
 				bool lbAccess = CxAccess.Checked;
 				bool lbSimple = CxSimple.Checked;
-				CheckState lsCheckState = !lbModify && !lbCreate && (lbSimple || !lbAccess) ? CheckState.Unchecked  :
+				CheckState leCheckState = !lbModify && !lbCreate && (lbSimple || !lbAccess) ? CheckState.Unchecked  :
 										lbModify && lbCreate &&  (lbSimple ||  lbAccess) ? CheckState.Checked    :
 									/*else */                                              CheckState.Indeterminate;
-				bool lbIndeterminate = lsCheckState == CheckState.Indeterminate;
+				bool lbIndeterminate = leCheckState == CheckState.Indeterminate;
 				CxSetTo.ThreeState = lbIndeterminate;
-				CxSetTo.CheckState = lsCheckState;
+				CxSetTo.CheckState = leCheckState;
 				if( lbIndeterminate ) {
 					IndMod = lbModify;
 					IndCre = lbCreate;
@@ -588,8 +588,8 @@ namespace NsFindFile
 				if( lcoFileInfo.Exists ) {
 					lsAfterDir = lcoFileInfo.DirectoryName;
 				}else{
-					var lsAttribute = lcoFileInfo.Attributes;
-					if( lsAttribute != ceNotExists && lsAttribute.HasFlag(FileAttributes.Directory) )  lsAfterDir = lcoFileInfo.FullName;
+					var leAttributes = lcoFileInfo.Attributes;
+					if( leAttributes != ceNotExists && leAttributes.HasFlag(FileAttributes.Directory) )  lsAfterDir = lcoFileInfo.FullName;
 				}
 			} catch {
 				return null;
@@ -650,7 +650,7 @@ namespace NsFindFile
 
 		private void CmsOpening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			Keys loMK = Control.ModifierKeys;
+			Keys leModifierKeys = Control.ModifierKeys;
 			if( TcFileDate.SelectedTab == TpCopy ) {
 				GetCopy(out bool lbExists, out DateTime ldtMD,out DateTime ldtCD,out DateTime ldtAD, out string lsDateError,out _);
 				bool lbEnab = lbExists && lsDateError == null;
@@ -660,7 +660,7 @@ namespace NsFindFile
 				this.TsmiCreate.Text = (lbEnab ? DateStr(ldtCD) +" " : null)+ "作成日時 (&C)";
 				this.TsmiAccess.Text = (lbEnab ? DateStr(ldtAD) +" " : null)+ "アクセス日時 (&A)";
 			}
-			bool lbShift = loMK.HasFlag(Keys.Shift);
+			bool lbShift = leModifierKeys.HasFlag(Keys.Shift);
 			if( !TsmiDev.Visible && bDevEnv && lbShift ) {
 				SetDevVisible(true);
 			}
