@@ -565,9 +565,9 @@ namespace NsFindFile
 			lcsFileDialog.Title            = "日時の元にするファイルを選択します。";
 			lcsFileDialog.RestoreDirectory = true;
 			lcsFileDialog.Multiselect      = false;
-			string lsBeforeDir = GetInitialDir();
-			if( lsBeforeDir != null ) {
-				lcsFileDialog.InitialDirectory = lsBeforeDir;
+			string lsInitialDir = GetInitialDir();
+			if( lsInitialDir != null ) {
+				lcsFileDialog.InitialDirectory = lsInitialDir;
 			}
 			if( lcsFileDialog.ShowDialog(this) != DialogResult.OK ) return;
 			TbCopy.Text = lcsFileDialog.FileName;
@@ -575,7 +575,7 @@ namespace NsFindFile
 		private string GetInitialDir()
 		{
 			FileInfo lcoFileInfo;
-			string lsAfterDir = null;
+			string lsInitialDir = null;
 			string lsPath = TbCopy.Text.Trim();
 			try {
 				if( lsPath == "" ) {
@@ -586,26 +586,26 @@ namespace NsFindFile
 					lcoFileInfo = new FileInfo(lsPath);
 				}
 				if( lcoFileInfo.Exists ) {
-					lsAfterDir = lcoFileInfo.DirectoryName;
+					lsInitialDir = lcoFileInfo.DirectoryName;
 				}else{
 					var leAttributes = lcoFileInfo.Attributes;
-					if( leAttributes != ceNotExists && leAttributes.HasFlag(FileAttributes.Directory) )  lsAfterDir = lcoFileInfo.FullName;
+					if( leAttributes != ceNotExists && leAttributes.HasFlag(FileAttributes.Directory) )  lsInitialDir = lcoFileInfo.FullName;
 				}
 			} catch {
 				return null;
 			}
-			return lsAfterDir;
+			return lsInitialDir;
 		}
 		private void BtFolderClick(object sender, EventArgs e)
 		{
-			FolderBrowserDialog lcsFileDialog = UfFindFile.oFolderDialog = UfFindFile.oFolderDialog ?? new FolderBrowserDialog();
-			lcsFileDialog.Description = "日時の元にするフォルダを選択します。";
-			string lsBeforeDir = GetInitialDir();
-			if( lsBeforeDir != null ) {
-				lcsFileDialog.SelectedPath = lsBeforeDir;
+			FolderBrowserDialog lcsFolderDialog = UfFindFile.oFolderDialog = UfFindFile.oFolderDialog ?? new FolderBrowserDialog();
+			lcsFolderDialog.Description = "日時の元にするフォルダを選択します。";
+			string lsInitialDir = GetInitialDir();
+			if( lsInitialDir != null ) {
+				lcsFolderDialog.SelectedPath = lsInitialDir;
 			}
-			if( lcsFileDialog.ShowDialog(this) != DialogResult.OK ) return;
-			TbCopy.Text = lcsFileDialog.SelectedPath;
+			if( lcsFolderDialog.ShowDialog(this) != DialogResult.OK ) return;
+			TbCopy.Text = lcsFolderDialog.SelectedPath;
 		}
 
 		private void ControlDragEnter(object sender, DragEventArgs e)
