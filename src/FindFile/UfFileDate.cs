@@ -377,8 +377,8 @@ namespace NsFindFile
 			bool lbUtc = Param.Utc;
 			try{
 				if( sender == DtpDate ) {
-					long llSubSec = Date.Ticks % 10000000;
-					ldt = new DateTime(DtpDate.Value.Ticks - DtpDate.Value.Ticks % 10000000 + llSubSec, lbUtc ? DateTimeKind.Utc : DateTimeKind.Local);
+					long llSubSec = Date.Ticks % TimeSpan.TicksPerSecond;
+					ldt = new DateTime(DtpDate.Value.Ticks - DtpDate.Value.Ticks % TimeSpan.TicksPerSecond + llSubSec, lbUtc ? DateTimeKind.Utc : DateTimeKind.Local);
 
 				} else if( sender == TbDate ) {
 					if( !DateTimeTryParse(TbDate.Text, out ldt, out string lsError) ) {
