@@ -276,7 +276,7 @@ namespace NsFindFile
 			TbCopy.Text = Param.CopyFrom;
 			TsmiFormat.Checked = Param.Format;
 			SetSimple();
-			((ToolStripDropDownMenu)(object)this.TsmiLoadManual.DropDown).ShowImageMargin = false;     // メニューの左部分のスペース
+			((ToolStripDropDownMenu)this.TsmiLoadManual.DropDown).ShowImageMargin = false;     // メニューの左部分のスペース
 
 			Date = Param.IniRead ? Param.Date : DateTime.Now;
 			SetFileTime();
@@ -637,7 +637,7 @@ namespace NsFindFile
 			if( ExistsTarget() ) {
 				SetLaFileDateText();
 			} else {
-				GetCopy(out _, out DateTime ldtM,out DateTime ldtC,out DateTime ldtA, out _,out _);
+				GetCopy(out _, out _,out _,out _, out _,out _);
 			}
 			SetEnabledBtOk();
 		}
