@@ -103,7 +103,7 @@ namespace NsFindFile {
 
       // 起動時引数の処理
       string sWk = "", sIni = "";
-      bool bLatest = true;
+      bool bReadIni = true;
       for (int iArg = 0 ; (iArg < saArg.Length) ; iArg++) {
         string sParamArg = saArg[iArg];
         string[] saParamA = sParamArg.Split(new char[] { ':' }, 2);  // ファイル名指定には:が入る。
@@ -126,14 +126,14 @@ namespace NsFindFile {
             if (ShowHelp(EHelp.Top, out sWk)) return (int)RetCode.Success;
             else return (int)RetCode.OtherError;
           case "-l": case "-latest":
-            bLatest = false;
+            bReadIni = false;
             sWk = "";
             break;
           case "-filedate": case "-fd":
             if ((Control.ModifierKeys == Keys.Shift) && (saArg.Length == iArg + 2)) {
               sWk = "";
             } else {
-              bLatest = false;
+              bReadIni = false;
               sWk = "";
             }
             break;
@@ -149,7 +149,7 @@ namespace NsFindFile {
         return (int)RetCode.ArgError;
       }
 
-      if (bLatest) {
+      if (bReadIni) {
         InitLvInfo(ref Param.LvFile, 6);
         InitLvInfo(ref Param.LvDir, 7);
         InitLvInfo(ref Param.LvUpdate, 9);
@@ -197,7 +197,7 @@ namespace NsFindFile {
           NumericUpDownB.BgRange = ColorFromRgb(Param.iNudRange);
           NumericUpDownB.BgError = ColorFromRgb(Param.iNudError);
         }
-      } // if (bLatest)
+      } // if (bReadIni)
 
       if (bReset) {
         if (!DeleteIni(null, "リセットに失敗しました。")) return (int)RetCode.OtherError;
@@ -382,8 +382,8 @@ namespace NsFindFile {
     private static bool bSameIni(out string sProcs) {
       sProcs = null;
       string path = CMy.Path.ToLower();
-      string ini_ = Param.sIniFile.ToLower();
-      string rest = CMy.Name.ToLower() + ".ini";
+      string ini = Param.sIniFile.ToLower();
+      string defaultIni = CMy.Name.ToLower() + ".ini";
       List<string> lsProcs = null;
       DateTime dtNow = DateTime.Now;
       foreach (var prc in Process.GetProcesses()) {
@@ -394,7 +394,7 @@ namespace NsFindFile {
             string[] split = prc.MainWindowTitle.Split(new[] { ' ' }, 4);
             string s0 = split.Length > 0 ? split[0] : null;
             if (s0 != "ファイル検索" && s0 != "フォルダ検索" && s0 != "更新検索" && s0 != "検索エラー" && s0 != "設定") continue;
-            if ((split.Length == 4 ? split[3].Trim().ToLower() : rest) == ini_) {
+            if ((split.Length == 4 ? split[3].Trim().ToLower() : defaultIni) == ini) {
               if (lsProcs == null) lsProcs = new List<string>();
               lsProcs.Add(string.Format("プロセス ID：{0}（起動 {1}）", prc.Id,
                   Util.sDateTimeSimple(prc.StartTime, dtNow, false, false, false, true)));
