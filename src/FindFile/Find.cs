@@ -489,21 +489,21 @@ namespace NsFindFile
             if (iListRate == 0)
             { dlgVoid dlgFind = delegate ()  //サブフォルダの検索途中で見つけたものをリストに追加。
               {
-                string sWrite="", sCreate="", sFilePathDateWrite="", sFilePathDateCreate="";
+                string sFileWrite="", sDirWrite="", sDirCreate="", sFileCreate="";
                 if (oUpdateInfo.PathFileWrite != "")
-                { sWrite = oUpdateInfo.DateFileWrite.ToString(Find.csDateFmt); }
+                { sFileWrite = oUpdateInfo.DateFileWrite.ToString(Find.csDateFmt); }
                 if (oUpdateInfo.PathFileCreate != "")
-                { sFilePathDateCreate = oUpdateInfo.DateFileCreate.ToString(Find.csDateFmt); }
+                { sFileCreate = oUpdateInfo.DateFileCreate.ToString(Find.csDateFmt); }
                 if (oUpdateInfo.PathDirWrite != "")
-                { sCreate = oUpdateInfo.DateDirWrite.ToString(Find.csDateFmt); }
+                { sDirWrite = oUpdateInfo.DateDirWrite.ToString(Find.csDateFmt); }
                 if (oUpdateInfo.PathDirCreate != "")
-                { sFilePathDateWrite = oUpdateInfo.DateDirCreate.ToString(Find.csDateFmt); }
+                { sDirCreate = oUpdateInfo.DateDirCreate.ToString(Find.csDateFmt); }
                 ListViewItem oItem = new ListViewItem(new string[]
                 { Path.GetFileName(sSub),
-                  oUpdateInfo.PathFileWrite, sWrite,
-                  oUpdateInfo.PathFileCreate, sFilePathDateCreate,
-                  oUpdateInfo.PathDirWrite, sCreate,
-                  oUpdateInfo.PathDirCreate, sFilePathDateWrite
+                  oUpdateInfo.PathFileWrite, sFileWrite,
+                  oUpdateInfo.PathFileCreate, sFileCreate,
+                  oUpdateInfo.PathDirWrite, sDirWrite,
+                  oUpdateInfo.PathDirCreate, sDirCreate
                 });
                 oItem.Tag = oUfFindFile.lvUpdate.Items.Count;
                 oUfFindFile.lvUpdate.Items.Add(oItem);
@@ -664,10 +664,10 @@ namespace NsFindFile
               FileAttributes fa = oFI.Attributes;
               if (fa != (FileAttributes)(-1))
               { // ファイル情報取得テストOK
-                long iSize = oFI.Length; 
-                if (oFileParam.nSizeLe < 0 || iSize <= oFileParam.nSizeLe)
+                long nSize = oFI.Length; 
+                if (oFileParam.nSizeLe < 0 || nSize <= oFileParam.nSizeLe)
                 { // サイズ指定判定 （指定なし、または、指定有り＆判定OK）
-                  if (oFileParam.nSizeGe < 0 || iSize >= oFileParam.nSizeGe)
+                  if (oFileParam.nSizeGe < 0 || nSize >= oFileParam.nSizeGe)
                   { if (oFileParam.eFindAttr == EFindAttr.Or)
                     { if (((fa & oFileParam.eAttrSet) == 0)
                           && ((~((int)fa) & (int)oFileParam.eAttrUnset) == 0))
@@ -685,7 +685,7 @@ namespace NsFindFile
                     oInfo.FileName = sFile;
                     oInfo.DateWrite  = oFI.LastWriteTime;
                     oInfo.DateCreate = oFI.CreationTime;
-                    oInfo.FileSize = iSize;
+                    oInfo.FileSize = nSize;
                     oInfo.Attr = oFI.Attributes;
                     loFileInfo.Add(oInfo);
 
@@ -935,9 +935,8 @@ namespace NsFindFile
 
       string[] saDir = Directory.GetDirectories(sDir);
       oUpdateParam.iFolder += saDir.Length;
-      foreach (string sFile in saDir)
+      foreach (string sDirName in saDir)
       { //ディレクトリのパス文字列を取得する。
-        string sDirName = sFile;
 
         // 除外判定
         if (oUpdateParam.sExcl == "" ||
@@ -974,16 +973,16 @@ namespace NsFindFile
     { // エラー処理
       if (bShowError)
       { if (Param.oRun.eAtError == Param.AtError.Dialog)
-        { string sButton = msg
+        { string sText = msg
               + "\r\n\r\n［はい］"   + "スキップして以降確認しない"
               + "\r\n［いいえ］"     + "スキップして都度確認する"
               + "\r\n［キャンセル］" + "中止する";
           if (oUfFindFile != null)
-          { sButton += "\r\n\r\n（参考）" + "設定で「☑ "
+          { sText += "\r\n\r\n（参考）" + "設定で「☑ "
                   + oUfFindFile.cxErrorDialog.Text + "」を解除できます。"; }
           dtWait = DateTime.Now;
           DialogResult oDR = MsgBoxA.MBox(oOwnerForm,
-              sButton, MsgBoxA.MBBtns.YesNoCancel);
+              sText, MsgBoxA.MBBtns.YesNoCancel);
           oFindParam.tsWait += DateTime.Now -dtWait.Value;  dtWait = null;
           if (oDR == DialogResult.Yes)
           { bShowError = false; }
