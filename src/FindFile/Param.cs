@@ -380,10 +380,10 @@ namespace NsFindFile {
       //--------------------
       string eg(string key1, int count, out string er1, ref string[] sa1) {
         er1 = null;
-        string key2 = $@"{key1}=";
-        string line = Array.Find(saIniLines, tx => tx.StartsWith(key2));
+        string prefix = $@"{key1}=";
+        string line = Array.Find(saIniLines, tx => tx.StartsWith(prefix));
         if (line != null) {
-          sa1 = line.Substring(key2.Length).Split(new char[] { ',' }, count);
+          sa1 = line.Substring(prefix.Length).Split(new char[] { ',' }, count);
           if (sa1.Length != count)
             er1 = @"ini ファイルの内容が不正です。項目数が期待数と異なります。" + "\r\n" +
                 $@"キー { key1 }、項目数 { sa1.Length }、期待数 { count }";
@@ -399,7 +399,7 @@ namespace NsFindFile {
       //-------------------- 指定キーの行を探してセット
       void Update(string key, string data) {
         string prefix = $@"{key}=";
-        var index = ls.FindIndex(cb => cb.StartsWith(prefix));
+        var index = ls.FindIndex(tx => tx.StartsWith(prefix));
         var line = prefix + data;
         if (index == -1) {    // 見つからない
           ls.Add(line);
@@ -456,10 +456,10 @@ namespace NsFindFile {
       string nows = DateTime.Now.ToString(@"yyyy/MM/dd HH:mm:ss zzz");
       bool iniExists = File.Exists(sPathIni);
       if (!iniExists) Update("Create", $@"{nows},{CMy.Name} {CMy.Version}");
-      var verios = Environment.OSVersion.Version;
+      var osVer = Environment.OSVersion.Version;
       Update("Version",
           $@"{CMy.Name} {CMy.Version}," +
-          $@"Windows {verios.Major}.{verios.Minor} {verios.Build} {verios.MajorRevision}," +
+          $@"Windows {osVer.Major}.{osVer.Minor} {osVer.Build} {osVer.MajorRevision}," +
           $@".NET CLR {Environment.Version}"
       );
       Update("Update", nows);
