@@ -31,46 +31,46 @@ namespace NsFindFile
 			{
 				sMatch += (sMatch != null ? " " + ex : ex);
 			}
-			DateTime m = DateTime.Now;
+			DateTime dtNow = DateTime.Now;
 			if( cxAddMatch.Checked )
 			{
-				bool b列1 = oHist.bModify;
-				bool b列2 = oHist.bCreate;
-				bool b前1 = oHist.bBefor;
-				bool b後1 = oHist.bAfter;
-				if( (b列1 || b列2) && (b前1 || b後1) )
+				bool bModify = oHist.bModify;
+				bool bCreate = oHist.bCreate;
+				bool bBefore = oHist.bBefor;
+				bool bAfter = oHist.bAfter;
+				if( (bModify || bCreate) && (bBefore || bAfter) )
 				{
-					AddStr( (b列1 ?"更新":"作成") +"日時" );
-					if( b前1 ) { AddStr( $"{sDateTimeSimple(oHist.dtBefore, m, false, false, false, true)} 以前" ); }
-					if( b後1 ) { AddStr( $"{sDateTimeSimple(oHist.dtAfter, m, false, false, false, true)} 以降" ); }
+					AddStr( (bModify ?"更新":"作成") +"日時" );
+					if( bBefore ) { AddStr( $"{sDateTimeSimple(oHist.dtBefore, dtNow, false, false, false, true)} 以前" ); }
+					if( bAfter ) { AddStr( $"{sDateTimeSimple(oHist.dtAfter, dtNow, false, false, false, true)} 以降" ); }
 				}
-				long n除1 = oHist.nSizeLe;
-				long n倍2 = oHist.nSizeGe;
+				long nSizeLe = oHist.nSizeLe;
+				long nSizeGe = oHist.nSizeGe;
 				int iKind = oHist.iUnitKind;
-				if( n除1 >= 0 || n倍2 >= 0 )
+				if( nSizeLe >= 0 || nSizeGe >= 0 )
 				{
 					if( bFile )
 					{
-						decimal kizami = GetFileSizeMulti( (ESizeUnit)iKind );
-						string sSize = cmFileSize.Items[iKind].ToString().TrimStart( Array.Empty<char>() );
+						decimal dMulti = GetFileSizeMulti( (ESizeUnit)iKind );
+						string sSize = cmFileSize.Items[iKind].ToString().TrimStart();
 						AddStr( "サイズ" );
-						if( n除1 >= 0 ) { AddStr( $"{(n除1 / kizami):#,0.#} {sSize} 以下" ); }
-						if( n倍2 >= 0 ) { AddStr( $"{(n倍2 / kizami):#,0.#} {sSize} 以上" ); }
+						if( nSizeLe >= 0 ) { AddStr( $"{(nSizeLe / dMulti):#,0.#} {sSize} 以下" ); }
+						if( nSizeGe >= 0 ) { AddStr( $"{(nSizeGe / dMulti):#,0.#} {sSize} 以上" ); }
 					}
 					else
 					{
-						AddStr( cmDirItems.Items[iKind].ToString().TrimStart( Array.Empty<char>() ) );
-						if( n除1 >= 0  ) { AddStr( $"{n除1:#,0.#} 以下" ); }
-						if( n倍2 >= 0 ) { AddStr( $"{n倍2:#,0.#} 以上" ); }
+						AddStr( cmDirItems.Items[iKind].ToString().TrimStart() );
+						if( nSizeLe >= 0  ) { AddStr( $"{nSizeLe:#,0.#} 以下" ); }
+						if( nSizeGe >= 0 ) { AddStr( $"{nSizeGe:#,0.#} 以上" ); }
 					}
 				}
-				EFindAttr eA;
-				if( (eA = oHist.eAttr) != EFindAttr.Off )
+				EFindAttr eAttr;
+				if( (eAttr = oHist.eAttr) != EFindAttr.Off )
 				{
-					AddStr( "属性" + (eA == EFindAttr.Or ? "OR" : "AND") );
-					for( int i属 = 0 ; i属 < 2 ; i属 ++ )
+					AddStr( "属性" + (eAttr == EFindAttr.Or ? "OR" : "AND") );
+					for( int iAttrGroup = 0 ; iAttrGroup < 2 ; iAttrGroup ++ )
 					{
-						var eAtrH = (i属 == 0 ? oHist.eAttrSet : oHist.eAttrUnset);
+						var eAtrH = (iAttrGroup == 0 ? oHist.eAttrSet : oHist.eAttrUnset);
 						if( eAtrH != 0 )
 						{
 							string sA = null;
@@ -81,19 +81,19 @@ namespace NsFindFile
 									sA += CxFileAttrs[j].Text;
 								}
 							}
-							AddStr( (i属 == 0 ? "設定" : "非設定") + sA );
+							AddStr( (iAttrGroup == 0 ? "設定" : "非設定") + sA );
 						}
 					}
 				}
 			}
 			EExecute eEx = oHist.eExecute;
-			string s実 = bDateExe && bFile && eEx != EExecute.None ? "[" + BtFileOpenText( eEx, false ) + "]" : null;
-			string s除 = oHist.sExcl;
+			string sExecute = bDateExe && bFile && eEx != EExecute.None ? "[" + BtFileOpenText( eEx, false ) + "]" : null;
+			string sExcl = oHist.sExcl;
 			return
-				($"{(bDateExe ? sDateTimeSimple(oHist.dDate, m, false, false, false, true) +" " : null)}{sNames}"
-				+ (s除 != null ? "  " + s除 : null )
+				($"{(bDateExe ? sDateTimeSimple(oHist.dDate, dtNow, false, false, false, true) +" " : null)}{sNames}"
+				+ (sExcl != null ? "  " + sExcl : null )
 				+ (sMatch != null ? $" （{sMatch}）" : null )
-				+ s実
+				+ sExecute
 				+"\r\n"
 				+ $"{(oHist.bSub ? "☑" : "☐")} {oHist.sDir}" );
 		}
