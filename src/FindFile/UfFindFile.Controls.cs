@@ -238,16 +238,16 @@ namespace NsFindFile
 			}
 			var shift = (ModifierKeys & Keys.Shift) == Keys.Shift;
 			string sErr;
-			bool b開成 = false;
+			bool bOpened = false;
 			if( sender == this.btFileOpen && !shift )
 			{
-				b開成 = FindFile.bOpenFile( null , sPath , null , 0 , out sErr );
+				bOpened = FindFile.bOpenFile( null , sPath , null , 0 , out sErr );
 			}
 			else
 			{
-				b開成 = FindFile.bOpenFolder( sPath , shift , out sErr );
+				bOpened = FindFile.bOpenFolder( sPath , shift , out sErr );
 			}
-			if( !b開成 )
+			if( !bOpened )
 			{
 				MsgBoxA.MBox( this , sErr );
 			}
@@ -480,69 +480,69 @@ namespace NsFindFile
 					return;
 				}
 			}
-			var cxM = (ContextMenuStrip)sender;
-			var oControl = cxM.SourceControl;
-			cxM.Items.Clear();
+			var oMenu = (ContextMenuStrip)sender;
+			var oControl = oMenu.SourceControl;
+			oMenu.Items.Clear();
 			bool bEnable = false;
 			string sPath = null;
 			ListView oLV = null;
 			ListViewItem oItem = null;
 			var eCheck = CheckState.Unchecked;
-			TabPage loTab = null;
-			if( oControl == taFind ) { loTab = ((TabControl)oControl).SelectedTab; }
-			if( loTab == pgFile || oControl == cmFileName )
+			TabPage oTab = null;
+			if( oControl == taFind ) { oTab = ((TabControl)oControl).SelectedTab; }
+			if( oTab == pgFile || oControl == cmFileName )
 			{
 				GetSelectedPath( lvFile, 1, 0, out oLV, out oItem, out sPath );
 				if( oFileSorter.Column == -1 ) { eCheck = oFileSorter.Ascending ? CheckState.Checked : CheckState.Indeterminate; }
 			}
-			else if( loTab == pgDir || oControl == cmDirName )
+			else if( oTab == pgDir || oControl == cmDirName )
 			{
 				GetSelectedPath( lvDir, 1, 0, out oLV, out oItem, out sPath );
 				if( oDirSorter.Column == -1 ) { eCheck = oDirSorter.Ascending ? CheckState.Checked : CheckState.Indeterminate; }
 			}
-			else if( loTab == pgUpdate || oControl == cmUpdateName )
+			else if( oTab == pgUpdate || oControl == cmUpdateName )
 			{
 				GetSelectedPath( lvUpdate, 0, 1, out oLV, out oItem, out sPath );
 				if( oUpdateSorter.Column == -1 ) { eCheck = oUpdateSorter.Ascending ? CheckState.Checked : CheckState.Indeterminate; }
 			}
-			else if( loTab == pgError )
+			else if( oTab == pgError )
 			{
 				GetSelectedPath( lvError, 1, -1, out oLV, out oItem, out sPath );
 			}
-			AddMenuItemSet( cxM, "開く", "O",                       sPath, oItem, null );
-			AddMenuItemSet( cxM, "親フォルダを開く", "F",           sPath, oItem, null );
-			AddMenuItemSet( cxM, "シェル・メニューを表示する", "M", sPath, oItem, null );
-			string s日時 = loTab == pgFile ? "ファイル日時を設定する …" : loTab == pgDir || loTab == pgError ? "フォルダ日時を設定する …" : loTab == pgUpdate ? "日時を設定する …" : null;
+			AddMenuItemSet( oMenu, "開く", "O",                       sPath, oItem, null );
+			AddMenuItemSet( oMenu, "親フォルダを開く", "F",           sPath, oItem, null );
+			AddMenuItemSet( oMenu, "シェル・メニューを表示する", "M", sPath, oItem, null );
+			string sSetDate = oTab == pgFile ? "ファイル日時を設定する …" : oTab == pgDir || oTab == pgError ? "フォルダ日時を設定する …" : oTab == pgUpdate ? "日時を設定する …" : null;
 			bool bEn = btFileStart.Enabled;
-			if( s日時 != null )
+			if( sSetDate != null )
 			{
-				AddMenuItemSet( cxM, s日時, "D",                           sPath , oItem , null );
-				AddMenuItemSet( cxM, "全ての" +s日時 , "E",                oLV , oItem , bEn && oLV.Items.Count > 0 );
+				AddMenuItemSet( oMenu, sSetDate, "D",                           sPath , oItem , null );
+				AddMenuItemSet( oMenu, "全ての" +sSetDate , "E",                oLV , oItem , bEn && oLV.Items.Count > 0 );
 			}
-			bEnable = loTab == pgFile || loTab == pgDir || loTab == pgUpdate;
-			AddMenuItem( cxM, "リストを検索順にする" , "R" , loTab , false , eCheck ,false, bEnable );
-			cxM.Items.Add( new ToolStripSeparator() );
-			AddMenuItemSet( cxM, "パスをコピーする", "C", sPath, oItem, null );
+			bEnable = oTab == pgFile || oTab == pgDir || oTab == pgUpdate;
+			AddMenuItem( oMenu, "リストを検索順にする" , "R" , oTab , false , eCheck ,false, bEnable );
+			oMenu.Items.Add( new ToolStripSeparator() );
+			AddMenuItemSet( oMenu, "パスをコピーする", "C", sPath, oItem, null );
 			bEnable = oItem != null;
-			AddMenuItem( cxM, "行をコピーする", "L", oItem , false , false , false , bEnable );
-			AddMenuItem( cxM, "行を消去する", "R", oItem , false , false , false , bEnable );
+			AddMenuItem( oMenu, "行をコピーする", "L", oItem , false , false , false , bEnable );
+			AddMenuItem( oMenu, "行を消去する", "R", oItem , false , false , false , bEnable );
 			if( oLV != null && oLV != lvError )
 			{
 				int n = oLV == lvFile ? Find.loFileInfo.Count : oLV == lvDir ? Find.loDirInfo.Count : oLV == lvUpdate ? Find.loUpdateInfo.Count : 0;
 				bEnable = n != 0 && n != oLV.Items.Count;
-				var xB = AddMenuItem( cxM, "消去行を全て戻す", "G", oLV, false, false, false, bEnable );
+				var oMnRestore = AddMenuItem( oMenu, "消去行を全て戻す", "G", oLV, false, false, false, bEnable );
 				if( bEnable )
 				{
-					xB.ToolTipText = $"{(n - oLV.Items.Count):#,0} 行戻します。";
+					oMnRestore.ToolTipText = $"{(n - oLV.Items.Count):#,0} 行戻します。";
 				}
 			}
 			bEnable = oLV != null ? bEn && oLV.Items.Count > 0 : false;
-			AddMenuItem( cxM, "結果をファイルに出力する", "W", oLV, false, false, false, bEnable );
+			AddMenuItem( oMenu, "結果をファイルに出力する", "W", oLV, false, false, false, bEnable );
 			TabPage tab = taFind.SelectedTab;
 			var oCmb = tab == pgFile ? cmFileName : tab == pgDir ? cmDirName : tab == pgUpdate ? cmUpdateName : null;
 			bEnable = oCmb != null && oCmb.SelectedItem != null;
-			AddMenuItem( cxM, "この履歴項目を消す", "I", oCmb, false, false, false, bEnable ).ToolTipText = "Shift+ で全ての履歴項目";
-			var oTS = AddMenuItem( cxM, "設定", "S", false, false, true, bEn );
+			AddMenuItem( oMenu, "この履歴項目を消す", "I", oCmb, false, false, false, bEnable ).ToolTipText = "Shift+ で全ての履歴項目";
+			var oTS = AddMenuItem( oMenu, "設定", "S", false, false, true, bEn );
 			oTS.DropDownItemClicked += new ToolStripItemClickedEventHandler( ctMenuStrip_ItemClicked );
 			((ToolStripDropDownMenu)oTS.DropDown).ShowImageMargin = false;
 			((ToolStripDropDownMenu)oTS.DropDown).ShowCheckMargin = true;
@@ -558,14 +558,14 @@ namespace NsFindFile
 			AddSubMenuItem( oTS, "検索属性状態の表示を変更する", "B", null, false, Param.oSetgs.bChangeAttr, false, cxAddMatch.Checked);
 			AddSubMenuItem( oTS, "設定をリセットする", "R", null, false, false, true, bEn );
 			AddSubMenuItem( oTS, "カスタマイズする", "U", null, false, false, false, bEn );
-			oTS = AddMenuItem( cxM, "ヘルプ", "H", false, false, false, true );
+			oTS = AddMenuItem( oMenu, "ヘルプ", "H", false, false, false, true );
 			oTS.DropDownItemClicked += new ToolStripItemClickedEventHandler( ctMenuStrip_ItemClicked );
 			((ToolStripDropDownMenu)oTS.DropDown).ShowImageMargin = false;
 			((ToolStripDropDownMenu)oTS.DropDown).ShowCheckMargin = true;
 			AddSubMenuItem( oTS, "説明書を開く", "H", oControl, false, false, false, true );
 			AddSubMenuItem( oTS, "このアプリについて", "A", null, false, false, false, true );
 			AddSubMenuItem( oTS, "アプリ最新情報 WEB へ" , "N", null , false , false , false , true ).ToolTipText = CMy.LatestInfoUrl +"\r\nShift+ URL コピー";
-			AddMenuItem( cxM, "終了する", "X", false, false, false, true );
+			AddMenuItem( oMenu, "終了する", "X", false, false, false, true );
 		}
 		/// <summary>
 		/// ctMenuStrip_Opening で作ったメニュー項目のコマンドを実行する。
