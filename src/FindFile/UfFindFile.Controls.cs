@@ -334,8 +334,7 @@ namespace NsFindFile
 				oFolderDialog.SelectedPath = sPath;
 			}
 			if( oFolderDialog.ShowDialog(this) != DialogResult.OK ) { return; }
-			string sDir = oFolderDialog.SelectedPath;
-			oTextBox.Text = sDir;
+			oTextBox.Text = oFolderDialog.SelectedPath;
 		}
 		/// <summary>
 		/// 検索開始。
@@ -358,8 +357,7 @@ namespace NsFindFile
 		private void ThreadFind( object oDlgFind )
 		{
 			((dlgBool)oDlgFind).Invoke();
-			dlgVoid dEn = new dlgVoid( EnableFind );
-			this.Invoke( dEn );
+			this.Invoke( new dlgVoid( EnableFind ) );
 		}
 		private void btFileStart_Click( object sender , EventArgs e )
 		{
