@@ -346,7 +346,7 @@ namespace NsFindFile {
 			}
 			SetTooltipCxAttr();
 			if(Param.iStatusRate <= 0) {
-				s = string.Format("今の設定ではステータス更新周期も同じ\r\n但し最小は {0} ミリ秒に制限", 30);
+				s = string.Format("今の設定ではステータス更新周期も同じ\r\n但し最小は {0} ミリ秒に制限", ufStatus.ciStatusRateMin);
 				ttGeneral.SetToolTip(laListUpdate, s);
 			}
 
