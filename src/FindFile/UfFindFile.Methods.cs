@@ -110,7 +110,7 @@ namespace NsFindFile
         }
 
         // 共通部分セット
-        long iDirItemsLe = -1, iDirItemsGe = -1;
+        long nDirItemsLe = -1, nDirItemsGe = -1;
         FileAttributes eAttrSet = 0, eAttrUnset = 0;
         EFindAttr eFindAttr = EFindAttr.Off;
 
@@ -122,11 +122,11 @@ namespace NsFindFile
             // フォルダ内のフォルダ数指定あり
             if (cxDirLe.Checked)
             {
-              iDirItemsLe = (long)Param.DirItemsLe;
+              nDirItemsLe = (long)Param.DirItemsLe;
             }
             if (cxDirGe.Checked)
             {
-              iDirItemsGe = (long)Param.DirItemsGe;
+              nDirItemsGe = (long)Param.DirItemsGe;
             }
           }
           eFindAttr = Param.DirAttr;
@@ -139,7 +139,7 @@ namespace NsFindFile
         oDirParam.Set(cmDirName, tbDirDir, cxDirSubDir,
           cxDirWrite, cxDirCreate, dtpDirBefore, dtpDirAfter,
           cxDirBefore, cxDirAfter, null,
-          Param.DirItemsKind, iDirItemsLe, iDirItemsGe,
+          Param.DirItemsKind, nDirItemsLe, nDirItemsGe,
           eFindAttr, eAttrSet, eAttrUnset);
 
         // iniファイル書き込み用にフォルダ条件日時を取る
@@ -304,23 +304,23 @@ namespace NsFindFile
       int iCnt = cmCmbBox.Items.Count;
       // データを作成
       string sExcl = oParam.sExcl == null ? "" : oParam.sExcl;
-      FindHistory oQ = new FindHistory(oParam.dtEnd, oParam.sName, oParam.sExcept, oParam.sDir, oParam.bSubDir, sExcl,
+      FindHistory oNewHist = new FindHistory(oParam.dtEnd, oParam.sName, oParam.sExcept, oParam.sDir, oParam.bSubDir, sExcl,
         oParam.bWrite, oParam.bCreate, oParam.bBefore, oParam.dtBefore, oParam.bAfter, oParam.dtAfter,
         oParam.iUnitKind, oParam.nSizeLe, oParam.nSizeGe,
         oParam.eFindAttr, oParam.eAttrSet, oParam.eAttrUnset,
         Param.bHistExe ? Param.eExecute : EExecute.None);
       bool bAllList = cmCmbBox == cmFileName;                // 「ファイル名と日時指定」あり全件リストか
-      string sItem = sHistItem(bAllList, oQ, false);
+      string sItem = sHistItem(bAllList, oNewHist, false);
       // リスト内に同じ項目があるか確認
       int Ind = 0;
       for (; Ind < iCnt; Ind++)
       {
-        FindHistory oX = ((FindHistory)cmCmbBox.Items[Ind]);
-        EExecute eExecute = oX.eExecute;
+        FindHistory oListHist = ((FindHistory)cmCmbBox.Items[Ind]);
+        EExecute eExecute = oListHist.eExecute;
 
-        if (sItem == sHistItem(bAllList, oX, false) && eExecute == Param.eExecute)
+        if (sItem == sHistItem(bAllList, oListHist, false) && eExecute == Param.eExecute)
         {
-          oQ.eExecute = eExecute;
+          oNewHist.eExecute = eExecute;
           break;
         }
       }
@@ -329,12 +329,12 @@ namespace NsFindFile
         Ind = 0;
         for (; Ind < iCnt; Ind++)
         {
-          FindHistory oX = (FindHistory)cmCmbBox.Items[Ind];
-          EExecute eExecute = oX.eExecute;
+          FindHistory oListHist = (FindHistory)cmCmbBox.Items[Ind];
+          EExecute eExecute = oListHist.eExecute;
 
-          if (sItem == sHistItem(bAllList, oX, false) && eExecute == oQ.eExecute)
+          if (sItem == sHistItem(bAllList, oListHist, false) && eExecute == oNewHist.eExecute)
           {
-            oQ.eExecute = eExecute;
+            oNewHist.eExecute = eExecute;
             break;
           }
         }
@@ -344,7 +344,7 @@ namespace NsFindFile
         cmCmbBox.Items.RemoveAt(Ind);
       }
 
-      cmCmbBox.Items.Insert(0, oQ);
+      cmCmbBox.Items.Insert(0, oNewHist);
       IgnoreChange = true;   // 今の条件のままにする（履歴からの復元はしない）
       cmCmbBox.SelectedIndex = 0;
       IgnoreChange = false;
@@ -499,10 +499,10 @@ namespace NsFindFile
         oCont = taFind.SelectedTab;
       }
       bool bFind = oLVI != null;
-      bool bNull = bEna != null;
-      bool bEnable = bNull && (bool)bEna;
+      bool bEnaGiven = bEna != null;
+      bool bEnable = bEnaGiven && (bool)bEna;
       ToolStripMenuItem oMn = AddMenuItem(oMenu, sItem, sShortCut, oTag,
-        false, false, false, bNull ? bEnable : bFind);
+        false, false, false, bEnaGiven ? bEnable : bFind);
       if (oCont == pgUpdate || oCont == cmUpdateName)
       {
         oMn.DropDownItemClicked += ctMenuStrip_ItemClicked;
@@ -510,13 +510,13 @@ namespace NsFindFile
         ((ToolStripDropDownMenu)oMn.DropDown).ShowCheckMargin = true;
         AddSubMenuItem(oMn, "サブフォルダ", "S", oLVI, false, false, false, true);
         AddSubMenuItem(oMn, "ファイル更新", "U", oLVI, false, false, false,
-          bNull ? bEnable : (bFind && oLVI.SubItems[1].Text != ""));
+          bEnaGiven ? bEnable : (bFind && oLVI.SubItems[1].Text != ""));
         AddSubMenuItem(oMn, "ファイル作成", "C", oLVI, false, false, false,
-          bNull ? bEnable : (bFind && oLVI.SubItems[3].Text != ""));
+          bEnaGiven ? bEnable : (bFind && oLVI.SubItems[3].Text != ""));
         AddSubMenuItem(oMn, "フォルダ更新", "V", oLVI, false, false, false,
-          bNull ? bEnable : (bFind && oLVI.SubItems[5].Text != ""));
+          bEnaGiven ? bEnable : (bFind && oLVI.SubItems[5].Text != ""));
         AddSubMenuItem(oMn, "フォルダ作成", "D", oLVI, false, false, false,
-          bNull ? bEnable : (bFind && oLVI.SubItems[7].Text != ""));
+          bEnaGiven ? bEnable : (bFind && oLVI.SubItems[7].Text != ""));
       }
 
     }
