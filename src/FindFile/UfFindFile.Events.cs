@@ -535,14 +535,14 @@ namespace NsFindFile
 
             if ((int)eExe >= (int)EExecute.ExeA && mod == Keys.Shift)
             {
-                CExecute cx = GetParamExe(eExe);
-                if (! InputExecute(cx))
+                CExecute oExe = GetParamExe(eExe);
+                if (! InputExecute(oExe))
                 {
                     return;
                 }
 
                 // ボタンとラベルのテキストを変える
-                ti.Text = cx.Menu;
+                ti.Text = oExe.Menu;
             }
             else if (eExe == Param.eExecute)
             {
@@ -608,17 +608,17 @@ namespace NsFindFile
                 case EExecute.ExeA:
                 case EExecute.ExeB:
                 case EExecute.ExeC:
-                    CExecute cx = GetParamExe(eExe);
-                    if (string.IsNullOrEmpty(cx.Command))
+                    CExecute oExe = GetParamExe(eExe);
+                    if (string.IsNullOrEmpty(oExe.Command))
                     {
                         sErr = string.Format("実行するコマンドが設定されていません。\r\n\r\n今直ぐに設定しますか？\r\n\r\n（参考）ボタンを右クリックして Shift を押しながら「{0}」を選ぶと設定ダイアログを表示します。",
-                                                cx.Menu);
+                                                oExe.Menu);
 
                         if (MsgBoxA.MBox(this, sErr, MsgBoxA.MBBtns.YesNo) != DialogResult.Yes)
                         {
                             break;
                         }
-                        if (!InputExecute(cx))
+                        if (!InputExecute(oExe))
                         {
                             break;
                         }
@@ -629,11 +629,11 @@ namespace NsFindFile
                             eExe == EExecute.ExeA ? TsmiExeA : 
                             eExe == EExecute.ExeB ? TsmiExeB : 
                             eExe == EExecute.ExeC ? TsmiExeC : null;
-                        ti.Text = cx.Menu;
+                        ti.Text = oExe.Menu;
                         break;
                     }
 
-                    (string sExe, string sArg) = ParseExecute(cx.Command, out sErr);
+                    (string sExe, string sArg) = ParseExecute(oExe.Command, out sErr);
                     if (sErr != null)
                     {
                         MsgBoxA.MBox(this, sErr);
