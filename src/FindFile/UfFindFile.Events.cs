@@ -16,12 +16,12 @@ namespace NsFindFile
 
             // ドロップされた値を文字列に変換する
             string sValue;
-            IDataObject o = e.Data;
-            if (o.GetDataPresent(typeof(string)))
+            IDataObject oData = e.Data;
+            if (oData.GetDataPresent(typeof(string)))
             {
                 sValue = (string)e.Data.GetData (typeof(string));
             }
-            else if (o.GetDataPresent(DataFormats.FileDrop))
+            else if (oData.GetDataPresent(DataFormats.FileDrop))
             {
                 sValue = ((string[])e.Data.GetData(DataFormats.FileDrop, false))[0];
             }
