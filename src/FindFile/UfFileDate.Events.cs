@@ -20,7 +20,7 @@ namespace NsFindFile
     {
         private void CmsItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            string bz(CheckBox cx, DateTime dt, bool hex) => cx.Text + " " + DateStr(dt) + (hex ? string.Format(" {0:X}", dt.ToBinary()) : null);
+            string DateLine(CheckBox cx, DateTime dt, bool hex) => cx.Text + " " + DateStr(dt) + (hex ? string.Format(" {0:X}", dt.ToBinary()) : null);
             void Copy(string txt)
             {
                 try { Clipboard.SetText(txt); }
@@ -37,10 +37,10 @@ namespace NsFindFile
 
                 bool simple = CxSimple.Checked;
                 string txt = Info.FullName + "\r\n"
-                    + bz(CxModify, bUtc ? Info.LastWriteTimeUtc : Info.LastWriteTime, false) + "\r\n"
-                    + bz(CxCreate, bUtc ? Info.CreationTimeUtc : Info.CreationTime, false) + "\r\n";
+                    + DateLine(CxModify, bUtc ? Info.LastWriteTimeUtc : Info.LastWriteTime, false) + "\r\n"
+                    + DateLine(CxCreate, bUtc ? Info.CreationTimeUtc : Info.CreationTime, false) + "\r\n";
 
-                if (!simple) txt += bz(CxAccess, bUtc ? Info.LastAccessTimeUtc : Info.LastAccessTime, false) + "\r\n";
+                if (!simple) txt += DateLine(CxAccess, bUtc ? Info.LastAccessTimeUtc : Info.LastAccessTime, false) + "\r\n";
 
                 Copy(txt);
             }
@@ -55,9 +55,9 @@ namespace NsFindFile
                 }
                 bool hex = NudBinary.Hexadecimal;
                 string txt = TbCopy.Text + "\r\n"
-                    + bz(CxModify, mod, hex) + "\r\n"
-                    + bz(CxCreate, cre, hex) + "\r\n"
-                    + bz(CxAccess, acc, hex) + "\r\n";
+                    + DateLine(CxModify, mod, hex) + "\r\n"
+                    + DateLine(CxCreate, cre, hex) + "\r\n"
+                    + DateLine(CxAccess, acc, hex) + "\r\n";
 
                 Copy(txt);
             }
@@ -293,7 +293,7 @@ namespace NsFindFile
         private void RbOfsCheckedChanged(object sender, EventArgs e)
         {
             void ChgSgn(NumericUpDownB nud) { nud.Value = -nud.Value; }
-            void cf(ref decimal d) { d = -d; }
+            void Negate(ref decimal d) { d = -d; }
 
             if (IgnoreEvent || !((RadioButton)sender).Checked) return;
 
@@ -310,12 +310,12 @@ namespace NsFindFile
                 if (Param.OfsNormal == tsOld)
                 {
                     Param.OfsNormal = -tsOld;
-                    cf(ref Param.OfsDayN);
-                    cf(ref Param.OfsHourN);
-                    cf(ref Param.OfsMinN);
-                    cf(ref Param.OfsSecN);
-                    cf(ref Param.OfsMSecN);
-                    cf(ref Param.OfsMicroN);
+                    Negate(ref Param.OfsDayN);
+                    Negate(ref Param.OfsHourN);
+                    Negate(ref Param.OfsMinN);
+                    Negate(ref Param.OfsSecN);
+                    Negate(ref Param.OfsMSecN);
+                    Negate(ref Param.OfsMicroN);
                 }
             }
             UpdateOffsetTimeSpan();
