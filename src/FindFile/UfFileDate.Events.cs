@@ -330,22 +330,22 @@ namespace NsFindFile
                 return;
             }
 
-            decimal gosa = NudOfsDay.Value;
-            decimal ngosa = NudOfsHour.Value;
-            decimal mgosa = NudOfsMin.Value;
-            decimal sgosa = NudOfsSec.Value;
-            decimal msgosa = NudOfsMSec.Value;
-            decimal ugosa = NudOfsMicro.Value;
+            decimal day = NudOfsDay.Value;
+            decimal hour = NudOfsHour.Value;
+            decimal min = NudOfsMin.Value;
+            decimal sec = NudOfsSec.Value;
+            decimal msec = NudOfsMSec.Value;
+            decimal micro = NudOfsMicro.Value;
 
             TimeSpan ts = OffsetTimeSpan;
-            bool bGosaZero = ngosa == ts.Hours & mgosa == ts.Minutes & sgosa == ts.Seconds &
-                msgosa == ts.Milliseconds & ugosa == 0.1m * (ts.Ticks % 10_000);
+            bool bNormalized = hour == ts.Hours & min == ts.Minutes & sec == ts.Seconds &
+                msec == ts.Milliseconds & micro == 0.1m * (ts.Ticks % 10_000);
 
-            if (bGosaZero && Param.OfsNormal != ts) return;
+            if (bNormalized && Param.OfsNormal != ts) return;
 
             bool bIgnoreEvent = IgnoreEvent;
             IgnoreEvent = true;
-            if (bGosaZero)
+            if (bNormalized)
             {
                 NudOfsDay.Value = Param.OfsDayN;
                 NudOfsHour.Value = Param.OfsHourN;
@@ -361,12 +361,12 @@ namespace NsFindFile
             }
             IgnoreEvent = bIgnoreEvent;
 
-            Param.OfsDayN = gosa;
-            Param.OfsHourN = ngosa;
-            Param.OfsMinN = mgosa;
-            Param.OfsSecN = sgosa;
-            Param.OfsMSecN = msgosa;
-            Param.OfsMicroN = ugosa;
+            Param.OfsDayN = day;
+            Param.OfsHourN = hour;
+            Param.OfsMinN = min;
+            Param.OfsSecN = sec;
+            Param.OfsMSecN = msec;
+            Param.OfsMicroN = micro;
         }
 
         private void BtOfsResetValueClick(object sender, EventArgs e)
