@@ -275,14 +275,14 @@ namespace NsFindFile
 
         private void LaFileDateClick(object sender, EventArgs e)
         {
-            CheckBox cx = sender == LaModify ? CxModify : sender == LaCreate ? CxCreate : (sender == LaAccess && !CxSimple.Checked) ? CxAccess : (CheckBox)null;
+            CheckBox cx = sender == LaModify ? CxModify : sender == LaCreate ? CxCreate : (sender == LaAccess && !CxSimple.Checked) ? CxAccess : null;
             cx.Checked = !cx.Checked;
         }
 
         private void TsmiLoadManualDropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            GetCopy(out bool bMErr, out DateTime mod, out DateTime cre, out DateTime acc, out string err, out string _);
-            if (!bMErr || err != null) return;
+            GetCopy(out bool bCopy, out DateTime mod, out DateTime cre, out DateTime acc, out string err, out string _);
+            if (!bCopy || err != null) return;
 
             ToolStripItem item = e.ClickedItem;
             DateTime dt = item == TsmiModify ? mod : item == TsmiCreate ? cre : item == TsmiAccess ? acc : DateTime.MinValue;
@@ -388,7 +388,7 @@ namespace NsFindFile
             if (Info != null) Info.Refresh();
 
             if (TcFileDate.SelectedTab == TpCopy)
-                GetCopy(out bool bMErr, out DateTime mod, out DateTime cre, out DateTime acc, out string err, out string eR);
+                GetCopy(out bool bCopy, out DateTime mod, out DateTime cre, out DateTime acc, out string err, out string errS);
 
             SetLaFileDateText();
         }
@@ -545,8 +545,8 @@ namespace NsFindFile
             InfoExists = info;
             if (InfoExists == null)
             {
-                string e = !string.IsNullOrEmpty(topDir) ? topDir : files.Length > 0 ? files[0] : null;
-                InfoExists = e == null ? null : new FileInfo(e);
+                string path = !string.IsNullOrEmpty(topDir) ? topDir : files.Length > 0 ? files[0] : null;
+                InfoExists = path == null ? null : new FileInfo(path);
             }
 
             TsmiCopy.Enabled = info != null;
@@ -562,12 +562,12 @@ namespace NsFindFile
             bool bErr = false;
             if (tgt == null)
             {
-                int msi = files.Length;
+                int count = files.Length;
                 if (mode == 0) tgt = Dir ? "フォルダ" : "ファイル";
                 else if (mode == FileDateMode.CmdLine)
                 {
-                    bErr = msi == 0;
-                    if (!bErr) tgt = string.Format("{0} 項目", msi);
+                    bErr = count == 0;
+                    if (!bErr) tgt = string.Format("{0} 項目", count);
                 }
                 else
                 {
