@@ -339,7 +339,7 @@ namespace NsFindFile
 
             TimeSpan ts = OffsetTimeSpan;
             bool bNormalized = hour == ts.Hours & min == ts.Minutes & sec == ts.Seconds &
-                msec == ts.Milliseconds & micro == 0.1m * (ts.Ticks % 10_000);
+                msec == ts.Milliseconds & micro == 0.1m * (ts.Ticks % TimeSpan.TicksPerMillisecond);
 
             if (bNormalized && Param.OfsNormal != ts) return;
 
@@ -541,7 +541,7 @@ namespace NsFindFile
             SubFolder = sub;
             Files = files;
             FilePath = info == null ? null : info.FullName;
-            Info = mode == 0 ? info : null;
+            Info = mode == FileDateMode.Single ? info : null;
             InfoExists = info;
             if (InfoExists == null)
             {
@@ -563,7 +563,7 @@ namespace NsFindFile
             if (tgt == null)
             {
                 int count = files.Length;
-                if (mode == 0) tgt = Dir ? "フォルダ" : "ファイル";
+                if (mode == FileDateMode.Single) tgt = Dir ? "フォルダ" : "ファイル";
                 else if (mode == FileDateMode.CmdLine)
                 {
                     bErr = count == 0;
@@ -609,7 +609,7 @@ namespace NsFindFile
             bool all = la == null;
             DateTime? mod = null, dig = null, org = null;
             DateTime? dt = null;
-            bool zero = CxZero.CheckState != 0;
+            bool zero = CxZero.CheckState != CheckState.Unchecked;
             bool multi = Info == null;
             bool single = Info != null;
             TabPage page = TcFileDate.SelectedTab;
@@ -638,7 +638,7 @@ namespace NsFindFile
                                 {
                                     DateTime? date = RbAuto.Checked ? (mod != null ? mod : dig != null ? dig : org) :
                                         RbModify.Checked ? mod : RbDigitized.Checked ? dig : RbOriginal.Checked ? org : null;
-                                    txt = date == null ? Stsa[10] : DateStrUtcIf(date.Value);
+                                    txt = date == null ? Stsa[(int)ESts.NoDate] : DateStrUtcIf(date.Value);
                                 }
                             }
                             else txt = Stsa[(int)exifSts];
@@ -694,7 +694,7 @@ namespace NsFindFile
             int second = cs == CheckState.Checked ? 0 : Date.Second;
             DateZero = new DateTime(Date.Year, Date.Month, Date.Day, Date.Hour, Date.Minute, second, date.Kind);
 
-            date = cs == 0 ? Date : DateZero;
+            date = cs == CheckState.Unchecked ? Date : DateZero;
             bool ign = IgnoreEvent;
             IgnoreEvent = true;
             bool bInDtp = date >= DtpDate.MinDate && date <= DtpDate.MaxDate;

@@ -116,7 +116,7 @@ namespace NsFindFile
 
 			if (allAndSetLa)
 			{
-				string error = Info == null ? null : (sts == ESts.OkFile ? Stsa[10] : Stsa[(int)sts]);
+				string error = Info == null ? null : (sts == ESts.OkFile ? Stsa[(int)ESts.NoDate] : Stsa[(int)sts]);
 				LaExifMod.Text = mod == null ? error : DateStrUtcIf((DateTime)mod, csDateFmt);
 				LaExifDig.Text = dig == null ? error : DateStrUtcIf((DateTime)dig, csDateFmt);
 				LaExifOrg.Text = org == null ? error : DateStrUtcIf((DateTime)org, csDateFmt);
@@ -457,7 +457,7 @@ namespace NsFindFile
 			NudOfsMin.Value = ts.Minutes;
 			NudOfsSec.Value = ts.Seconds;
 			NudOfsMSec.Value = ts.Milliseconds;
-			NudOfsMicro.Value = 0.1M * (ts.Ticks % 10_000);
+			NudOfsMicro.Value = 0.1M * (ts.Ticks % TimeSpan.TicksPerMillisecond);
 		}
 
 		private void ResetOffset(bool all)
