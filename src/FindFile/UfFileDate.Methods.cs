@@ -141,9 +141,9 @@ namespace NsFindFile
 					{
 						DateTime utc = dtLocal.ToUniversalTime();
 						date = Param.Utc ? utc : dtLocal;
-						string sHour = (Param.Utc || fnUtc) && TimeZoneInfo.Local.Id != TimeZoneInfo.Utc.Id ?
+						string sDate = (Param.Utc || fnUtc) && TimeZoneInfo.Local.Id != TimeZoneInfo.Utc.Id ?
 							DateStr(utc) + "\r\n" + DateStr(dtLocal) + " 現地時間" : DateStr(date) + " ";
-						DialogResult dr = MB.MBox(this, Target(file) + sHour + "に設定します。" + SameP(index), MB.MBBtns.OKCancel);
+						DialogResult dr = MB.MBox(this, Target(file) + sDate + "に設定します。" + SameP(index), MB.MBBtns.OKCancel);
 						FNaSameOk = ModKeyAll();
 						if (dr != DialogResult.OK)
 							return FNaSameOk ? ESts.CancelAll : ESts.Cancel;		// スキップ
@@ -189,12 +189,12 @@ namespace NsFindFile
 					b = 0 < len && len <= fName.Length - zPos;
 					if (b)
 					{
-						string dt = fName.Substring(zPos, len);
+						string sDate = fName.Substring(zPos, len);
 						CultureInfo culture = CxFNameCul.Checked ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture;
 						DateTimeStyles styles = fnUtc ?
 							DateTimeStyles.AssumeUniversal :
 							DateTimeStyles.AssumeLocal;
-						dtLocal = DateTime.ParseExact(dt, TbFName.Text, culture, styles);
+						dtLocal = DateTime.ParseExact(sDate, TbFName.Text, culture, styles);
 					}
 				}
 			}
@@ -493,13 +493,13 @@ namespace NsFindFile
 			bool b = (CxModify.Checked || CxCreate.Checked || CxAccess.Checked) && !NoTarget;
 			if (b)
 			{
-				TabPage tb = TcFileDate.SelectedTab;
-				if(tb == TpCopy)
+				TabPage page = TcFileDate.SelectedTab;
+				if(page == TpCopy)
 				{
-					GetCopy(out var en, out var dt1, out var dt2, out var dt3, out var msg, out var skp);
-					b = en && msg == null;
+					GetCopy(out var copy, out var dt1, out var dt2, out var dt3, out var msg, out var skp);
+					b = copy && msg == null;
 				}
-				else if(tb==TpOffset)
+				else if(page==TpOffset)
 				{
 					b = OffsetTimeSpan != TimeSpan.Zero;
 				}
@@ -509,13 +509,13 @@ namespace NsFindFile
 
 		private bool ShowHelp()
 		{
-			TabPage tb = TcFileDate.SelectedTab;
-			bool ok = FindFile.ShowHelp(tb == TpManual ? (CxSimple.Checked ? EHelp.UfFileDateSimple : EHelp.UfFileDateDetail) :
-				tb == TpCopy ? EHelp.UfFileDateCopy :
-				tb == TpExif ? EHelp.UfFileDateExif :
-				tb == TpFName ? EHelp.UfFileDateFName :
-				tb == TpOffset ? EHelp.UfFileDateOffset :
-				tb == TpFolder ? EHelp.UfFileDateFolder : EHelp.UfFileDateNote, out var err);
+			TabPage page = TcFileDate.SelectedTab;
+			bool ok = FindFile.ShowHelp(page == TpManual ? (CxSimple.Checked ? EHelp.UfFileDateSimple : EHelp.UfFileDateDetail) :
+				page == TpCopy ? EHelp.UfFileDateCopy :
+				page == TpExif ? EHelp.UfFileDateExif :
+				page == TpFName ? EHelp.UfFileDateFName :
+				page == TpOffset ? EHelp.UfFileDateOffset :
+				page == TpFolder ? EHelp.UfFileDateFolder : EHelp.UfFileDateNote, out var err);
 			if (!ok) MB.MBox(this, err, Text);
 			return ok;
 		}
@@ -591,17 +591,17 @@ namespace NsFindFile
 
 		private void SetOfsDecPoints(CheckState dec)
 		{
-			var dec1 = dec != CheckState.Unchecked;
-			int decPlc = dec1 ? 3 : 0;
-			var spz = dec == CheckState.Indeterminate;
+			var hasPoint = dec != CheckState.Unchecked;
+			int decPlc = hasPoint ? 3 : 0;
+			var suppressZero = dec == CheckState.Indeterminate;
 			void Set(NUD nud)
 			{
 				nud.DecimalPlaces = decPlc;
-				if (dec1) nud.SuppressZero = spz;
+				if (hasPoint) nud.SuppressZero = suppressZero;
 				else nud.Value = Math.Truncate(nud.Value);
 			}
 
-			Set(NudOfsDay); Set(NudOfsHour); Set(NudOfsMin); Set(NudOfsSec); Set(NudOfsMSec); NudOfsMicro.SuppressZero = spz;
+			Set(NudOfsDay); Set(NudOfsHour); Set(NudOfsMin); Set(NudOfsSec); Set(NudOfsMSec); NudOfsMicro.SuppressZero = suppressZero;
 		}
 		#endregion
 		#region Designer
