@@ -62,7 +62,7 @@ namespace NsFindFile
 			if (info == null) {
 				return true;
 			}
-			bool dir = ((IO.FileAttributes)info.Attributes).HasFlag(IO.FileAttributes.Directory);
+			bool dir = info.Attributes.HasFlag(IO.FileAttributes.Directory);
 			if (dir == this.Dir) {
 				return true;
 			}
@@ -404,7 +404,7 @@ namespace NsFindFile
 			bool ft = UfFileDate.Param.FileTime;
 			this.TsmiFileTime.Checked = ft;
 			this.LaTicks.Text = ft ? "FileTime" : "Ticks";
-			bool e = this.IgnoreEvent;
+			bool saveIgn = this.IgnoreEvent;
 			this.IgnoreEvent = true;
 			this.NudTicks.Minimum = ft ? Decimal.Zero : DateTime.MinValue.Ticks;
 			this.NudTicks.Maximum = ft ? DateTime.MaxValue.ToFileTime() : DateTime.MaxValue.Ticks;
@@ -416,7 +416,7 @@ namespace NsFindFile
 			}
 			this.SetDate(this.Date, false);
 			this.SetNudIncrement();
-			this.IgnoreEvent = e;
+			this.IgnoreEvent = saveIgn;
 		}
 
 		private void SetHexadecimal()
@@ -481,13 +481,13 @@ namespace NsFindFile
 
 		private void SetTbDateText(DateTime date, bool ignoreEvent)
 		{
-			bool e = this.IgnoreEvent;
+			bool saveIgn = this.IgnoreEvent;
 			if (ignoreEvent) {
 				this.IgnoreEvent = true;
 			}
 			this.TbDate.Text = date.ToString(this.CxSimple.Checked ? "yyyy/MM/dd HH:mm:ss" : "yyyy/MM/dd HH:mm:ss.fffffff");
 			if (ignoreEvent) {
-				this.IgnoreEvent = e;
+				this.IgnoreEvent = saveIgn;
 			}
 		}
 
