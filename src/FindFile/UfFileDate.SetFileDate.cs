@@ -86,14 +86,14 @@ namespace NsFindFile
 				return;
 			}
 			List<string> ls = new List<string>();
-			bool  by = false, bRop = false, bErr = false, badSyms = false, bFailed = false;
+			bool  bInvalid = false, bRop = false, bErr = false, bNotExist = false, bFailed = false;
 			DialogResult? dlgRopAll = null;
 			DialogResult? outDateAll = null;
 			string msg;
 			bool  test = CxTest.Checked;
 			var   cnt = Enum.GetValues(typeof(ESts)).Length;
 			int[] cnts = new int[ cnt ];
-			int   ln = 0;
+			int   processed = 0;
 			ExifSame      = false;
 			ExifSameNoExif= false;
 			ExifSameNoDate= false;
@@ -118,12 +118,12 @@ namespace NsFindFile
 					file = new FileInfo( filePath );
 				} catch ( Exception e ) {
 					sts = ESts.Invalid;
-					if ( !by ) {
+					if ( !bInvalid ) {
 						var s = Skip( index, out MsgBoxA.MBBtns btns );
 						if ( s!=null ) s = "\r\n\r\n" + s;
 						msg = Target( filePath ) + "\r\n\r\nファイル情報を取得できません。" + ( Mode==FileDateMode.CmdLine? "（引数 -fd の指定が不正です）" : null ) + "\r\n\r\n" + e.Message + s;
 						if ( MsgBoxA.MBox( this, msg, Text, btns )!=DialogResult.OK ) break;
-						by = ModKeyAll();
+						bInvalid = ModKeyAll();
 					}
 					goto Ln;
 				}
@@ -131,10 +131,10 @@ namespace NsFindFile
 				dir = ( atr!=(FileAttributes)(-1) && atr.HasFlag( FileAttributes.Directory ) );
 				if ( atr==(FileAttributes)(-1) ) {
 					sts = ESts.NotExist;
-					if ( !badSyms ) {
+					if ( !bNotExist ) {
 						msg = Target(LsFiles[index]) + "は" + ( Mode==FileDateMode.CmdLine? "存在しません。" : "削除されたました。" ) + Skip( index, out MsgBoxA.MBBtns btns );
 						if ( MsgBoxA.MBox( this, msg, Text, btns )!=DialogResult.OK ) break;
-						badSyms = ModKeyAll();
+						bNotExist = ModKeyAll();
 					}
 					goto Ln;
 				}
@@ -184,22 +184,22 @@ namespace NsFindFile
 					}
 				}
 				try {
-					FiDt  attr = new FiDt();
+					FiDt  ofsDates = new FiDt();
 					if ( dir ) {
 						DirectoryInfo folder = new DirectoryInfo( file.FullName );
-						if ( bOffset && !GetOffsetFileDate( folder, out attr ) ) { sts = ESts.OutDate; goto Ln; }
-						if ( CxModify.Checked==false || folder.LastWriteTime==(bCopy? copyModify : bOffset? attr.LastWriteTime : date) ) {
-							if ( CxCreate.Checked==false || folder.CreationTime ==(bCopy? copyCreate : bOffset? attr.CreationTime : date) ) {
-								if ( CxAccess.Checked==false || folder.LastAccessTime==(bCopy? copyAccess: bOffset? attr.LastAccessTime : date) ) {
+						if ( bOffset && !GetOffsetFileDate( folder, out ofsDates ) ) { sts = ESts.OutDate; goto Ln; }
+						if ( CxModify.Checked==false || folder.LastWriteTime==(bCopy? copyModify : bOffset? ofsDates.LastWriteTime : date) ) {
+							if ( CxCreate.Checked==false || folder.CreationTime ==(bCopy? copyCreate : bOffset? ofsDates.CreationTime : date) ) {
+								if ( CxAccess.Checked==false || folder.LastAccessTime==(bCopy? copyAccess: bOffset? ofsDates.LastAccessTime : date) ) {
 									sts = ESts.AlreadyDir;
 									goto Ln;
 								}
 							}
 						}
 						if ( !test ) {
-							if ( CxModify.Checked ) folder.LastWriteTime = (bCopy? copyModify : bOffset? attr.LastWriteTime : date);
-							if ( CxCreate.Checked ) folder.CreationTime  = (bCopy? copyCreate : bOffset? attr.CreationTime : date);
-							if ( CxAccess.Checked ) folder.LastAccessTime= (bCopy? copyAccess: bOffset? attr.LastAccessTime : date);
+							if ( CxModify.Checked ) folder.LastWriteTime = (bCopy? copyModify : bOffset? ofsDates.LastWriteTime : date);
+							if ( CxCreate.Checked ) folder.CreationTime  = (bCopy? copyCreate : bOffset? ofsDates.CreationTime : date);
+							if ( CxAccess.Checked ) folder.LastAccessTime= (bCopy? copyAccess: bOffset? ofsDates.LastAccessTime : date);
 							if ( res==DialogResult.Yes ) {
 								folder.Attributes |= FileAttributes.ReadOnly;
 							}
@@ -208,22 +208,22 @@ namespace NsFindFile
 						sts = ESts.OkDir;
 					}
 					else {
-						if ( bOffset && !GetOffsetFileDate( file, out attr ) ) {
+						if ( bOffset && !GetOffsetFileDate( file, out ofsDates ) ) {
 							sts = ESts.OutDate;
 							goto Ln;
 						}
-						if ( CxModify.Checked == false || file.LastWriteTime == ( bCopy ? copyModify : bOffset ? attr.LastWriteTime : date ) ) {
-							if ( CxCreate.Checked == false || file.CreationTime == ( bCopy ? copyCreate : bOffset ? attr.CreationTime : date ) ) {
-								if ( CxAccess.Checked == false || file.LastAccessTime == ( bCopy ? copyAccess : bOffset ? attr.LastAccessTime : date ) ) {
+						if ( CxModify.Checked == false || file.LastWriteTime == ( bCopy ? copyModify : bOffset ? ofsDates.LastWriteTime : date ) ) {
+							if ( CxCreate.Checked == false || file.CreationTime == ( bCopy ? copyCreate : bOffset ? ofsDates.CreationTime : date ) ) {
+								if ( CxAccess.Checked == false || file.LastAccessTime == ( bCopy ? copyAccess : bOffset ? ofsDates.LastAccessTime : date ) ) {
 									sts = ESts.AlreadyFile;
 									goto Ln;
 								}
 							}
 						}
 						if ( !test ) {
-							if ( CxModify.Checked ) file.LastWriteTime = ( bCopy ? copyModify : bOffset ? attr.LastWriteTime : date );
-							if ( CxCreate.Checked ) file.CreationTime = ( bCopy ? copyCreate : bOffset ? attr.CreationTime : date );
-							if ( CxAccess.Checked ) file.LastAccessTime = ( bCopy ? copyAccess : bOffset ? attr.LastAccessTime : date );
+							if ( CxModify.Checked ) file.LastWriteTime = ( bCopy ? copyModify : bOffset ? ofsDates.LastWriteTime : date );
+							if ( CxCreate.Checked ) file.CreationTime = ( bCopy ? copyCreate : bOffset ? ofsDates.CreationTime : date );
+							if ( CxAccess.Checked ) file.LastAccessTime = ( bCopy ? copyAccess : bOffset ? ofsDates.LastAccessTime : date );
 							if ( res==DialogResult.Yes ) {
 								file.Attributes |= FileAttributes.ReadOnly;
 							}
@@ -267,15 +267,15 @@ namespace NsFindFile
 				Ln:
 				int n = (int)sts;
 				cnts[n]++;
-				ln++;
+				processed++;
 				var path = (file!=null)? file.FullName : filePath;
 				if ( TopDir!=null ) path = ( path.Length > TopDir.Length )? path.Substring( TopDir.Length ).TrimStart( Path.DirectorySeparatorChar ) + (dir?"\\":null) : ".\\";
 				ls.Add( string.Format( "{0} {1} {2}", LsFiles.Count-index, Stsa[n], path ) );
 			}
-			int cnts2 = cnts.Sum() - cnts[(int)ESts.OkDir] - cnts[(int)ESts.OkFile] - cnts[(int)ESts.OutDate] - cnts[(int)ESts.Cancel] - cnts[(int)ESts.CancelAll];
-			int cnts3 = cnts[(int)ESts.OutDate] + cnts[(int)ESts.Cancel];
-			keep = keep || cnts2>0;
-			bool many =  ( test || ln>1 || cnts3>0 || Mode==FileDateMode.AllFile || Mode==FileDateMode.AllDir || Mode==FileDateMode.CmdLineFiles || Mode==FileDateMode.CmdLineBoth || ( Mode==FileDateMode.CmdLine && LsFiles.Count>1 ) || SubFolder );
+			int unsetCount = cnts.Sum() - cnts[(int)ESts.OkDir] - cnts[(int)ESts.OkFile] - cnts[(int)ESts.OutDate] - cnts[(int)ESts.Cancel] - cnts[(int)ESts.CancelAll];
+			int skipCount = cnts[(int)ESts.OutDate] + cnts[(int)ESts.Cancel];
+			keep = keep || unsetCount>0;
+			bool many =  ( test || processed>1 || skipCount>0 || Mode==FileDateMode.AllFile || Mode==FileDateMode.AllDir || Mode==FileDateMode.CmdLineFiles || Mode==FileDateMode.CmdLineBoth || ( Mode==FileDateMode.CmdLine && LsFiles.Count>1 ) || SubFolder );
 			// 結果表示
 			if ( many ) {
 				bool bRef = (Mode==FileDateMode.CmdLine || Mode==FileDateMode.CmdLineBoth);
@@ -377,8 +377,8 @@ namespace NsFindFile
 				return $"{ac}\u3000{(dt==null? "- \u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000" : string.Format( "{0:yyyy/MM/dd HH:mm:ss}", (DateTime)dt ) )}\u3000{na}";
 			}
 			string filePath = LsFiles[ index ];
-			EExif e    = Param.ExifDate;
-			bool bShow = CxExifShow.Checked || e==EExif.Manual || LsFiles.Count==1;
+			EExif exif = Param.ExifDate;
+			bool bShow = CxExifShow.Checked || exif==EExif.Manual || LsFiles.Count==1;
 			var  btn   = MsgBoxA.MBBtns.OKCancel;
 			string msg;
 			ESts sts;
@@ -395,7 +395,7 @@ namespace NsFindFile
 			sts = ExifDate( index, false, out DateTime? dateManual, out DateTime? dateDA, out DateTime? dateCr, bShow );
 			if ( sts!=ESts.OkFile ) { return sts; }
 			string sDt = null;
-			ESts ExService( DateTime? dt, string kind ) {
+			ESts CheckExifDate( DateTime? dt, string kind ) {
 				if ( dt!=null ) return ESts.OkFile;
 				if ( bShow && !ExifSameNoDate ) {
 					msg = Target(LsFiles[index]) + "ファイルに EXIF " + kind + "日時がありません。" + AcUfFolderSub();
@@ -406,7 +406,7 @@ namespace NsFindFile
 				}
 				return ESts.NoDate;
 			}
-			switch ( e ) {
+			switch ( exif ) {
 			case EExif.Manual:
 				if ( dateManual == null && dateDA == null && dateCr == null ) {
 					if ( bShow && !ExifSameNoDate ) {
@@ -457,28 +457,28 @@ namespace NsFindFile
 					date = (DateTime)dateCr;
 					sDt  = "原画像生成日時";
 				} else {
-					return ExService( null, "" );
+					return CheckExifDate( null, "" );
 				}
 				break;
 			case EExif.Modify:
-				sts  = ExService( dateManual, "" );
+				sts  = CheckExifDate( dateManual, "" );
 				if ( sts!=ESts.OkFile ) { return sts; }
 				date = (DateTime)dateManual;
 				break;
 			case EExif.Digitized:
-				sts  = ExService( dateDA, "" );
+				sts  = CheckExifDate( dateDA, "" );
 				if ( sts!=ESts.OkFile ) { return sts; }
 				date = (DateTime)dateDA;
 				break;
 			case EExif.Original:
-				sts  = ExService( dateCr, "" );
+				sts  = CheckExifDate( dateCr, "" );
 				if ( sts!=ESts.OkFile ) { return sts; }
 				date = (DateTime)dateCr;
 				break;
 			default:
 				return ESts.NoDate;
 			}
-			if ( CxExifShow.Checked && e!=EExif.Manual ) {
+			if ( CxExifShow.Checked && exif!=EExif.Manual ) {
 				if ( !ExifSame ) {
 					ExifSameRes = MsgBoxA.MBox( this, $"{Target(filePath)}{sDt} {date:yyyy/MM/dd HH:mm:ss} に設定します。"+SameP(index), Text, MsgBoxA.MBBtns.OKCancel );
 					ExifSame    = ModKeyAll();
