@@ -91,8 +91,7 @@ namespace NsFindFile
 			DialogResult? outDateAll = null;
 			string msg;
 			bool  test = CxTest.Checked;
-			var   cnt = Enum.GetValues(typeof(ESts)).Length;
-			int[] cnts = new int[ cnt ];
+			int[] cnts = new int[ Enum.GetValues(typeof(ESts)).Length ];
 			int   processed = 0;
 			ExifSame      = false;
 			ExifSameNoExif= false;
@@ -430,7 +429,7 @@ namespace NsFindFile
 						int n = int.TryParse( s, out int i )? i : -1;
 						if ( n<0 || n>=dta.Length || dta[n]==null ) {
 							var b = (n==0 || n==1 || n==2 || n==3);
-							mb.MBS = ( !b )? "無効な番号です。" : "Date:"+Stsa[10];
+							mb.MBS = ( !b )? "無効な番号です。" : "Date:"+Stsa[(int)ESts.NoDate];
 							mb.InValid = !b;
 							mb.DialogResult = ( b )? DialogResult.Yes : DialogResult.No;
 							return b;
