@@ -139,14 +139,14 @@ namespace NsFindFile
 			string[]
 				sa = null;
 			string
-				key, er;
+				key, entry;
 			int index;
 
 		//-------------------- 
 			if (UfFileDate.bDevEnv) {
 				key = csDevelop;
-				er = eg( key, 2, out error, ref sa );
-				if (er != null) {
+				entry = ReadKey( key, 2, out error, ref sa );
+				if (entry != null) {
 					if (error != null) return;
 					index = -1;
 					if (	!bool.TryParse( sa[ ++index ], out ShowTest ) ||
@@ -157,8 +157,8 @@ namespace NsFindFile
 
 		//-------------------- Stgs0 時刻
 			key = @"Stgs0";
-			er = eg( key, -10, out error, ref sa );
-			if (er != null) {
+			entry = ReadKey( key, -10, out error, ref sa );
+			if (entry != null) {
 				if (error != null) return;
 				index = -1;
 				if (	!int.TryParse( sa[ ++index ], out var x0 ) ||
@@ -178,8 +178,8 @@ namespace NsFindFile
 
 		//-------------------- Stgs1 時刻
 			key = @"Stgs1";
-			er = eg( key, 13, out error, ref sa );
-			if (er != null) {
+			entry = ReadKey( key, 13, out error, ref sa );
+			if (entry != null) {
 				if (error != null) return;
 				index = -1;
 				if (!long.TryParse( sa[ ++index ], NumberStyles.HexNumber, null, out var val )) goto Er;
@@ -202,12 +202,12 @@ namespace NsFindFile
 		//-------------------- Stgs2 時刻
 			key = @"Stgs2";
 			int count = 11;
-			er = eg( key, count, out error, ref sa );
+			entry = ReadKey( key, count, out error, ref sa );
 			if (error != null) {
 				count = 9;
-				er = eg( key, count, out error, ref sa );
+				entry = ReadKey( key, count, out error, ref sa );
 			}
-			if (er != null) {
+			if (entry != null) {
 				if (error != null) return;
 				index = -1;
 				if (	!bool.TryParse( sa[ ++index ], out SetModify ) ||
@@ -229,8 +229,8 @@ namespace NsFindFile
 		//-------------------- 日時の元データ
 			//	FileName
 			key = @"FName0";
-			er = eg( key, -8, out error, ref sa );
-			if (er != null) {
+			entry = ReadKey( key, -8, out error, ref sa );
+			if (entry != null) {
 				if (error != null) return;
 				var f = FName;	index = -1;
 				if (	!int.TryParse( sa[ ++index ], out f.PosStart ) ||
@@ -244,8 +244,8 @@ namespace NsFindFile
 				 f.Format = sa[ ++index ];
 			}
 			key = @"FName1";
-			er = eg( key, -7, out error, ref sa );
-			if (er != null) {
+			entry = ReadKey( key, -7, out error, ref sa );
+			if (entry != null) {
 				if (error != null) return;
 				var f = FNameEg;	index = -1;
 				if (	!int.TryParse( sa[ ++index ], out f.PosStart ) ||
@@ -259,8 +259,8 @@ namespace NsFindFile
 			}
 		//-------------------- オフセット
 			key = csOffset;
-			er = eg( key, 16, out error, ref sa );
-			if (er != null) {
+			entry = ReadKey( key, 16, out error, ref sa );
+			if (entry != null) {
 				if (error != null) return;
 				index = -1;
 				if (	!bool.TryParse( sa[ ++index ], out OfsSubtract ) ||
@@ -284,8 +284,8 @@ namespace NsFindFile
 
 		//-------------------- フォルダ
 			key = csFolder;
-			er = eg( key, 8, out error, ref sa );
-			if (er != null) {
+			entry = ReadKey( key, 8, out error, ref sa );
+			if (entry != null) {
 				if (error != null) return;
 				index = -1;
 				if (	!bool.TryParse( sa[ ++index ], out FoCreate ) ||
@@ -302,10 +302,10 @@ namespace NsFindFile
 			return;
 		Er:
 			error = @"ini ファイルに記入されている値が不正です。" + "\r\n" +
-				$"キー { key }、インデックス { index } 値 { sa[ index ] }" + "\r\n\r\n" + er;
+				$"キー { key }、インデックス { index } 値 { sa[ index ] }" + "\r\n\r\n" + entry;
 
 		//--------------------
-			string eg( string key1, int count, out string er, ref string[] sa ) {
+			string ReadKey( string key1, int count, out string er, ref string[] sa ) {
 				er = null;
 				string key2 = $@"{key1}=";
 				string line = Array.Find( IniLines, tx => tx.StartsWith(key2) );
@@ -338,7 +338,7 @@ namespace NsFindFile
 			void Update(string key, string data)
 			{
 				string prefix = $@"{key}=";
-				var index = ls.FindIndex( cb => cb.StartsWith( prefix ) );
+				var index = ls.FindIndex( tx => tx.StartsWith( prefix ) );
 				var line = prefix + data;
 				if (index == -1) {		// 見つからない
 					ls.Add( line );
@@ -352,12 +352,12 @@ namespace NsFindFile
 			if (IniLines == null)
 				ls.Add( $@"Create={nows}, {CMy.Name} 2.5.0.3" );
 
-			var verios = Environment.OSVersion.Version;
+			var osVer = Environment.OSVersion.Version;
 			bool iniExists = File.Exists( PathIni );
 			if (!iniExists) Update( "Create", $@"{nows},{CMy.Name} 2.5.0.3" );
 			Update( "Version",
 				$@"{CMy.Name} 2.5.0.3," +
-					$@"Windows {verios.Major}.{verios.Minor} {verios.Build} {verios.MajorRevision}," +
+					$@"Windows {osVer.Major}.{osVer.Minor} {osVer.Build} {osVer.MajorRevision}," +
 					$@".NET CLR {Environment.Version}"
 			);
 			Update( "Update", nows );
