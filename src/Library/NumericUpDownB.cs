@@ -59,15 +59,15 @@ namespace Library {
 
 			var s = UseTb ? TbNumeric.Text : Text;
 			var AutoHex = TbNumericAutoHex && UseTb;
-			var Temp = Hexadecimal_ || (AutoHex && s.StartsWith("0x", true, null));
+			var hex = Hexadecimal_ || (AutoHex && s.StartsWith("0x", true, null));
 
-			if (AutoHex) Hexadecimal_ = Temp;
+			if (AutoHex) Hexadecimal_ = hex;
 
-			Color b;
+			Color bg;
 			bool ok;
 
 			if (Hexadecimal_) {
-				if (Temp && s.StartsWith("0x", true, null)) s = s.Substring(2);
+				if (hex && s.StartsWith("0x", true, null)) s = s.Substring(2);
 
 				ok = long.TryParse(s, NumberStyles.HexNumber, null, out long v);
 				val = v;
@@ -78,11 +78,11 @@ namespace Library {
 
 			if (ok) {
 				ok = Minimum <= val && val <= Maximum;
-				b = ok ? BgNomal : BgRange;
+				bg = ok ? BgNomal : BgRange;
 			}
-			else b = BgError;
+			else bg = BgError;
 
-			(UseTb ? TbNumeric : (Control)this).BackColor = b;
+			(UseTb ? TbNumeric : (Control)this).BackColor = bg;
 
 			return ok;
 		}
@@ -153,10 +153,10 @@ namespace Library {
 			if (!(AdjustIncrement ?? AdjustIncrementCom ?? false)) return;
 
 			double increment;
-			var num = Math.Pow(10d, -DecimalPlaces);
+			var minStep = Math.Pow(10d, -DecimalPlaces);
 
-			if (Value == 0) increment = num;
-			else increment = Math.Max(num, Math.Pow(10d, Math.Floor(Math.Log10(Math.Abs((double)Value))) - 1d));
+			if (Value == 0) increment = minStep;
+			else increment = Math.Max(minStep, Math.Pow(10d, Math.Floor(Math.Log10(Math.Abs((double)Value))) - 1d));
 
 			Increment = (decimal)increment;
 		}
