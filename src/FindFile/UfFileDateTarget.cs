@@ -96,9 +96,9 @@ namespace NsFindFile {
         }
 
         private void RbCheckedChanged(object sender, EventArgs e) {
-            RadioButton bt = (RadioButton)sender;
-            if(!bt.Checked) return;
-            CxSubFolder.Enabled = bt != RbFolder;
+            RadioButton rb = (RadioButton)sender;
+            if(!rb.Checked) return;
+            CxSubFolder.Enabled = rb != RbFolder;
         }
 
         internal DialogResult ShowDialog(FileInfo info) {
