@@ -314,7 +314,7 @@ namespace Library {
             return cSck(n, bAlpha).ToString();
         }
 
-        internal static char sSck(int n, string scks) {
+        internal static char cSck(int n, string scks) {
             return scks[n % scks.Length];
         }
 
@@ -530,8 +530,8 @@ namespace Library {
                 var d = new Data() {
                     FullName = path
                 };
-                dynamic o1 = null;
-                dynamic o2 = null;
+                dynamic oShell = null;
+                dynamic oShortcut = null;
                 try {
                     s = "File.Exists()";
                     if (!File.Exists(path)) {
@@ -539,33 +539,33 @@ namespace Library {
                         return d;
                     }
                     s = "Activator.CreateInstance(WScript.Shell)";
-                    o1 = Activator.CreateInstance(Type.GetTypeFromProgID("WScript.Shell"));
+                    oShell = Activator.CreateInstance(Type.GetTypeFromProgID("WScript.Shell"));
                     s = "CreateShortcut()";
-                    o2 = o1.CreateShortcut(path);
+                    oShortcut = oShell.CreateShortcut(path);
 
-                    if (string.IsNullOrEmpty(o2.TargetPath)) {
+                    if (string.IsNullOrEmpty(oShortcut.TargetPath)) {
                         d.Error = "ショートカットを読み取れません。";
                         return d;
                     }
                     s = "値取得";
-                    d.Arguments = o2.Arguments;
-                    d.Description = o2.Description;
-                    d.FullName = o2.FullName;
-                    d.Hotkey = o2.Hotkey;
-                    d.IconLocation = o2.IconLocation;
-                    d.TargetPath = o2.TargetPath;
-                    d.WindowStyle = o2.WindowStyle;
-                    d.WorkingDirectory = o2.WorkingDirectory;
+                    d.Arguments = oShortcut.Arguments;
+                    d.Description = oShortcut.Description;
+                    d.FullName = oShortcut.FullName;
+                    d.Hotkey = oShortcut.Hotkey;
+                    d.IconLocation = oShortcut.IconLocation;
+                    d.TargetPath = oShortcut.TargetPath;
+                    d.WindowStyle = oShortcut.WindowStyle;
+                    d.WorkingDirectory = oShortcut.WorkingDirectory;
                 }
                 catch (Exception e) {
                     d.Error = s + ": " + e.Message;
                 }
                 finally {
-                    if (o1 != null) {
-                        Marshal.ReleaseComObject(o1);
+                    if (oShell != null) {
+                        Marshal.ReleaseComObject(oShell);
                     }
-                    if (o2 != null) {
-                        Marshal.ReleaseComObject(o2);
+                    if (oShortcut != null) {
+                        Marshal.ReleaseComObject(oShortcut);
                     }
                 }
                 return d;
