@@ -493,7 +493,7 @@ namespace NsFindFile {
         ls.RemoveAll(tx => tx.StartsWith(k));
         for (int i = 0; i < lo.Count; i++) {
           var h = lo[i];
-          Update(k + i, $@"{h.dDate.ToBinary():X},{h.bSub},{h.bModify},{h.bCreate},{h.bBefor},{h.dtBefore.ToBinary():X}," +
+          Update(k + i, $@"{h.dtFind.ToBinary():X},{h.bSub},{h.bModify},{h.bCreate},{h.bBefore},{h.dtBefore.ToBinary():X}," +
               $@"{h.bAfter},{h.dtAfter.ToBinary():X},{h.iUnitKind},{h.nSizeLe},{h.nSizeGe},{h.eAttr},{(int)h.eAttrSet},{(int)h.eAttrUnset}," +
               $@"{h.eExecute},{Esc(h.sDir)},{Esc(h.sExcl)},{Esc(h.sExcept)},{Esc(h.sName)}");
         }

@@ -36,7 +36,7 @@ namespace NsFindFile
 			{
 				bool bModify = oHist.bModify;
 				bool bCreate = oHist.bCreate;
-				bool bBefore = oHist.bBefor;
+				bool bBefore = oHist.bBefore;
 				bool bAfter = oHist.bAfter;
 				if( (bModify || bCreate) && (bBefore || bAfter) )
 				{
@@ -90,7 +90,7 @@ namespace NsFindFile
 			string sExecute = bDateExe && bFile && eEx != EExecute.None ? "[" + BtFileOpenText( eEx, false ) + "]" : null;
 			string sExcl = oHist.sExcl;
 			return
-				($"{(bDateExe ? sDateTimeSimple(oHist.dDate, dtNow, false, false, false, true) +" " : null)}{sNames}"
+				($"{(bDateExe ? sDateTimeSimple(oHist.dtFind, dtNow, false, false, false, true) +" " : null)}{sNames}"
 				+ (sExcl != null ? "  " + sExcl : null )
 				+ (sMatch != null ? $" （{sMatch}）" : null )
 				+ sExecute
@@ -131,7 +131,7 @@ namespace NsFindFile
 				cxFileSubDir.Checked = oHist.bSub;
 				cxFileWrite.Checked = oHist.bModify;
 				cxFileCreate.Checked = oHist.bCreate;
-				cxFileBefore.Checked = oHist.bBefor;
+				cxFileBefore.Checked = oHist.bBefore;
 				cxFileAfter.Checked = oHist.bAfter;
 				dtpFileBefore.Value = oHist.dtBefore;
 				dtpFileAfter.Value = oHist.dtAfter;
@@ -167,7 +167,7 @@ namespace NsFindFile
 				cxDirSubDir.Checked = oHist.bSub;
 				cxDirWrite.Checked = oHist.bModify;
 				cxDirCreate.Checked = oHist.bCreate;
-				cxDirBefore.Checked = oHist.bBefor;
+				cxDirBefore.Checked = oHist.bBefore;
 				cxDirAfter.Checked = oHist.bAfter;
 				dtpDirBefore.Value = oHist.dtBefore;
 				dtpDirAfter.Value = oHist.dtAfter;

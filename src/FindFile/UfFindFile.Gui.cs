@@ -516,7 +516,7 @@ namespace NsFindFile {
                 if (iLv < oaCmName.Length) {
                     var dtEnd = new[] { oFileParam, oDirParam, oUpdateParam }[iLv].dtEnd;
                     foreach (FindHistory oHist in oaCmName[iLv].Items) {
-                        if (oHist.dDate == dtEnd) {
+                        if (oHist.dtFind == dtEnd) {
                             sb.AppendLine(sHistItem(iLv == 0, oHist, true));
                             break;
                         }

@@ -414,8 +414,8 @@ namespace NsFindFile
         internal class FindHistory
         {
                 internal string sName, sExcept, sDir, sExcl;
-                internal bool bSub, bModify, bCreate, bBefor, bAfter;
-                internal DateTime dDate, dtBefore, dtAfter;
+                internal bool bSub, bModify, bCreate, bBefore, bAfter;
+                internal DateTime dtFind, dtBefore, dtAfter;
                 internal int iUnitKind;
                 internal long nSizeLe, nSizeGe;
                 internal EFindAttr eAttr;
@@ -424,8 +424,8 @@ namespace NsFindFile
 
                 internal FindHistory( DateTime dtFindDate, string sFindName, string sFindExcept, string sFindDir, bool bSubDir, string sExclude, bool bFindModify, bool bFindCreate, bool bFindBefore, DateTime dtFindBefore, bool bFindAfter, DateTime dtFindAfter, int iFindUnitKind, long nFindSizeLe, long nFindSizeGe, EFindAttr eFindAttr, FileAttributes eFindAttrSet, FileAttributes eFindAttrUnset, EExecute eExe)
                 {
-                        dDate = dtFindDate; sName = sFindName; sExcept = sFindExcept; sDir = sFindDir; bSub = bSubDir; sExcl = sExclude;
-                        bModify = bFindModify; bCreate = bFindCreate; bBefor = bFindBefore; dtBefore = dtFindBefore; bAfter = bFindAfter; dtAfter = dtFindAfter; iUnitKind = iFindUnitKind;
+                        dtFind = dtFindDate; sName = sFindName; sExcept = sFindExcept; sDir = sFindDir; bSub = bSubDir; sExcl = sExclude;
+                        bModify = bFindModify; bCreate = bFindCreate; bBefore = bFindBefore; dtBefore = dtFindBefore; bAfter = bFindAfter; dtAfter = dtFindAfter; iUnitKind = iFindUnitKind;
                         nSizeLe = nFindSizeLe; nSizeGe = nFindSizeGe; eAttr = eFindAttr; eAttrSet = eFindAttrSet; eAttrUnset = eFindAttrUnset;
                         eExecute = eExe;
                 }
