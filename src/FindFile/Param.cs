@@ -68,7 +68,7 @@ namespace NsFindFile {
     }
     internal static FndDt oFndFileDt, oFndDirDt;
 
-    internal static bool FileSize, DirItems;
+    internal static bool bFileSize, bDirItems;
     internal static ESizeUnit FileSizeUnit;
     internal static decimal FileSizeLe, FileSizeGe, DirItemsLe, DirItemsGe;   // 符号はチェックボックスの状態
     internal static int DirItemsKind;                                         // 0 ファイル、1 フォルダ、2 両方
@@ -109,7 +109,7 @@ namespace NsFindFile {
       oFormRect = Rectangle.Empty;
       oSetgs = new Setgs();
       oFndFileDt = new FndDt(); oFndDirDt = new FndDt();
-      FileSize = false; DirItems = false;
+      bFileSize = false; bDirItems = false;
       FileSizeUnit = ESizeUnit.KB;
       FileSizeLe = -1; FileSizeGe = -1; DirItemsLe = -1; DirItemsGe = -1;
       DirItemsKind = 0;
@@ -235,7 +235,7 @@ namespace NsFindFile {
       if (er != null) {
         if (error != null) return false;
         index = -1;
-        if (!bool.TryParse(sa[++index], out FileSize) ||
+        if (!bool.TryParse(sa[++index], out bFileSize) ||
             !Enum.TryParse(sa[++index], out FileSizeUnit) ||
             !decimal.TryParse(sa[++index], NumberStyles.Number, CultureInfo.InvariantCulture, out FileSizeLe) ||
             !decimal.TryParse(sa[++index], NumberStyles.Number, CultureInfo.InvariantCulture, out FileSizeGe) ||
@@ -249,7 +249,7 @@ namespace NsFindFile {
       if (er != null) {
         if (error != null) return false;
         index = -1;
-        if (!bool.TryParse(sa[++index], out DirItems) ||
+        if (!bool.TryParse(sa[++index], out bDirItems) ||
             !int.TryParse(sa[++index], out DirItemsKind) ||
             !decimal.TryParse(sa[++index], NumberStyles.Number, CultureInfo.InvariantCulture, out DirItemsLe) ||
             !decimal.TryParse(sa[++index], NumberStyles.Number, CultureInfo.InvariantCulture, out DirItemsGe) ||
@@ -476,8 +476,8 @@ namespace NsFindFile {
       foreach (var (k, dt) in new[] { ("FileDate", oFndFileDt), ("DirDate", oFndDirDt) }) {
         Update(k, $@"{dt.bWrite},{dt.bCreate},{dt.bBefore},{dt.dtBefore.ToBinary():X},{dt.bAfter},{dt.dtAfter.ToBinary():X}");
       }
-      Update("FileCond", FormattableString.Invariant($@"{FileSize},{FileSizeUnit},{FileSizeLe},{FileSizeGe},{FileAttr},{(int)FileAttrSet},{(int)FileAttrUnset}"));
-      Update("DirCond", FormattableString.Invariant($@"{DirItems},{DirItemsKind},{DirItemsLe},{DirItemsGe},{DirAttr},{(int)DirAttrSet},{(int)DirAttrUnset}"));
+      Update("FileCond", FormattableString.Invariant($@"{bFileSize},{FileSizeUnit},{FileSizeLe},{FileSizeGe},{FileAttr},{(int)FileAttrSet},{(int)FileAttrUnset}"));
+      Update("DirCond", FormattableString.Invariant($@"{bDirItems},{DirItemsKind},{DirItemsLe},{DirItemsGe},{DirAttr},{(int)DirAttrSet},{(int)DirAttrUnset}"));
       Update("Execute", $@"{eExecute},{bHistExe}");
       foreach (var (k, exe) in new[] { ("ExeA", oExeA), ("ExeB", oExeB), ("ExeC", oExeC) }) {
         Update(k, $@"{exe.Menu},{exe.Button},{exe.Command}");

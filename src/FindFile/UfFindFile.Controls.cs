@@ -148,7 +148,7 @@ namespace NsFindFile
 					cxFileSizeLe.Checked = Param.FileSizeLe > 0;
 					cxFileSizeGe.Checked = Param.FileSizeGe > 0;
 				}
-				cxFileSize.Checked = Param.FileSize = bSize;
+				cxFileSize.Checked = Param.bFileSize = bSize;
 				SetEnabledFileSize();
 				Param.FileAttr = oHist.eAttr;
 				if( oHist.eAttr != EFindAttr.Off )
@@ -183,7 +183,7 @@ namespace NsFindFile
 					cxDirLe.Checked = Param.DirItemsLe > 0;
 					cxDirGe.Checked = Param.DirItemsGe > 0;
 				}
-				cxDirItems.Checked = Param.DirItems = bSize;
+				cxDirItems.Checked = Param.bDirItems = bSize;
 				SetEnabledDirItems();
 				Param.DirAttr = oHist.eAttr;
 				if( oHist.eAttr != EFindAttr.Off )

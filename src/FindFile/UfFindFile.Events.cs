@@ -87,7 +87,7 @@ namespace NsFindFile
 
             if (sender == cxFileSize)
             {
-                Param.FileSize = cxFileSize.Checked;
+                Param.bFileSize = cxFileSize.Checked;
                 SetEnabledFileSize();
             }
             else if (sender == cmFileSize)
@@ -136,7 +136,7 @@ namespace NsFindFile
 
             if (sender == cxDirItems)
             {
-                Param.DirItems = cxDirItems.Checked;
+                Param.bDirItems = cxDirItems.Checked;
                 SetEnabledDirItems();
             }
             else if (sender == cmDirItems)

@@ -277,7 +277,7 @@ namespace NsFindFile {
 			cxDirBefore.Checked		= Param.oFndDirDt.bBefore;
 			cxDirAfter.Checked		= Param.oFndDirDt.bAfter;
 			cxDirDateChanged();																// 日付比較
-			cxFileSize.Checked		= Param.FileSize;
+			cxFileSize.Checked		= Param.bFileSize;
 			cmFileSize.SelectedIndex= (int)Param.FileSizeUnit;
 			SetFileSizeMulti(Param.FileSizeUnit);
 			nudFileSizeLe.SetValue(Math.Abs(Param.FileSizeLe) / FileSizeMulti);
@@ -286,7 +286,7 @@ namespace NsFindFile {
 			cxFileSizeGe.Checked	= Param.FileSizeGe > 0;
 			SetCheckStateAttr(cxFileAttr, Param.FileAttr);
 			SetCxAttr(true);																// ファイルの属性
-			cxDirItems.Checked		= Param.DirItems;
+			cxDirItems.Checked		= Param.bDirItems;
 			cmDirItems.SelectedIndex= Param.DirItemsKind;
 			nudDirLe.SetValue(Math.Abs(Param.DirItemsLe));
 			nudDirGe.SetValue(Math.Abs(Param.DirItemsGe));
