@@ -323,7 +323,7 @@ public class MainWindowTests : IDisposable {
 
         string sOut = Path.Combine(Dir, "out.txt");                            // 結果をファイルに出力（条件も）
         OnTick = () => {
-            var fd = F<OpenFileDialog>("oOpFlDlgWr");
+            var fd = F<OpenFileDialog>("oExportFileDialog");
             T G<T>(string n) => (T)typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fd);
             if (!G<Form>("form").Visible) return false;
             G<ComboBox>("fileNameComboBox").Text = sOut;

@@ -653,7 +653,7 @@ namespace NsFindFile
 					RestoreLv( (ListView)oTag );
 					break;
 				case "結果をファイルに出力する":
-					if( oOpFlDlgWr.ShowDialog( this ) == DialogResult.OK ) { bExportToFile( (ListView)oTag , oOpFlDlgWr.FileName ); }
+					if( oExportFileDialog.ShowDialog( this ) == DialogResult.OK ) { bExportToFile( (ListView)oTag , oExportFileDialog.FileName ); }
 					break;
 				case "この履歴項目を消す":
 					var oCm = (ComboBox)oTag;

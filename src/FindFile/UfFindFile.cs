@@ -24,7 +24,7 @@ namespace NsFindFile {
 		private static decimal FileSizeMulti;
 		internal Library.NativeMethods.RECT	RcExfDif;
 		internal static System.TimeZoneInfo	TzInfo;
-		private OpenFileDialog	oOpFlDlgWr	= new OpenFileDialog();
+		private OpenFileDialog	oExportFileDialog	= new OpenFileDialog();
 		internal	Find.FindParam	oFileParam	= new Find.FindParam();
 		internal	Find.FindParam	oDirParam	= new Find.FindParam();
 		internal	Find.FindParam	oUpdateParam= new Find.FindParam();
@@ -258,9 +258,9 @@ namespace NsFindFile {
 			laDirSts.Text		= "";											// フォルダ  ステータス
 			laUpdateSts.Text	= "";											// 更新    ステータス
 			laError.Text		= "";											// エラー    ステータス
-			oOpFlDlgWr.Title = CMy.Name + " 検索結果を記入するファイルを指定してください。";
-			oOpFlDlgWr.CheckFileExists = false;
-			oOpFlDlgWr.Filter = "テキスト・ファイル (*.txt;*.tsv;*.dat)|*.txt;*.tsv;*.dat|すべてのファイル(*.*)|*.*";
+			oExportFileDialog.Title = CMy.Name + " 検索結果を記入するファイルを指定してください。";
+			oExportFileDialog.CheckFileExists = false;
+			oExportFileDialog.Filter = "テキスト・ファイル (*.txt;*.tsv;*.dat)|*.txt;*.tsv;*.dat|すべてのファイル(*.*)|*.*";
 			DateTime dtStart	= DateTimePicker.MinimumDateTime;
 			DateTime dtNow		= DateTime.Now;
 			cxFileWrite.Checked		= Param.oFndFileDt.bWrite;
