@@ -197,7 +197,7 @@ namespace Library {
             }
 
             // 所有フォームがアクティブになったら count 回まで本ボックスをアクティブに戻す
-            public void MsAcHelper(ref int count, Form owner) {
+            public void Reactivate(ref int count, Form owner) {
                 if (count <= 0 || IsDisposed || !Visible) return;
                 count--;
                 owner.BeginInvoke(new Action(Activate));
