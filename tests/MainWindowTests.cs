@@ -30,7 +30,7 @@ public class MainWindowTests : IDisposable {
         MsgBoxA.MBForm mbLast = null;
         Tm.Tick += (s, e) => {
             if (OnTick != null && OnTick()) OnTick = null;
-            var mb = MsgBoxA.ED;
+            var mb = MsgBoxA.LastBox;
             if (mb == null || mb.IsDisposed || !mb.Visible || mb == mbLast) return;
             string msg = mb.laMsg.Text + mb.tbMsg.Text;
             int i = Ans(msg);

@@ -9,12 +9,12 @@ using Xunit;
 public class MsgBoxATests : IDisposable {
     public void Dispose() => Shared.Reset();
 
-    // 表示中のボックス（MsgBoxA.ED）に対して steps を順に実行する
+    // 表示中のボックス（MsgBoxA.LastBox）に対して steps を順に実行する
     static void Answer(params Action<MsgBoxA.MBForm>[] steps) {
         int n = 0;
         var tm = new System.Windows.Forms.Timer { Interval = 50 };
         tm.Tick += (s, e) => {
-            var mb = MsgBoxA.ED;
+            var mb = MsgBoxA.LastBox;
             if (mb == null || mb.IsDisposed || !mb.Visible) return;
             if (n == steps.Length - 1) tm.Dispose();
             steps[n++](mb);

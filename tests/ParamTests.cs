@@ -50,7 +50,7 @@ public class ParamTests : IDisposable {
     static void Answer(Action<MsgBoxA.MBForm> step) {
         var tm = new System.Windows.Forms.Timer { Interval = 50 };
         tm.Tick += (s, e) => {
-            var mb = MsgBoxA.ED;
+            var mb = MsgBoxA.LastBox;
             if (mb == null || mb.IsDisposed || !mb.Visible) return;
             tm.Dispose();
             step(mb);

@@ -317,7 +317,7 @@ namespace NsFindFile
 					Activated -= ac;
 					if ( !keep ) keep = ((ModifierKeys&Keys.Shift)==Keys.Shift);
 					bool bCtrl = ((ModifierKeys&Keys.Control)==Keys.Control);
-					posPg = MsgBoxA.ED.Location;
+					posPg = MsgBoxA.LastBox.Location;
 					if ( dlgRes==DialogResult.Yes ) {
 						page = bCtrl ? pagemax - 1 : page+1;
 					} else if ( dlgRes==DialogResult.No ) {

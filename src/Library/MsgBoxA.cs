@@ -33,7 +33,7 @@ namespace Library {
         public static Icon MBIconTitle;
         public static string MBTitleDefault;
         public static MBIcon MBIconDefault = MBIcon.None;
-        public static MBForm ED;             // 最後に表示したボックス
+        public static MBForm LastBox;        // 最後に表示したボックス
 
         public static DialogResult MBox(string msg, string title = null) => MBox(null, msg, title);
         public static DialogResult MBox(string msg, MBIcon icon) => MBox(new MBData { Msg = msg, Icon = icon });
@@ -51,11 +51,11 @@ namespace Library {
                 return (DialogResult)c.Invoke(new Func<DialogResult>(() => MBox(d, dbtn)));
             }
             using (var mb = new MBForm(d, dbtn)) {
-                ED = mb;
+                LastBox = mb;
                 d.Dlg?.Invoke(mb);
                 mb.Arrange();
                 var res = mb.ShowDialog(d.Owner);
-                ED = mb;
+                LastBox = mb;
                 return res;
             }
         }
@@ -81,8 +81,8 @@ namespace Library {
         }
 
         public static void ClearResource() {
-            ED?.Dispose();
-            ED = null;
+            LastBox?.Dispose();
+            LastBox = null;
         }
 
         //============================================================
