@@ -193,7 +193,7 @@ namespace NsFindFile {
         }
         // NumericUpDownB の背景色（ini に設定がある場合）
         if (Param.iNudNormal != 0 || Param.iNudRange != 0 || Param.iNudError != 0) {
-          NumericUpDownB.BgNomal = ColorFromRgb(Param.iNudNormal);
+          NumericUpDownB.BgNormal = ColorFromRgb(Param.iNudNormal);
           NumericUpDownB.BgRange = ColorFromRgb(Param.iNudRange);
           NumericUpDownB.BgError = ColorFromRgb(Param.iNudError);
         }

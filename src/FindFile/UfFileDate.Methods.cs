@@ -328,9 +328,9 @@ namespace NsFindFile
 
 			CxSimple.Select();
 			const Util.EUISF HS = Util.EUISF.HideFocus | Util.EUISF.HideAccel;
-			Util.ChanegeUiState(Handle, Util.EUIS.Set, HS);
+			Util.ChangeUiState(Handle, Util.EUIS.Set, HS);
 			if (oFindFile != null)
-				Util.ChanegeUiState(oFindFile.Handle, Util.EUIS.Set, HS);
+				Util.ChangeUiState(oFindFile.Handle, Util.EUIS.Set, HS);
 
 			RbFoMod.Checked = true; CxFoWithFolder.Checked = false;
 			Param.FoCase = false; TsmiFoCase.Checked = Param.FoCase;

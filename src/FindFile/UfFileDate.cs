@@ -264,7 +264,7 @@ namespace NsFindFile
 			if( oFindFile == null ) {            // EXE 起動時
 				if( Param.iNudNormal != 0 || Param.iNudRange != 0 || Param.iNudError != 0 ) {
 					Func<int,Color> colorFromRgb = FindFile.ColorFromRgb;
-					NumericUpDownB.BgNomal = colorFromRgb(Param.iNudNormal);
+					NumericUpDownB.BgNormal = colorFromRgb(Param.iNudNormal);
 					NumericUpDownB.BgRange = colorFromRgb(Param.iNudRange);
 					NumericUpDownB.BgError = colorFromRgb(Param.iNudError);
 				}

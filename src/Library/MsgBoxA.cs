@@ -193,7 +193,7 @@ namespace Library {
             // 入力値が無効
             public bool InValid {
                 get => tbMsg.BackColor == NumericUpDownB.BgError;
-                set { tbMsg.BackColor = value ? NumericUpDownB.BgError : NumericUpDownB.BgNomal; }
+                set { tbMsg.BackColor = value ? NumericUpDownB.BgError : NumericUpDownB.BgNormal; }
             }
 
             // 所有フォームがアクティブになったら count 回まで本ボックスをアクティブに戻す

@@ -15,7 +15,7 @@ namespace Library {
 		private Func<NumericUpDownB, string> ToStr_;
 		public Func<NumericUpDownB, MouseEventArgs, bool> OnMouseWheelA;
 		public static Func<NumericUpDownB, MouseEventArgs, bool> OnMouseWheelACom = null;
-		public static Color BgNomal = SystemColors.Window;
+		public static Color BgNormal = SystemColors.Window;
 		public static Color BgError = Color.MistyRose;
 		public static Color BgRange = Color.LemonChiffon;
 		private string Format = "#0";
@@ -51,7 +51,7 @@ namespace Library {
 			if (NoUpdateText) return;
 
 			(TbNumeric ?? (Control)this).Text = ToStr_?.Invoke(this) ?? ValueStr();
-			(TbNumeric ?? (Control)this).BackColor = BgNomal;
+			(TbNumeric ?? (Control)this).BackColor = BgNormal;
 		}
 
 		private bool GetValue(out decimal val) {
@@ -78,7 +78,7 @@ namespace Library {
 
 			if (ok) {
 				ok = Minimum <= val && val <= Maximum;
-				bg = ok ? BgNomal : BgRange;
+				bg = ok ? BgNormal : BgRange;
 			}
 			else bg = BgError;
 

@@ -394,7 +394,7 @@ namespace Library {
         //============================================================
         // UIの状態を変更する（WM_UPDATEUISTATE）
         //============================================================
-        internal static void ChanegeUiState(IntPtr hWnd, EUIS uis, EUISF uisf) {
+        internal static void ChangeUiState(IntPtr hWnd, EUIS uis, EUISF uisf) {
 
             NativeMethods.SendMessage(hWnd, NativeMethods.WM_UPDATEUISTATE, ((int)uisf << 16) | (int)uis, 0);
         }
