@@ -86,7 +86,7 @@ namespace NsFindFile
 				return;
 			}
 			List<string> ls = new List<string>();
-			bool  bInvalid = false, bRop = false, bErr = false, bNotExist = false, bFailed = false;
+			bool  bInvalidAll = false, bRop = false, bErr = false, bNotExistAll = false, bFailed = false;
 			DialogResult? dlgRopAll = null;
 			DialogResult? outDateAll = null;
 			string msg;
@@ -117,12 +117,12 @@ namespace NsFindFile
 					file = new FileInfo( filePath );
 				} catch ( Exception e ) {
 					sts = ESts.Invalid;
-					if ( !bInvalid ) {
+					if ( !bInvalidAll ) {
 						var s = Skip( index, out MsgBoxA.MBBtns btns );
 						if ( s!=null ) s = "\r\n\r\n" + s;
 						msg = Target( filePath ) + "\r\n\r\nファイル情報を取得できません。" + ( Mode==FileDateMode.CmdLine? "（引数 -fd の指定が不正です）" : null ) + "\r\n\r\n" + e.Message + s;
 						if ( MsgBoxA.MBox( this, msg, Text, btns )!=DialogResult.OK ) break;
-						bInvalid = ModKeyAll();
+						bInvalidAll = ModKeyAll();
 					}
 					goto Ln;
 				}
@@ -130,10 +130,10 @@ namespace NsFindFile
 				dir = ( atr!=(FileAttributes)(-1) && atr.HasFlag( FileAttributes.Directory ) );
 				if ( atr==(FileAttributes)(-1) ) {
 					sts = ESts.NotExist;
-					if ( !bNotExist ) {
+					if ( !bNotExistAll ) {
 						msg = Target(LsFiles[index]) + "は" + ( Mode==FileDateMode.CmdLine? "存在しません。" : "削除されたました。" ) + Skip( index, out MsgBoxA.MBBtns btns );
 						if ( MsgBoxA.MBox( this, msg, Text, btns )!=DialogResult.OK ) break;
-						bNotExist = ModKeyAll();
+						bNotExistAll = ModKeyAll();
 					}
 					goto Ln;
 				}
