@@ -154,13 +154,13 @@ namespace NsFindFile {
       bIniRead = true;
 
       string[] sa = null;
-      string key, er;
+      string key, entry;
       int index = -1;
 
       //-------------------- 画面
       key = "Form";
-      er = eg(key, 4, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 4, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         index = -1;
         if (!int.TryParse(sa[++index], out int x) ||
@@ -173,8 +173,8 @@ namespace NsFindFile {
       foreach (var (k, lv) in new[] { ("LvFile", LvFile), ("LvDir", LvDir), ("LvUpdate", LvUpdate), ("LvError", LvError) }) {
         key = k;
         int n = lv.ColIndex.Length;
-        er = eg(key, 2 + n * 2, out error, ref sa);
-        if (er == null) continue;
+        entry = ReadKey(key, 2 + n * 2, out error, ref sa);
+        if (entry == null) continue;
         if (error != null) return false;
         index = -1;
         if (!int.TryParse(sa[++index], out lv.SortCol) ||
@@ -189,8 +189,8 @@ namespace NsFindFile {
 
       //-------------------- 設定
       key = "Setgs";
-      er = eg(key, 15, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 15, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         var s = oSetgs; index = -1;
         if (!bool.TryParse(sa[++index], out s.bAbsPath) ||
@@ -214,8 +214,8 @@ namespace NsFindFile {
       //-------------------- 日時の条件
       foreach (var (k, dt) in new[] { ("FileDate", oFndFileDt), ("DirDate", oFndDirDt) }) {
         key = k;
-        er = eg(key, 6, out error, ref sa);
-        if (er == null) continue;
+        entry = ReadKey(key, 6, out error, ref sa);
+        if (entry == null) continue;
         if (error != null) return false;
         index = -1;
         if (!bool.TryParse(sa[++index], out dt.bWrite) ||
@@ -231,8 +231,8 @@ namespace NsFindFile {
 
       //-------------------- サイズ・項目数・属性の条件
       key = "FileCond";
-      er = eg(key, 7, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 7, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         index = -1;
         if (!bool.TryParse(sa[++index], out bFileSize) ||
@@ -245,8 +245,8 @@ namespace NsFindFile {
           ) goto Er;
       }
       key = "DirCond";
-      er = eg(key, 7, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 7, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         index = -1;
         if (!bool.TryParse(sa[++index], out bDirItems) ||
@@ -261,8 +261,8 @@ namespace NsFindFile {
 
       //-------------------- 実行キー
       key = "Execute";
-      er = eg(key, 2, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 2, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         index = -1;
         if (!Enum.TryParse(sa[++index], out eExecute) ||
@@ -271,8 +271,8 @@ namespace NsFindFile {
       }
       foreach (var (k, exe) in new[] { ("ExeA", oExeA), ("ExeB", oExeB), ("ExeC", oExeC) }) {
         key = k;
-        er = eg(key, 3, out error, ref sa);
-        if (er == null) continue;
+        entry = ReadKey(key, 3, out error, ref sa);
+        if (entry == null) continue;
         if (error != null) return false;
         exe.Menu = sa[0];
         exe.Button = sa[1] == "" ? null : sa[1];
@@ -281,34 +281,34 @@ namespace NsFindFile {
 
       //-------------------- その他
       key = "MaxCount";
-      er = eg(key, 1, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 1, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         index = 0;
         if (!int.TryParse(sa[index], out iMaxCount) || iMaxCount <= 0) goto Er;
       }
       key = "History";
-      er = eg(key, 1, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 1, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         index = 0;
         if (!int.TryParse(sa[index], out iHistory) || iHistory <= 0) goto Er;
       }
       key = "DateFmt";
-      er = eg(key, 9, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 9, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         saDateFmt = sa;
       }
       key = "AttribSep";
-      er = eg(key, 1, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 1, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         sAttribSep = sa[0];
       }
       key = "Status";
-      er = eg(key, 4, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 4, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         index = -1;
         if (!int.TryParse(sa[++index], out iStatusRate) ||
@@ -319,8 +319,8 @@ namespace NsFindFile {
         oStsLoc = new Point(x, y);
       }
       key = "NudColor";
-      er = eg(key, 3, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 3, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         index = -1;
         if (!int.TryParse(sa[++index], NumberStyles.HexNumber, null, out iNudNormal) ||
@@ -329,8 +329,8 @@ namespace NsFindFile {
           ) goto Er;
       }
       key = "ToolTip";
-      er = eg(key, 4, out error, ref sa);
-      if (er != null) {
+      entry = ReadKey(key, 4, out error, ref sa);
+      if (entry != null) {
         if (error != null) return false;
         index = -1;
         if (!bool.TryParse(sa[++index], out bTtRegex) ||
@@ -345,8 +345,8 @@ namespace NsFindFile {
         lo.Clear();
         for (int i = 0; ; i++) {
           key = k + i;
-          er = eg(key, 19, out error, ref sa);
-          if (er == null) break;
+          entry = ReadKey(key, 19, out error, ref sa);
+          if (entry == null) break;
           if (error != null) return false;
           index = -1;
           if (!long.TryParse(sa[++index], NumberStyles.HexNumber, null, out long d) ||
@@ -374,11 +374,11 @@ namespace NsFindFile {
       return true;
     Er:
       error = @"ini ファイルに記入されている値が不正です。" + "\r\n" +
-          $"キー { key }、インデックス { index } 値 { sa[index] }" + "\r\n\r\n" + er;
+          $"キー { key }、インデックス { index } 値 { sa[index] }" + "\r\n\r\n" + entry;
       return false;
 
       //--------------------
-      string eg(string key1, int count, out string er1, ref string[] sa1) {
+      string ReadKey(string key1, int count, out string er1, ref string[] sa1) {
         er1 = null;
         string prefix = $@"{key1}=";
         string line = Array.Find(saIniLines, tx => tx.StartsWith(prefix));
