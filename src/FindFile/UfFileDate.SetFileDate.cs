@@ -309,8 +309,8 @@ namespace NsFindFile
 					var ss = ( pagemax==1 )? new string[] { "&OK" } :    bFirst? new string[] { "次ページ(&N)", "閉じる(&C)" } :    bLast? new string[] { "前ページ(&P)", "閉じる(&C)" } :                 new string[] { "前ページ(&P)",    "次ページ(&N)",    "閉じる(&C)" };
 					var rs = ( pagemax==1 )? new DialogResult[] { DialogResult.Cancel } : bFirst? new DialogResult[] { DialogResult.Yes, DialogResult.Cancel } : bLast? new DialogResult[] { DialogResult.No,  DialogResult.Cancel } : new DialogResult[] { DialogResult.No,  DialogResult.Yes,  DialogResult.Cancel };
 					var data = new MsgBoxA.MBData { Owner=this, Msg=msg, Title="日時設定 "+( test? "テスト" : null )+"結果", Btns=MsgBoxA.MBBtns.Custom, BtnsS=ss, ResS=rs, Icon=MsgBoxA.MBIcon.None, Pos=posPg, WiMax=Screen.FromControl(this).WorkingArea.Width-50 };
-					EventHandler ac = delegate { oResultBox.Reactivate( ref iReactivate, this ); };
-					data.Dlg = (p) => { oResultBox=p; iReactivate=2;
+					EventHandler ac = delegate { ResultBox.Reactivate( ref ReactivateCount, this ); };
+					data.Dlg = (p) => { ResultBox=p; ReactivateCount=2;
 						Activated += ac;
 					};
 					DialogResult dlgRes = MsgBoxA.MBox( data );

@@ -55,8 +55,8 @@ namespace NsFindFile
 		private static TimeSpan   OffsetTimeSpan;
 		private static string     OffsetTimeSpanEr;
 		private Color BgTbFoMatch;
-		private MsgBoxA.MBForm oResultBox;		// 結果表示の MsgBoxA
-		private int iReactivate;				// その再アクティブ化の回数
+		private MsgBoxA.MBForm ResultBox;			// 結果表示の MsgBoxA
+		private int ReactivateCount;				// その再アクティブ化の回数
 
 		private IContainer components;
 		internal DateTimePicker DtpDate;
