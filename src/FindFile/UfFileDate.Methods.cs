@@ -533,7 +533,7 @@ namespace NsFindFile
 		/// <param name="txt">一致パターン [;除外パターン]</param>
 		private bool IsValidMatch(string txt, out string patt, out string pattExc, out string err)
 		{
-			string[] ss = txt.Split(new[] { ";:#%&=~_∥‡§※±÷◯△▽□◇●▲▼■◆"[Param.FoExcIndex] }, 2);
+			string[] ss = txt.Split(new[] { UfFindFile.csExcept[Param.FoExcIndex] }, 2);
 			patt = ss.Length >= 1 && ss[0].Length > 0 ? ss[0] : null;
 			pattExc = ss.Length == 2 && ss[1].Length > 0 ? ss[1] : null;
 			try
@@ -553,7 +553,7 @@ namespace NsFindFile
 		{
 			Cms.SuspendLayout();
 			TsmiFoCase.Click += (s, e) => { Param.FoCase = TsmiFoCase.Checked; TcFileDateSelectedIndexChanged(TpFolder, null); };
-			string excs = ";:#%&=~_∥‡§※±÷◯△▽□◇●▲▼■◆";
+			string excs = UfFindFile.csExcept;
 			for (int i = 0; i < excs.Length; i++)
 			{
 				ToolStripMenuItem t = new ToolStripMenuItem()

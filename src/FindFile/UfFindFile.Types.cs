@@ -434,7 +434,7 @@ namespace NsFindFile
                         string s = sName;
                         if( !string.IsNullOrEmpty( sExcept))
                         {
-                                s += @";:#%&=~_∥‡§※±÷◯△▽□◇●▲▼■◆"[Param.oSetgs.iExcept].ToString() + sExcept;
+                                s += UfFindFile.csExcept[Param.oSetgs.iExcept].ToString() + sExcept;
                         }
                         return s;
                 }
